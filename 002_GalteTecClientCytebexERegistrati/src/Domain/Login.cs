@@ -1,0 +1,22 @@
+namespace GalteTec.Client.Cytebex.ERegistration.Common.Domain
+{
+    /// <summary>
+    /// Has no members, so an instance carries no data.
+    /// </summary>
+    public class LoginDTO
+    {
+        public LoginDTO()
+        {
+        }
+    }
+
+    public class LoginInput
+    {
+        public string username { get; set; }
+        public string password { get; set; }
+        /// <summary>
+        /// attemptcount is a string. Any counting or limit on it happens outside this type.
+        /// </summary>
+        public string attemptcount { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace GalteTec.Client.Cytebex.ERegistration.Common.Enumeration
+{
+    public enum EnumPatientUpliftPumpStatus
+    {
+        /// <summary>
+        /// Implicit values 0 and 1. Reordering changes any stored numbers.
+        /// </summary>
+        SUBMITTED,
+        PENDING
+    }
+}

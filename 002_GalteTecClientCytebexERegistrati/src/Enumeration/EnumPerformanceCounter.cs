@@ -1,0 +1,15 @@
+namespace GalteTec.Client.Cytebex.ERegistration.Common.Enumeration
+{
+    public enum EnumPerformanceCounter
+    {
+        /// <summary>
+        /// Implicit values 0 to 5. Reordering changes any stored numbers.
+        /// </summary>
+        Login,
+        PatientRead,
+        PatientSubmission,
+        PatientMigration,
+        UserRead,
+        UserSubmission
+    }
+}

@@ -1,0 +1,42 @@
+namespace GalteTec.Client.Cytebex.ERegistration.Common.Enumeration
+{
+    /// <summary>
+    /// Members have implicit values from 0 in declaration order, so inserting or reordering changes
+    /// the number of every later member wherever it is stored as an int. Names split calls made to
+    /// the CRM from those made within the portal itself.
+    /// </summary>
+    public enum EnumSystemApiCallType
+    {
+        CRM_DIETICIANCREATION,
+        CRM_PATIENTCREATION,
+        CRM_DIETICIANAMENDMENT,
+        CRM_PATIENTAMENDMENT,
+        CRM_PATIENTEXISTENCECHECK,
+        CRM_PATIENTMIGRATEDNOTIFY,
+        CRM_PATIENTGET,
+        CRM_UPDATEPATIENTMANAGINGHCP,
+        CRM_PUMPEXISTENCECHECK,
+        CRM_PATIENTPENDINGREJECTAMENDDETGET,
+        CRM_PATIENTCANCELAMENDMENTREQ,
+        CRM_PATIENTHISTORICALPRODUCTSGET,
+        CRM_PATIENTUPLIFTPUMPGET,
+        CRM_PATIENTCREATEORDERGET,
+        CRM_PATIENTSEARCH,
+        CRM_PATIENTHISTORICALNOTESGET,
+        CRM_PATIENTINPGREORDERSGET,
+        EREG_PATIENTSUBMISSIONACCEPT,
+        EREG_PATIENTSUBMISSIONREJECT,
+        EREG_PATIENTCREATE,
+        EREG_PATIENTUPDATE,
+        EREG_PATIENTPRODUCTCREATE,
+        EREG_PATIENTPRODUCTUPDATE,
+        EREG_ORDERDELIVERYLINECREATE,
+        EREG_DIETICIANUPDATE,
+        EREG_DIETICIANSUBMISSIONACCEPT,
+        EREG_DIETICIANSUBMISSIONREJECT,
+        EREG_PATIENTNURSEFORMCREATE,
+        EREG_PATIENTORDERCREATE,
+        EREG_DIETICIANCREATE,
+        EREG_ORDERDELIVERYLINEUPDATE
+    }
+}

@@ -1,0 +1,13 @@
+namespace GalteTec.Client.Cytebex.ERegistration.Common.Search
+{
+    public class InvoiceAddressSearch : SearchBase
+    {
+        public string InvoiceAddressId { get; set; }
+        public string TrustId { get; set; }
+        public string DepartmentName { get; set; }
+        public string OrganisationName { get; set; }
+        public bool? IsCytebexFeedAddress { get; set; }
+        public bool? IsActive { get; set; }
+        public bool? IsAssociatedWithTrust { get; set; }
+    }
+}
