@@ -1,0 +1,38 @@
+#!/usr/bin/env bash
+# Installs what is missing (Mono, MariaDB), starts the private MariaDB with the schema, builds the
+# solution and runs the xunit tests under Mono. Ends with a line "N passed, N failed".
+set -euo pipefail
+root=$(cd "$(dirname "$0")/.." && pwd)
+cd "$root"
+export MONO_IOMAP=all
+
+need=()
+command -v mono >/dev/null || need+=(mono-complete)
+command -v mariadbd >/dev/null || need+=(mariadb-server)
+if [ ${#need[@]} -gt 0 ]; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+fi
+
+bash scripts/db.sh start
+bash scripts/stubs.sh start
+dotnet build ERegistration.sln -nologo -v q 2>&1 | grep -E "error|Warn.*error|Build succeeded|FAILED" | sort -u
+[ "${PIPESTATUS[0]}" -eq 0 ] || { echo "0 passed, 1 failed"; exit 1; }
+
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+bin=tests/ERegistration.Tests/bin/Debug/net48
+# A developer's own MariaDB on another port (ERDB_PORT) for this run only.
+[ -n "${ERDB_PORT:-}" ] && sed -i "s/Port=[0-9]*/Port=$ERDB_PORT/" "$bin/ERegistration.Tests.dll.config"
+set +e
+mono "$runner" "$bin/ERegistration.Tests.dll" -noshadow -parallel none | tee .data/xunit.log
+code=${PIPESTATUS[0]}
+set -e
+bash scripts/stubs.sh stop
+line=$(grep -E "Total: [0-9]+" .data/xunit.log | tail -1)
+total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+skipped=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+total=${total:-0}; failed=$(( ${failed:-0} + ${errors:-0} )); skipped=${skipped:-0}
+echo "$(( total - failed - skipped )) passed, $failed failed, $skipped skipped"
+[ "$code" -eq 0 ] && [ "$failed" -eq 0 ] && [ "$total" -gt 0 ]
