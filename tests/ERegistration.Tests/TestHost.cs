@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Web.SessionState;
+
+namespace ERegistration.Tests
+{
+    /// <summary>
+    /// The web host's part for the tests: the working folder at the checkout (App.config's folders
+    /// are relative to it) and HttpContext.Current with a request, a response and a session.
+    /// </summary>
+    public static class TestHost
+    {
+        static TestHost()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(folder, "ERegistration.sln")))
+            {
+                folder = Path.GetDirectoryName(folder);
+            }
+            Directory.SetCurrentDirectory(folder);
+        }
+
+        /// <summary>A new request with a new, empty session.</summary>
+        public static HttpContext NewContext()
+        {
+            var context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
+            var session = new HttpSessionStateContainer(Guid.NewGuid().ToString("N"), new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+            SessionStateUtility.AddHttpSessionStateToContext(context, session);
+            HttpContext.Current = context;
+            return context;
+        }
+    }
+}
