@@ -19,4 +19,17 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Domain
         /// </summary>
         public string attemptcount { get; set; }
     }
+
+    /// <summary>
+    /// Answer to an app login: the user, and the inactivity timeout from appSettings.
+    /// </summary>
+    public class LoginOutput : CommonDTO
+    {
+        public string userid { get; set; }
+        public string firstname { get; set; }
+        public string middlename { get; set; }
+        public string lastname { get; set; }
+        public string roledescription { get; set; }
+        public string AppInactivityTimeout { get; set; }
+    }
 }

@@ -165,4 +165,28 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Domain
         public string othercauseforpatientvisit { get; set; }
         public string additionalinfo { get; set; }
     }
+
+    /// <summary>
+    /// The patient an activity is for. Only string properties, because the data access code fills
+    /// an empty one by setting every string property through reflection.
+    /// </summary>
+    public class PatientInformation
+    {
+        public string patientid { get; set; }
+        public string name { get; set; }
+        public string dob { get; set; }
+        public string gender { get; set; }
+        public string postcode { get; set; }
+        public string phone { get; set; }
+        public string addressline1 { get; set; }
+        public string addressline2 { get; set; }
+        public string addressline3 { get; set; }
+        public string addresstown { get; set; }
+        public string trustid { get; set; }
+        public string patienttypeid { get; set; }
+        public string nhsnumber { get; set; }
+        public string isnewnhsnumbersupported { get; set; }
+        public string adultpaediatric { get; set; }
+        public string formattedresult { get; set; }
+    }
 }

@@ -3,7 +3,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Enumeration
     public enum EnumPatientSubmissionStatus
     {
         /// <summary>
-        /// Implicit values 0 to 6. Reordering changes any stored numbers.
+        /// Implicit values 0 to 7. Reordering changes any stored numbers.
         /// </summary>
         SUBMITTED,
         ACTIVE,
@@ -12,5 +12,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Enumeration
         INACTIVE,
         NEW,
         TRANSFERINCOMPLETE,
+        SUBMISSION
     }
 }

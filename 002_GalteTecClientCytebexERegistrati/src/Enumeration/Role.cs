@@ -9,6 +9,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Enumeration
         HCP,
         HCPADMIN,
         ANA,
-        NM 
+        NM,
+        Admin,
+        SystemAdmin
     }
 }

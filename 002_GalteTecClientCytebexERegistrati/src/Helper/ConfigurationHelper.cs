@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
-using GalteTec.Client.Cytebex.ERegistration.Common.Exception;
 
 namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 {

@@ -10,7 +10,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
     {
         public string[] ControlNames { get; set; }
 
-        public FormPDFControlsAttribute(string[] controlNames)
+        public FormPDFControlsAttribute(params string[] controlNames)
         {
             ControlNames = controlNames;
         }

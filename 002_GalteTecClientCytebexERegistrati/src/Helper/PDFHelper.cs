@@ -203,11 +203,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
                 case AcroFields.FIELD_TYPE_PUSHBUTTON:
                     // Only the first widget position is used, so a button that appears on several
                     // places or pages gets the image only at the first.
-                    AcroFields.FieldPosition fp = form.GetFieldPositions(fieldItem.Key)[0];
+                    float[] fp = form.GetFieldPositions(fieldItem.Key); // {page, llx, lly, urx, ury} per widget
 
                     // The original button is removed and this new read-only button is stamped at
                     // the same rectangle and page, so the image takes its place.
-                    var pb = new PushbuttonField(stamper.Writer, fp.position, "btn1Replaced");
+                    var pb = new PushbuttonField(stamper.Writer, new iTextSharp.text.Rectangle(fp[1], fp[2], fp[3], fp[4]), "btn1Replaced");
                     pb.Layout = PushbuttonField.LAYOUT_ICON_ONLY;
                     // The value must be a byte array holding an image the library can read; any
                     // other type makes the cast throw.
@@ -218,7 +218,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
                     pb.Options = BaseField.READ_ONLY;
 
                     stamper.AcroFields.RemoveField(fieldItem.Key);
-                    stamper.AddAnnotation(pb.Field, fp.page);
+                    stamper.AddAnnotation(pb.Field, (int)fp[0]);
 
                     break;
                 case AcroFields.FIELD_TYPE_CHECKBOX:
