@@ -1,4 +1,4 @@
-using System;
+using System.Security.Cryptography;
 using System.Text;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using Xunit;
@@ -19,19 +19,11 @@ namespace ERegistration.Tests
         }
 
         [Fact]
-        public void DecryptWithAnotherKeyDoesNotGiveTheText()
+        public void DecryptWithAnotherKeyFails()
         {
             string cipher = EncryptionHelper.Encrypt("Jane Smith", "key-one", Salt);
 
-            string result = null;
-            try
-            {
-                result = EncryptionHelper.Decrypt(cipher, "key-two", Salt);
-            }
-            catch (Exception)
-            {
-            }
-            Assert.NotEqual("Jane Smith", result);
+            Assert.Throws<CryptographicException>(() => EncryptionHelper.Decrypt(cipher, "key-two", Salt));
         }
     }
 }
