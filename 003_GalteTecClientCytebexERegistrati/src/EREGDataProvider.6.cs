@@ -317,7 +317,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 // Errors are logged and reported through status "1" and the exception message
                 // rather than rethrown. Callers must check status instead of catching.
-                CustomException.ExceptionHandler.ProcessException(exception);
+                Common.CustomException.ExceptionHandler.ProcessException(exception);
                 output.status = "1";
                 output.message = exception.Message;
             }

@@ -7,7 +7,6 @@ using System.Data.Common;
 using System.Data;
 using System.Globalization;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
-using GalteTec.Client.Cytebex.ERegistration.Common.Resources;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 {

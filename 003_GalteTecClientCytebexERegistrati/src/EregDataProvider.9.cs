@@ -15,9 +15,9 @@ using Lucene.Net.Store;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Util;
 using GalteTec.Client.Cytebex.ERegistration.Common.Domain;
+using Enumeration = GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 
 using Directory = Lucene.Net.Store.Directory;
-using Version = Lucene.Net.Util.Version;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 {

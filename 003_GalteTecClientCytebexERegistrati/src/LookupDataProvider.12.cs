@@ -146,11 +146,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 {
                     // Enum.Parse accepts either a member name or a number in the column, and
                     // throws if the value matches neither.
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Sucess)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
                         // The success and failure branches both give back the parsed code; Fail is
                         // returned only when no row comes back.
-                        return ResponseCode.Sucess;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -303,13 +303,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Sucess)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
                         // The caller's object is changed here, so after a successful save it holds
                         // the id read back from the procedure.
                         messageBoard.MessageBoardId = reader["MessageBoardId"].ToString();
 
-                        return ResponseCode.Sucess;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -347,9 +347,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Sucess)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
-                        return ResponseCode.Sucess;
+                        return ResponseCode.Success;
                     }
                     else
                     {

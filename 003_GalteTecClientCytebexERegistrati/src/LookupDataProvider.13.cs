@@ -1,7 +1,6 @@
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 {
     using Microsoft.Practices.EnterpriseLibrary.Data;
-    using GalteTec.Client.Cytebex.ERegistration.Common.Constant;
     using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
     using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
     using GalteTec.Client.Cytebex.ERegistration.Common.Helper;

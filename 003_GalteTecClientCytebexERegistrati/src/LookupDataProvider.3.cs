@@ -5,7 +5,6 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
-using GalteTec.Client.Cytebex.ERegistration.Common.Exceptions;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess

@@ -6,6 +6,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
+using Role = GalteTec.Client.Cytebex.ERegistration.Common.Entity.RoleData;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
-using GalteTec.Client.Cytebex.ERegistration.Common.Search.Patient;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 

@@ -8,7 +8,6 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
-using GalteTec.Client.Cytebex.ERegistration.Common.Logging;
 #endregion
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess

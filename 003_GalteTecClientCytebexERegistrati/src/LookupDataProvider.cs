@@ -13,7 +13,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
     /// Static lookups over stored procedures. Each call creates the default database and its own
     /// command, and every command gets the configured timeout when it is non-zero.
     /// </summary>
-    public class LookupDataProvider : DataProviderBase
+    public partial class LookupDataProvider : DataProviderBase
     {
         #region ActiveStatus
         /// <summary>

@@ -4,7 +4,6 @@ using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
-using GalteTec.Client.Cytebex.ERegistration.Common.Lookup;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 

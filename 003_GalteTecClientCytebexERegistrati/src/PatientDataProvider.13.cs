@@ -8,7 +8,7 @@ using System.Data;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 {
-    public class PatientDataProvider : DataProviderBase
+    public partial class PatientDataProvider : DataProviderBase
     {       
         /// <summary>
         /// Loads one patient's registration, discharge, clinical and pharmacy details into a single

@@ -4,9 +4,6 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
-using GalteTec.Client.Cytebex.ERegistration.Common.Helper.Import;
-using GalteTec.Client.Cytebex.ERegistration.Common.Helper.Logging;
-using GalteTec.Client.Cytebex.ERegistration.Common.Interfaces;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 {

@@ -853,9 +853,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    // _10000 means success. Any other code is passed through, and _0 means the
+                    // Success is success. Any other code is passed through, and Unknown means the
                     // procedure returned no row.
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
                         user.UserId = reader["UserId"].ToString();
 
@@ -865,7 +865,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         {
                             SaveUserSignatureImage(user.SignatureImageArray, user.UserId);
                         }
-                        return ResponseCode._10000;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -874,8 +874,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 }
                 else
                 {
-                    // _0 means the procedure returned no row.
-                    return ResponseCode._0;
+                    // Unknown means the procedure returned no row.
+                    return ResponseCode.Unknown;
                 }
             }
         }
@@ -1031,7 +1031,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
                         // user.UserId is overwritten with the id the procedure returns before the
                         // image is saved.
@@ -1041,7 +1041,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         {
                             SaveUserSignatureImage(user.SignatureImageArray, user.UserId);
                         }
-                        return ResponseCode._10000;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -1050,7 +1050,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 }
                 else
                 {
-                    return ResponseCode._0;
+                    return ResponseCode.Unknown;
                 }
             }
         }
@@ -1078,9 +1078,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
-                        return ResponseCode._10000;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -1089,7 +1089,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 }
                 else
                 {
-                    return ResponseCode._0;
+                    return ResponseCode.Unknown;
                 }
             }
         }
@@ -1148,9 +1148,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
-                        return ResponseCode._10000;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -1159,7 +1159,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 }
                 else
                 {
-                    return ResponseCode._0;
+                    return ResponseCode.Unknown;
                 }
             }
         }
@@ -1273,7 +1273,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
         public static ResponseCode UserAuthenticate(string username, string password, out User user)
         {
             // user is cleared first so that it is null on every early return. Callers should only
-            // read it after a _10000 result.
+            // read it after a Success result.
             user = null;
             Database database = DatabaseFactory.CreateDatabase();
             string storedProcName = "UserAuthenticate";
@@ -1284,7 +1284,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 storedProcCommand.CommandTimeout = timeoutDuration;
             }
-            // Empty credentials return _1 without calling the database.
+            // Empty credentials return MissingParameters without calling the database.
             if (!String.IsNullOrEmpty(username) && !String.IsNullOrEmpty(password))
             {
                 // The username is lower-cased before it is encrypted. The procedure matches on the
@@ -1297,22 +1297,22 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 // and the user's trust access rows. They are read by position, so their order must
                 // not change.
                 DataSet dsResult = database.ExecuteDataSet(storedProcCommand);
-                // A missing DataSet or one with no tables is reported as _90001, the same as an
+                // A missing DataSet or one with no tables is reported as RecordNotFound, the same as an
                 // empty first table.
                 if (dsResult == null || dsResult.Tables.Count == 0)
-                    return ResponseCode._90001;
+                    return ResponseCode.RecordNotFound;
                 //validate the login result
                 if (dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0)
                 {
-                    // Any code other than _10000 is returned as is, and user stays null. A numeric
+                    // Any code other than Success is returned as is, and user stays null. A numeric
                     // code parses even if the enum does not name it.
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), dsResult.Tables[0].Rows[0]["ResponseCode"].ToString()) != ResponseCode._10000)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), dsResult.Tables[0].Rows[0]["ResponseCode"].ToString()) != ResponseCode.Success)
                     {
                         return (ResponseCode)Enum.Parse(typeof(ResponseCode), dsResult.Tables[0].Rows[0]["ResponseCode"].ToString());
                     }
                 }
                 else
-                    return ResponseCode._90001;
+                    return ResponseCode.RecordNotFound;
 
                 //get login object details
                 if (dsResult.Tables.Count > 1 && dsResult.Tables[1].Rows.Count > 0)
@@ -1445,9 +1445,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 }
             }
             else
-                return ResponseCode._1;
-            // Reached only after the first table reported _10000.
-            return ResponseCode._10000;
+                return ResponseCode.MissingParameters;
+            // Reached only after the first table reported Success.
+            return ResponseCode.Success;
         }
 
         /// <summary>
@@ -1479,9 +1479,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 {
                     if (reader.Read())
                     {
-                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                         {
-                            return ResponseCode._10000;
+                            return ResponseCode.Success;
                         }
                         else
                         {
@@ -1490,20 +1490,20 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     }
                     else
                     {
-                        return ResponseCode._0;
+                        return ResponseCode.Unknown;
                     }
                 }
 
             }
             else
             {
-                return ResponseCode._1;
+                return ResponseCode.MissingParameters;
             }
         }
 
 
         /// <summary>
-        /// Same contract as UserAuthenticateInternetAccess: _1 for empty input, _0 for no row,
+        /// Same contract as UserAuthenticateInternetAccess: MissingParameters for empty input, Unknown for no row,
         /// otherwise the procedure's code.
         /// </summary>
         public static ResponseCode UserVerifySignaturePassword(string userId, string eSignPassword)
@@ -1527,9 +1527,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 {
                     if (reader.Read())
                     {
-                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                         {
-                            return ResponseCode._10000;
+                            return ResponseCode.Success;
                         }
                         else
                         {
@@ -1538,14 +1538,14 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     }
                     else
                     {
-                        return ResponseCode._0;
+                        return ResponseCode.Unknown;
                     }
                 }
 
             }
             else
             {
-                return ResponseCode._1;
+                return ResponseCode.MissingParameters;
             }
         }
 
@@ -1596,7 +1596,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
         }
 
         /// <summary>
-        /// All three arguments are required. If any is empty, returns _1 without calling the
+        /// All three arguments are required. If any is empty, returns MissingParameters without calling the
         /// database.
         /// </summary>
         public static ResponseCode UsernameChange(string userId, string username, string loggedUserId)
@@ -1622,9 +1622,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 {
                     if (reader.Read())
                     {
-                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                         {
-                            return ResponseCode._10000;
+                            return ResponseCode.Success;
                         }
                         else
                         {
@@ -1633,13 +1633,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     }
                     else
                     {
-                        return ResponseCode._0;
+                        return ResponseCode.Unknown;
                     }
                 }
             }
             else
             {
-                return ResponseCode._1;
+                return ResponseCode.MissingParameters;
             }
         }
 
@@ -2048,11 +2048,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
                         // The returned id replaces user.UserId only on success.
                         user.UserId = reader["UserId"].ToString();
-                        return ResponseCode._10000;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -2061,7 +2061,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 }
                 else
                 {
-                    return ResponseCode._0;
+                    return ResponseCode.Unknown;
                 }
             }
         }
@@ -2464,7 +2464,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 
         /// <summary>
         /// The actor and amendment flag are added before the userId check. An empty userId returns
-        /// _1 without calling the procedure.
+        /// MissingParameters without calling the procedure.
         /// </summary>
         public static ResponseCode UserRegistrationSubmit(string userId, bool isAmendment, string loggedUserId)
         {
@@ -2488,9 +2488,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 {
                     if (reader.Read())
                     {
-                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                        if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                         {
-                            return ResponseCode._10000;
+                            return ResponseCode.Success;
                         }
                         else
                         {
@@ -2499,13 +2499,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     }
                     else
                     {
-                        return ResponseCode._0;
+                        return ResponseCode.Unknown;
                     }
                 }
             }
             else
             {
-                return ResponseCode._1;
+                return ResponseCode.MissingParameters;
             }
         }
 
@@ -2951,9 +2951,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
-                        return ResponseCode._10000;
+                        return ResponseCode.Success;
                     }
                     else
                     {
@@ -2962,7 +2962,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 }
                 else
                 {
-                    return ResponseCode._0;
+                    return ResponseCode.Unknown;
                 }
             }
         }
@@ -3166,31 +3166,31 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             {
                 if (reader.Read())
                 {
-                    // _10000, _10001 and _10002 all write the request id back to newUser. Any
-                    // other code is turned into _0.
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10000)
+                    // Success, IncorrectCredentials and UserAccountLocked all write the request id back to newUser. Any
+                    // other code is turned into Unknown.
+                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.Success)
                     {
                         newUser.UserRegRequestID = reader["UserRegRequestID"].ToString();
-                        return ResponseCode._10000;
+                        return ResponseCode.Success;
                     }
-                    else if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10001)
+                    else if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.IncorrectCredentials)
                     {
                         newUser.UserRegRequestID = reader["UserRegRequestID"].ToString();
-                        return ResponseCode._10001;
+                        return ResponseCode.IncorrectCredentials;
                     }
-                    else if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode._10002)
+                    else if ((ResponseCode)Enum.Parse(typeof(ResponseCode), reader["ResponseCode"].ToString()) == ResponseCode.UserAccountLocked)
                     {
                         newUser.UserRegRequestID = reader["UserRegRequestID"].ToString();
-                        return ResponseCode._10002;
+                        return ResponseCode.UserAccountLocked;
                     }
                     else
                     {
-                        return ResponseCode._0;
+                        return ResponseCode.Unknown;
                     }
                 }
                 else
                 {
-                    return ResponseCode._0;
+                    return ResponseCode.Unknown;
                 }
             }
         }

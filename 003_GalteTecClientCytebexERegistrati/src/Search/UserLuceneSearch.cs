@@ -6,7 +6,7 @@ using Lucene.Net.Analysis;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Store;
 using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
@@ -14,7 +14,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using Directory = System.IO.Directory;
-using Version = Lucene.Net.Util.Version;
+using Lucene.Net.Util;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 {
@@ -109,15 +109,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
       // StandardAnalyzer lowercases and tokenizes the ANALYZED fields. Search relies on this when
       // it lowercases its wildcard input.
-      var analyzer = new StandardAnalyzer(Version.LUCENE_30);
+      var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
       IndexWriter indexWriter = null;
       try
       {
-        using (indexWriter = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+        using (indexWriter = new IndexWriter(_directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer)))
         {
           foreach (var user in users) _addToLuceneIndex(user, indexWriter);
 
-          analyzer.Close();
+          analyzer.Dispose();
           indexWriter.Dispose();
         }
       }
@@ -131,7 +131,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         try
         {
-          analyzer.Close();
           analyzer.Dispose();
         }
         catch (Exception ex)
@@ -143,7 +142,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
         {
             if (indexWriter != null)
             {
-                indexWriter.Close();
                 indexWriter.Dispose();
             }
         }
@@ -162,16 +160,16 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
     public static void ClearLuceneIndexRecord(string userId)
     {
-      var analyzer = new StandardAnalyzer(Version.LUCENE_30);
+      var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
       IndexWriter indexWriter = null;
       try
       {
-        using (indexWriter = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+        using (indexWriter = new IndexWriter(_directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer)))
         {
           var searchQuery = new TermQuery(new Term("UserId", userId));
           indexWriter.DeleteDocuments(searchQuery);
 
-          analyzer.Close();
+          analyzer.Dispose();
           indexWriter.Dispose();
         }
       }
@@ -185,7 +183,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         try
         {
-          analyzer.Close();
           analyzer.Dispose();
         }
         catch (Exception ex)
@@ -197,7 +194,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
         {
             if (indexWriter != null)
             {
-                indexWriter.Close();
                 indexWriter.Dispose();
             }
         }
@@ -210,16 +206,16 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
     public static bool ClearLuceneIndex()
     {
-      var analyzer = new StandardAnalyzer(Version.LUCENE_30);
+      var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
       IndexWriter indexWriter = null;
       try
       {
-        // The "true" create flag opens the index fresh, discarding existing segments, and
+        // OpenMode.CREATE opens the index fresh, discarding existing segments, and
         // DeleteAll then clears anything still buffered.
-        using (indexWriter = new IndexWriter(_directory, analyzer, true, IndexWriter.MaxFieldLength.UNLIMITED))
+        using (indexWriter = new IndexWriter(_directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.CREATE }))
         {
           indexWriter.DeleteAll();
-          analyzer.Close();
+          analyzer.Dispose();
           indexWriter.Dispose();
         }
       }
@@ -236,7 +232,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         try
         {
-          analyzer.Close();
           analyzer.Dispose();
         }
         catch (Exception ex)
@@ -248,7 +243,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
         {
             if (indexWriter != null)
             {
-                indexWriter.Close();
                 indexWriter.Dispose();
             }
         }
@@ -263,15 +257,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
     public static void Optimize()
     {
-      var analyzer = new StandardAnalyzer(Version.LUCENE_30);
+      var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
       IndexWriter indexWriter = null;
       try
       {
-        using (indexWriter = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+        using (indexWriter = new IndexWriter(_directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer)))
         {
-          analyzer.Close();
-          // Optimize merges the index segments into one.
-          indexWriter.Optimize();
+          analyzer.Dispose();
+          // ForceMerge(1) merges the index segments into one.
+          indexWriter.ForceMerge(1);
           indexWriter.Dispose();
         }
       }
@@ -285,7 +279,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         try
         {
-          analyzer.Close();
           analyzer.Dispose();
         }
         catch (Exception ex)
@@ -297,7 +290,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
         {
             if (indexWriter != null)
             {
-                indexWriter.Close();
                 indexWriter.Dispose();
             }
         }
@@ -456,10 +448,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
       }
 
       IndexSearcher searcher = null;
-      var analyzer = new StandardAnalyzer(Version.LUCENE_30);
+      var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
       try
       {
-        using (searcher = new IndexSearcher(_directory, false))
+        searcher = new IndexSearcher(DirectoryReader.Open(_directory));
+        using (searcher.IndexReader)
         {
           // int.MaxValue as the hit count returns every match with no paging.
           var totalHits = int.MaxValue;
@@ -468,8 +461,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
             var result =
               _mapLuceneToDataList(searcher.Search(searchQuery, null, totalHits).ScoreDocs, searcher);
             
-            analyzer.Close();
-            searcher.Dispose();
+            analyzer.Dispose();
+            searcher.IndexReader.Dispose();
 
             return result;
           }
@@ -478,12 +471,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
             // With no search term and no field filter, every indexed user is returned.
             if (string.IsNullOrEmpty(userSearch.SearchTerm)) return GetAllIndexRecords();
 
-            var parser = new MultiFieldQueryParser(Version.LUCENE_30,
+            var parser = new MultiFieldQueryParser(LuceneVersion.LUCENE_48,
               new[] { "FirstName", "LastName", "Username", "EmailAddress" }, analyzer);
             // For an ANA hospital search, HospitalName takes the place of Username among the
             // searched fields.
             if (userSearch.IsANAHospitalSearch)
-              parser = new MultiFieldQueryParser(Version.LUCENE_30,
+              parser = new MultiFieldQueryParser(LuceneVersion.LUCENE_48,
                 new[] { "FirstName", "LastName", "HospitalName", "EmailAddress" }, analyzer);
 
             // The term is wrapped in "*" below. The parser rejects a leading wildcard unless this
@@ -496,8 +489,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
               _mapLuceneToDataList(searcher.Search(query, null, totalHits).ScoreDocs, searcher);
 
             
-            analyzer.Close();
-            searcher.Dispose();
+            analyzer.Dispose();
+            searcher.IndexReader.Dispose();
 
             return result;
           }
@@ -513,7 +506,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         try
         {
-          analyzer.Close();
           analyzer.Dispose();
         }
         catch (Exception ex)
@@ -525,8 +517,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
         {
             if (searcher != null)
             {
-                searcher.Dispose();
-                searcher.Close();
+                searcher.IndexReader.Dispose();
             }
         }
         catch (Exception ex)
@@ -545,17 +536,16 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
       IndexReader indexReader = null;
       try
       {
-        searcher = new IndexSearcher(_directory, false);
-        indexReader = IndexReader.Open(_directory, false);
+        indexReader = DirectoryReader.Open(_directory);
+        searcher = new IndexSearcher(indexReader);
         var docs = new List<Document>();
 
-        // TermDocs() without a term walks every document that is not deleted, so each stored user
-        // is collected once.
-        var termDocs = indexReader.TermDocs();
-        while (termDocs.Next()) docs.Add(searcher.Doc(termDocs.Doc));
+        // Every document id below MaxDoc that is not deleted is visited (null live docs means no
+        // deletions), so each stored user is collected once.
+        var liveDocs = MultiFields.GetLiveDocs(indexReader);
+        for (var i = 0; i < indexReader.MaxDoc; i++) if (liveDocs == null || liveDocs.Get(i)) docs.Add(searcher.Doc(i));
 
         indexReader.Dispose();
-        searcher.Dispose();
 
         return _mapLuceneToDataList(docs);
       }
@@ -569,7 +559,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         try
         {
-            indexReader.Close();
             indexReader.Dispose();
         }
         catch (Exception ex)
@@ -581,8 +570,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
         {
             if (searcher != null)
             {
-                searcher.Dispose();
-                searcher.Close();
+                searcher.IndexReader.Dispose();
             }
         }
         catch (Exception ex)
