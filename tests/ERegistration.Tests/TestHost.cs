@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Reflection;
 using System.Web;
 using System.Web.SessionState;
 
@@ -19,6 +21,13 @@ namespace ERegistration.Tests
                 folder = Path.GetDirectoryName(folder);
             }
             Directory.SetCurrentDirectory(folder);
+
+            // Under Mono the first HttpContext installs System.Web's configuration system, which
+            // outside a web server fails on every read; the program's own App.config reader is put back.
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object clientConfigSystem = configSystem.GetValue(null);
+            new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
+            configSystem.SetValue(null, clientConfigSystem);
         }
 
         /// <summary>A new request with a new, empty session.</summary>
