@@ -45,8 +45,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM {
             SystemApiCallLog syncActivity = new SystemApiCallLog();
             try
             {
-                syncActivity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.SubmitPatientAmendment.ToString()];
-                syncActivity.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                syncActivity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTAMENDMENT.ToString()];
+                syncActivity.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 syncActivity.AttemptsCount = 1;
                 syncActivity.DateProcessLastAttempted = DateTime.Today;
                 syncActivity.EntityId = patient.PatientId;

@@ -51,8 +51,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.DieticianCreate.ToString()];
-                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Dietician.ToString()];
+                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_DIETICIANCREATION.ToString()];
+                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.DIETICIAN.ToString()];
                 log.AttemptsCount = 1;
                 log.DateProcessLastAttempted = DateTime.Today;
                 log.EntityId = user.UserId;
@@ -177,8 +177,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.DieticianAmend.ToString()];
-                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Dietician.ToString()];
+                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_DIETICIANAMENDMENT.ToString()];
+                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.DIETICIAN.ToString()];
                 log.AttemptsCount = 1;
                 log.DateProcessLastAttempted = DateTime.Today;
                 log.EntityId = user.UserId;
@@ -330,8 +330,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientExistenceCheck.ToString()];
-                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTEXISTENCECHECK.ToString()];
+                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 log.AttemptsCount = 1;
                 log.DateProcessLastAttempted = DateTime.Today;
 
@@ -418,8 +418,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientMigratedNotify.ToString()];
-                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                log.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTMIGRATEDNOTIFY.ToString()];
+                log.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 log.AttemptsCount = 1;
                 log.DateProcessLastAttempted = DateTime.Today;
                 log.EntityId = patient.PatientId;

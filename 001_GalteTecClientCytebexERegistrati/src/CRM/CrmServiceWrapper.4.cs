@@ -52,8 +52,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             var datapatientSyncLogUpdate = new SystemApiCallLog();
             try
             {
-                datapatientSyncLogUpdate.SystemApiCallTypeId = Web.ListManager.SystemApiCallTypeIdList[Common.Enumeration.EnumSystemApiCallType.PatientGet.ToString()];
-                datapatientSyncLogUpdate.SystemApiCallEntityTypeId = Web.ListManager.SystemApiCallEntityTypeIdList[Common.Enumeration.EnumSystemApiCallEntityType.Patient.ToString()];
+                datapatientSyncLogUpdate.SystemApiCallTypeId = Web.ListManager.SystemApiCallTypeIdList[Common.Enumeration.EnumSystemApiCallType.CRM_PATIENTGET.ToString()];
+                datapatientSyncLogUpdate.SystemApiCallEntityTypeId = Web.ListManager.SystemApiCallEntityTypeIdList[Common.Enumeration.EnumSystemApiCallEntityType.PATIENT.ToString()];
                 datapatientSyncLogUpdate.AttemptsCount = 1;
                 datapatientSyncLogUpdate.EntityId = patientId;
                 datapatientSyncLogUpdate.DateProcessLastAttempted = DateTime.Today;

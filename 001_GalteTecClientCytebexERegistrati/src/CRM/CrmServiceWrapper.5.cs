@@ -47,8 +47,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             var sysApiCallLog = new SystemApiCallLog();
             try
             {
-                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientHistoricalNotes.ToString()];
-                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTHISTORICALNOTESGET.ToString()];
+                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 sysApiCallLog.AttemptsCount = 1;
                 sysApiCallLog.EntityId = patientId;
                 sysApiCallLog.DateProcessLastAttempted = DateTime.Today;
@@ -102,9 +102,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
 
 
-        public static List<Patient> PatientSearch(PatientSearch patientSearch)
+        public static List<Common.Entity.Patient> PatientSearch(PatientSearch patientSearch)
         {
-            var patients = new List<Patient>();
+            var patients = new List<Common.Entity.Patient>();
 
             if (!AppSettingIsDynamicsIntegrationEnabled) return patients;
 
@@ -132,8 +132,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             var sysApiCallLog = new SystemApiCallLog();
             try
             {
-                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientSearch.ToString()];
-                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTSEARCH.ToString()];
+                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 sysApiCallLog.AttemptsCount = 1;
                 var tempEntityName = string.Empty;
 
@@ -190,7 +190,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 patientSearchResult.AddRange(newPatientCheckResult);
                 foreach (var newPatientData in patientSearchResult)
                 {
-                    var patient = new Patient();
+                    var patient = new Common.Entity.Patient();
 
                     patient.CrmReference = newPatientData.ContactId.ToString();
                     patient.PatientId = newPatientData.ContactId.ToString();
@@ -265,8 +265,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             var sysApiCallLog = new SystemApiCallLog();
             try
             {
-                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientCreateOrderGet.ToString()];
-                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTCREATEORDERGET.ToString()];
+                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 sysApiCallLog.AttemptsCount = 1;
                 sysApiCallLog.EntityId = contactId;
                 sysApiCallLog.DateProcessLastAttempted = DateTime.Today;
@@ -383,8 +383,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             var sysApiCallLog = new SystemApiCallLog();
             try
             {
-                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientUpliftPump.ToString()];
-                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                sysApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTUPLIFTPUMPGET.ToString()];
+                sysApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 sysApiCallLog.AttemptsCount = 1;
                 sysApiCallLog.EntityId = contactId;
                 sysApiCallLog.DateProcessLastAttempted = DateTime.Today;

@@ -60,9 +60,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             try
             {
                 _SystemApiCallLog.SystemApiCallTypeId =
-                    ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientHistoricalProductsGet.ToString()];
+                    ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTHISTORICALPRODUCTSGET.ToString()];
                 _SystemApiCallLog.SystemApiCallEntityTypeId =
-                    ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                    ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 _SystemApiCallLog.AttemptsCount = 1;
                 _SystemApiCallLog.EntityId = patientId;
                 _SystemApiCallLog.DateProcessLastAttempted = DateTime.Today;
@@ -250,9 +250,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             try
             {
                 _SystemApiCallLog.SystemApiCallTypeId =
-                    ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientProductsDeliveryDatesGet.ToString()];
+                    ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTPRODUCTSDELIVERYDATESGET.ToString()];
                 _SystemApiCallLog.SystemApiCallEntityTypeId =
-                    ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                    ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 _SystemApiCallLog.AttemptsCount = 1;
                 _SystemApiCallLog.EntityId = patientId;
                 _SystemApiCallLog.DateProcessLastAttempted = DateTime.Today;
@@ -366,8 +366,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                _SystemApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientCancelAmendmentRequest.ToString()];
-                _SystemApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                _SystemApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTCANCELAMENDMENTREQ.ToString()];
+                _SystemApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 _SystemApiCallLog.AttemptsCount = 1;
                 _SystemApiCallLog.EntityId = contactId;
                 _SystemApiCallLog.DateProcessLastAttempted = DateTime.Today;
@@ -441,8 +441,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                _SystemApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientPendingRejectAmendmentDetailsGet.ToString()];
-                _SystemApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                _SystemApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTPENDINGREJECTAMENDDETGET.ToString()];
+                _SystemApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 _SystemApiCallLog.AttemptsCount = 1;
                 _SystemApiCallLog.EntityId = contactId;
                 _SystemApiCallLog.DateProcessLastAttempted = DateTime.Today;

@@ -53,7 +53,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                systemApiCallLogEntity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PumpExistenceCheck.ToString()];
+                systemApiCallLogEntity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PUMPEXISTENCECHECK.ToString()];
                 systemApiCallLogEntity.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Client.ToString()];
                 systemApiCallLogEntity.AttemptsCount = 1;
                 systemApiCallLogEntity.EntityName = pumpSerialNumber;
@@ -125,7 +125,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                systemApiCallLogEntity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.UpdatePatientHCP.ToString()];
+                systemApiCallLogEntity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_UPDATEPATIENTMANAGINGHCP.ToString()];
                 systemApiCallLogEntity.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Client.ToString()];
                 systemApiCallLogEntity.AttemptsCount = 1;
                 systemApiCallLogEntity.EntityId = contactId;
@@ -197,7 +197,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                systemApiCallLogEntity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.GetInProgressOrders.ToString()];
+                systemApiCallLogEntity.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTINPGREORDERSGET.ToString()];
                 systemApiCallLogEntity.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Client.ToString()];
                 systemApiCallLogEntity.AttemptsCount = 1;
                 systemApiCallLogEntity.EntityId = patientId;

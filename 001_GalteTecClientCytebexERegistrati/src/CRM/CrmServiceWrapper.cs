@@ -210,8 +210,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
             try
             {
-                systemApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.PatientCreateERegistrationRequest.ToString()];
-                systemApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.Patient.ToString()];
+                systemApiCallLog.SystemApiCallTypeId = ListManager.SystemApiCallTypeIdList[EnumSystemApiCallType.CRM_PATIENTCREATION.ToString()];
+                systemApiCallLog.SystemApiCallEntityTypeId = ListManager.SystemApiCallEntityTypeIdList[EnumSystemApiCallEntityType.PATIENT.ToString()];
                 // This path makes a single attempt. The dates use DateTime.Today, so they carry no
                 // time of day.
                 systemApiCallLog.AttemptsCount = 1;

@@ -8,6 +8,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
+using GalteTec.Client.Cytebex.ERegistration.DataAccess.Search;
 using System;
 using System.Collections.Generic;
 using System.Data;

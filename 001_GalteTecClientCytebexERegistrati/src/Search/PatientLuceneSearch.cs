@@ -1,7 +1,7 @@
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Store;
 using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
@@ -111,12 +111,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             LogAPIMessagesToFile("count of patients from db :" + (patients?.Count() ?? 0).ToString());
             if (patients == null || patients.Count() == 0) return;
             // init lucene
-            var analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            var analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
             IndexWriter writer = null;
             try
             {
                 int i = 0;
-                using (writer = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (writer = new IndexWriter(_directory, new IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48, analyzer)))
                 {
                     // add data to lucene search index (replaces older entry if any)
                     foreach (var patient in patients)
@@ -130,7 +130,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                     }
 
                     // close handles
-                    analyzer.Close();
+                    analyzer.Dispose();
                     writer.Dispose();
                 }
 
@@ -145,7 +145,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    analyzer.Close();
                     analyzer.Dispose();
                 }
                 catch (Exception e)
@@ -156,7 +155,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (writer != null)
                     {
-                        writer.Close();
                         writer.Dispose();
                     }
                 }
@@ -182,18 +180,18 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
         /// <param name="patientId">The patient id.</param>
         public static void ClearLuceneIndexRecord(string patientId)
         {
-            var analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            var analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
             IndexWriter writer = null;
             try
             {
-                using (writer = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (writer = new IndexWriter(_directory, new IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48, analyzer)))
                 {
                     // remove older index entry
                     var searchQuery = new TermQuery(new Term("PatientId", patientId));
                     writer.DeleteDocuments(searchQuery);
 
                     // close handles
-                    analyzer.Close();
+                    analyzer.Dispose();
                     writer.Dispose();
                 }
             }
@@ -205,7 +203,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    analyzer.Close();
                     analyzer.Dispose();
                 }
                 catch (Exception e)
@@ -216,7 +213,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (writer != null)
                     {
-                        writer.Close();
                         writer.Dispose();
                     }
                 }
@@ -233,17 +229,17 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
         /// <returns></returns>
         public static bool ClearLuceneIndex()
         {
-            var analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            var analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
             IndexWriter writer = null;
             try
             {
-                using (writer = new IndexWriter(_directory, analyzer, true, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (writer = new IndexWriter(_directory, new IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48, analyzer) { OpenMode = OpenMode.CREATE }))
                 {
                     // remove older index entries
                     writer.DeleteAll();
 
                     // close handles
-                    analyzer.Close();
+                    analyzer.Dispose();
                     writer.Dispose();
                 }
             }
@@ -256,7 +252,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    analyzer.Close();
                     analyzer.Dispose();
                 }
                 catch (Exception e)
@@ -267,7 +262,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (writer != null)
                     {
-                        writer.Close();
                         writer.Dispose();
                     }
                 }
@@ -284,14 +278,14 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
         /// </summary>
         public static void Optimize()
         {
-            var analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            var analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
             IndexWriter writer = null;
             try
             {
-                using (writer = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (writer = new IndexWriter(_directory, new IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48, analyzer)))
                 {
-                    analyzer.Close();
-                    writer.Optimize();
+                    analyzer.Dispose();
+                    writer.ForceMerge(1);
                     writer.Dispose();
                 }
             }
@@ -303,7 +297,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    analyzer.Close();
                     analyzer.Dispose();
                 }
                 catch (Exception e)
@@ -314,7 +307,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (writer != null)
                     {
-                        writer.Close();
                         writer.Dispose();
                     }
                 }
@@ -494,13 +486,14 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             LogAPIMessagesToFile("inside Multi search : PatientProductOnHold");
 
             IndexSearcher luceneSearch = null;
-            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
 
             try
             {
 
 
-                using (luceneSearch = new IndexSearcher(_directory, false))
+                luceneSearch = new IndexSearcher(DirectoryReader.Open(_directory));
+                using (luceneSearch.IndexReader)
                 {
                     const int hits_limit = int.MaxValue;
 
@@ -512,8 +505,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                         LogAPIMessagesToFile("inside Multi search fetch records");
                         List<Patient> results_x = _mapLuceneToDataList(luceneSearch.Search(masterQuery, hits_limit).ScoreDocs, luceneSearch);
                         LogAPIMessagesToFile("results :" + results_x.Count);
-                        analyzer.Close();
-                        luceneSearch.Dispose();
+                        analyzer.Dispose();
+                        luceneSearch.IndexReader.Dispose();
                         return results_x;
                     }
                     else
@@ -536,13 +529,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
 
                         LogAPIMessagesToFile("Last get details part");
 
-                        var multiFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.Version.LUCENE_30, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode","AddressLine1","AddressLine2","AddressLine3" }, analyzer);
+                        var multiFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode","AddressLine1","AddressLine2","AddressLine3" }, analyzer);
                         multiFieldsQueryParser.AllowLeadingWildcard = true;
                         var query = parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), multiFieldsQueryParser);
                         var results_n = _mapLuceneToDataList(luceneSearch.Search(query, hits_limit).ScoreDocs, luceneSearch);
 
-                        analyzer.Close();
-                        luceneSearch.Dispose();
+                        analyzer.Dispose();
+                        luceneSearch.IndexReader.Dispose();
                         LogAPIMessagesToFile("results count:" + results_n.Count);
                         return results_n;
                     }
@@ -556,7 +549,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    analyzer.Close();
                     analyzer.Dispose();
                 }
                 catch (Exception e)
@@ -567,8 +559,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (luceneSearch != null)
                     {
-                        luceneSearch.Dispose();
-                        luceneSearch.Close();
+                        luceneSearch.IndexReader.Dispose();
                     }
                 }
                 catch (Exception e)
@@ -591,12 +582,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             LogAPIMessagesToFile("Lucerne start :");
 
             IndexSearcher luceneSearch = null;
-            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
 
             try
             {
 
-                using (luceneSearch = new IndexSearcher(_directory, false))
+                luceneSearch = new IndexSearcher(DirectoryReader.Open(_directory));
+                using (luceneSearch.IndexReader)
                 {
                     const int hits_limit = 50000;
 
@@ -614,12 +606,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
 
                     LogAPIMessagesToFile("Inside fetch 50000 records :");
 
-                    var multiFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.Version.LUCENE_30, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
+                    var multiFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
                     multiFieldsQueryParser.AllowLeadingWildcard = true;
                     var query = parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), multiFieldsQueryParser);
                     var results = _mapLuceneToDataList(luceneSearch.Search(query, hits_limit).ScoreDocs, luceneSearch);
-                    analyzer.Close();
-                    luceneSearch.Dispose();
+                    analyzer.Dispose();
+                    luceneSearch.IndexReader.Dispose();
                     LogAPIMessagesToFile("results count:" + results.Count);
                     return results;
                 }
@@ -632,7 +624,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    analyzer.Close();
                     analyzer.Dispose();
                 }
                 catch (Exception e)
@@ -643,8 +634,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (luceneSearch != null)
                     {
-                        luceneSearch.Dispose();
-                        luceneSearch.Close();
+                        luceneSearch.IndexReader.Dispose();
                     }
                 }
                 catch (Exception e)
@@ -740,19 +730,20 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             }
 
             IndexSearcher luceneSearch = null;
-            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
+            StandardAnalyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
 
             try
             {
-                using (luceneSearch = new IndexSearcher(_directory, false))
+                luceneSearch = new IndexSearcher(DirectoryReader.Open(_directory));
+                using (luceneSearch.IndexReader)
                 {
                     const int hits_limit = int.MaxValue;
 
                     if (queryFlag == true)
                     {
                         List<Patient> results_x = _mapLuceneToDataList(luceneSearch.Search(masterQuery, hits_limit).ScoreDocs, luceneSearch);
-                        analyzer.Close();
-                        luceneSearch.Dispose();
+                        analyzer.Dispose();
+                        luceneSearch.IndexReader.Dispose();
                         return results_x;
                     }
                     else
@@ -762,12 +753,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                             return PatientLuceneSearch.GetAllIndexRecords();
                         }
 
-                        var multiFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.Version.LUCENE_30, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
+                        var multiFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
                         multiFieldsQueryParser.AllowLeadingWildcard = true;
                         var query = parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), multiFieldsQueryParser);
                         var results_n = _mapLuceneToDataList(luceneSearch.Search(query, hits_limit).ScoreDocs, luceneSearch);
-                        analyzer.Close();
-                        luceneSearch.Dispose();
+                        analyzer.Dispose();
+                        luceneSearch.IndexReader.Dispose();
                         return results_n;
                     }
                 }
@@ -780,7 +771,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    analyzer.Close();
                     analyzer.Dispose();
                 }
                 catch (Exception e)
@@ -791,8 +781,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (luceneSearch != null)
                     {
-                        luceneSearch.Dispose();
-                        luceneSearch.Close();
+                        luceneSearch.IndexReader.Dispose();
                     }
                 }
                 catch (Exception e)
@@ -822,18 +811,17 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             IndexReader reader = null;
             try
             {
-                searcher = new IndexSearcher(_directory, false);
-                reader = IndexReader.Open(_directory, false);
+                reader = DirectoryReader.Open(_directory);
+                searcher = new IndexSearcher(reader);
 
                 var docs = new List<Document>();
-                var termDocs = reader.TermDocs();
-                while (termDocs.Next())
+                var liveDocs = MultiFields.GetLiveDocs(reader);
+                for (var i = 0; i < reader.MaxDoc; i++)
                 {
-                    docs.Add(searcher.Doc(termDocs.Doc));
+                    if (liveDocs == null || liveDocs.Get(i)) docs.Add(searcher.Doc(i));
                 }
 
                 reader.Dispose();
-                searcher.Dispose();
                 return _mapLuceneToDataList(docs);
             }
             catch (Exception)
@@ -844,7 +832,6 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 try
                 {
-                    reader.Close();
                     reader.Dispose();
                 }
                 catch (Exception e)
@@ -855,8 +842,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                 {
                     if (searcher != null)
                     {
-                        searcher.Dispose();
-                        searcher.Close();
+                        searcher.IndexReader.Dispose();
                     }
                 }
                 catch (Exception e)

@@ -44,7 +44,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                     // type has this shortcode, FirstOrDefault returns null and reading
                     // ProductTypeId throws a NullReferenceException. An empty id is looked up
                     // again on the next read.
-                    productTypeIdFeed = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.Feed.ToString()).FirstOrDefault().ProductTypeId;
+                    productTypeIdFeed = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.FEED.ToString()).FirstOrDefault().ProductTypeId;
                 }
                 return productTypeIdFeed;
             }
@@ -54,7 +54,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                 if (String.IsNullOrEmpty(productTypeIdPlastic)) {
                     // Cached after the first lookup. A Plastics product type must exist, or this
                     // line throws.
-                    productTypeIdPlastic = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.Plastics.ToString()).FirstOrDefault().ProductTypeId;
+                    productTypeIdPlastic = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.PLASTIC.ToString()).FirstOrDefault().ProductTypeId;
                 }
                 return productTypeIdPlastic;
             }
@@ -64,7 +64,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                 if (String.IsNullOrEmpty(productTypeIdAncillary)) {
                     // Cached after the first lookup. An Ancillaries product type must exist, or
                     // this line throws.
-                    productTypeIdAncillary = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.Ancillaries.ToString()).FirstOrDefault().ProductTypeId;
+                    productTypeIdAncillary = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.ANCILLARY.ToString()).FirstOrDefault().ProductTypeId;
                 }
                 return productTypeIdAncillary;
             }
@@ -74,7 +74,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                 if (String.IsNullOrEmpty(productTypeIdPump)) {
                     // Cached after the first lookup. A Pump product type must exist, or this line
                     // throws.
-                    productTypeIdPump = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.Pump.ToString()).FirstOrDefault().ProductTypeId;
+                    productTypeIdPump = ProductTypeList.Values.Where(p => p.ProductTypeShortcode == ProductTypeEnum.PUMP.ToString()).FirstOrDefault().ProductTypeId;
                 }
                 return productTypeIdPump;
             }
@@ -951,8 +951,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
             }
         }
 
-        private static Dictionary<string, Role> roleList;
-        public static Dictionary<string, Role> RoleList {
+        private static Dictionary<string, RoleData> roleList;
+        public static Dictionary<string, RoleData> RoleList {
             get {
                 if (roleList == null) {
                     roleList = LookupDataProvider.RoleSearch();
