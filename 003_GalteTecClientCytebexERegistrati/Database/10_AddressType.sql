@@ -30,22 +30,22 @@ BEGIN
 END$$
 
 -- Inserts (no id) or updates an address type; a description or shortcode already used by another
--- address type gives ItemWithSameNameExists (2) or ItemWithSameShortcodeExists (3).
+-- address type gives Duplicate (40001), an id with no live address type RecordNotFound (90001).
 CREATE OR REPLACE PROCEDURE AddressTypeSave(IN AddressTypeId CHAR(36), IN AddressTypeDescription VARCHAR(200),
     IN AddressTypeShortcode VARCHAR(50), IN IsActive VARCHAR(10), IN UserId CHAR(36))
 BEGIN
     DECLARE id CHAR(36) DEFAULT COALESCE(AddressTypeId, UUID());
     IF EXISTS (SELECT 1 FROM AddressType a WHERE a.IsDeleted = FALSE AND a.AddressTypeId <> id
-               AND a.AddressTypeDescription = AddressTypeDescription) THEN
-        SELECT 2 AS ResponseCode, NULL AS AddressTypeId;
-    ELSEIF EXISTS (SELECT 1 FROM AddressType a WHERE a.IsDeleted = FALSE AND a.AddressTypeId <> id
-                   AND a.AddressTypeShortcode = AddressTypeShortcode) THEN
-        SELECT 3 AS ResponseCode, NULL AS AddressTypeId;
+               AND (a.AddressTypeDescription = AddressTypeDescription
+                    OR a.AddressTypeShortcode = AddressTypeShortcode)) THEN
+        SELECT 40001 AS ResponseCode, NULL AS AddressTypeId;
     ELSEIF AddressTypeId IS NULL THEN
         INSERT INTO AddressType (AddressTypeId, AddressTypeDescription, AddressTypeShortcode, IsActive,
                                  CreatedBy, ModifiedBy, DateCreated, DateModified)
         VALUES (id, AddressTypeDescription, AddressTypeShortcode, fn_IsTrue(IsActive), UserId, UserId, NOW(), NOW());
         SELECT 10000 AS ResponseCode, id AS AddressTypeId;
+    ELSEIF NOT EXISTS (SELECT 1 FROM AddressType a WHERE a.AddressTypeId = id AND a.IsDeleted = FALSE) THEN
+        SELECT 90001 AS ResponseCode, NULL AS AddressTypeId;
     ELSE
         UPDATE AddressType a SET a.AddressTypeDescription = AddressTypeDescription,
             a.AddressTypeShortcode = AddressTypeShortcode, a.IsActive = fn_IsTrue(IsActive),
