@@ -326,10 +326,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
             try
             {
                 // Letters are checked for duplicate descriptions only. The letter cache is
-                // refreshed only on Success.
+                // refreshed only on OK, the code the data layer answers for a saved letter.
                 ResponseCode responseCode = LookupDataProvider.LetterSave(letter, WebManager.CurrentLoggedUserId);
 
-                if (responseCode == ResponseCode.Success)
+                if (responseCode == ResponseCode.OK)
                 {
                     ListManager.RefreshLettersList();
                 }
