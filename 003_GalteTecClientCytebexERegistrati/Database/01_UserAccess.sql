@@ -7,8 +7,10 @@ DELIMITER $$
 -- One row of the user's history (UserAuditSearch).
 CREATE OR REPLACE PROCEDURE UserAuditAdd(IN UserId CHAR(36), IN AuditDescription VARCHAR(500), IN LoggedUserId CHAR(36))
 BEGIN
-    INSERT INTO UserAudit (UserAuditId, UserId, AuditDescription, CreatedBy, DateCreated)
-    VALUES (UUID(), UserId, AuditDescription, LoggedUserId, NOW());
+    IF UserId IS NOT NULL THEN
+        INSERT INTO UserAudit (UserAuditId, UserId, AuditDescription, CreatedBy, DateCreated)
+        VALUES (UUID(), UserId, AuditDescription, LoggedUserId, NOW());
+    END IF;
 END$$
 
 -- Checks username and password hash. A wrong password counts an attempt: the 4th gives LastLockAttempt,

@@ -28,6 +28,9 @@ namespace ERegistration.Tests
             object clientConfigSystem = configSystem.GetValue(null);
             new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
             configSystem.SetValue(null, clientConfigSystem);
+            // System.Web's own reads (HttpCookie reads system.web/httpCookies) need an application root.
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
         }
 
         /// <summary>A new request with a new, empty session.</summary>
