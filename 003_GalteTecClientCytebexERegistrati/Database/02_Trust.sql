@@ -38,7 +38,7 @@ CREATE TABLE Trust (
     DateModified DATETIME NOT NULL
 );
 
--- The ANAs and delivery options assigned to a trust.
+-- The ANAs and delivery options assigned to a trust (TrustDeliveryOptionSearch, of the lookups area, reads IsDeleted).
 CREATE TABLE TrustANA (
     TrustId CHAR(36) NOT NULL,
     ANAId CHAR(36) NOT NULL,
@@ -49,6 +49,7 @@ CREATE TABLE TrustANA (
 CREATE TABLE TrustDeliveryOption (
     TrustId CHAR(36) NOT NULL,
     DeliveryOptionId CHAR(36) NOT NULL,
+    IsDeleted BOOLEAN NOT NULL DEFAULT FALSE,
     CreatedBy CHAR(36) NULL,
     DateCreated DATETIME NOT NULL,
     PRIMARY KEY (TrustId, DeliveryOptionId)
@@ -292,7 +293,7 @@ BEGIN
 
     SELECT d.DeliveryOptionId, d.DeliveryOptionShortCode, d.DeliveryOptionDescription
     FROM TrustDeliveryOption td JOIN DeliveryOption d ON d.DeliveryOptionId = td.DeliveryOptionId
-    WHERE td.TrustId = trustId
+    WHERE td.TrustId = trustId AND td.IsDeleted = FALSE AND d.IsDeleted = FALSE
     ORDER BY d.DeliveryOptionDescription;
 
     SELECT x.ReferringHealthBoardId, x.ReferringHealthBoardName FROM TrustReferringHealthBoard tx JOIN ReferringHealthBoard x ON x.ReferringHealthBoardId = tx.ReferringHealthBoardId
@@ -386,18 +387,10 @@ CREATE OR REPLACE PROCEDURE TrustAvailableDelvryOptionSearch(IN trustId CHAR(36)
 BEGIN
     SELECT d.DeliveryOptionId, d.DeliveryOptionShortCode, d.DeliveryOptionDescription
     FROM DeliveryOption d
-    WHERE NOT EXISTS (SELECT 1 FROM TrustDeliveryOption td WHERE td.TrustId = trustId AND td.DeliveryOptionId = d.DeliveryOptionId)
+    WHERE d.IsDeleted = FALSE AND NOT EXISTS (SELECT 1 FROM TrustDeliveryOption td WHERE td.TrustId = trustId AND td.DeliveryOptionId = d.DeliveryOptionId)
     ORDER BY d.DeliveryOptionDescription;
 END$$
 
--- The delivery options of a trust (IsIncluded true), or the ones it does not have (false).
-CREATE OR REPLACE PROCEDURE TrustDeliveryOptionSearch(IN trustId CHAR(36), IN IsIncluded BOOLEAN)
-BEGIN
-    SELECT d.DeliveryOptionDescription, d.DeliveryOptionId, d.DeliveryOptionShortCode, d.CrmReference, d.DeliveryOptionNotes
-    FROM DeliveryOption d
-    WHERE COALESCE(IsIncluded, TRUE) = EXISTS (SELECT 1 FROM TrustDeliveryOption td WHERE td.TrustId = trustId AND td.DeliveryOptionId = d.DeliveryOptionId)
-    ORDER BY d.DeliveryOptionDescription;
-END$$
 
 -- referring health boards: search (by id, by deleted flag), save, assign to a trust, the ones a trust has not got.
 CREATE OR REPLACE PROCEDURE ReferringHealthBoardSearch(IN ReferringHealthBoardId CHAR(36), IN IsDeleted BOOLEAN)
