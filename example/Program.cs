@@ -7,6 +7,7 @@ using System.Web;
 using System.Web.SessionState;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web;
+using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using Role = GalteTec.Client.Cytebex.ERegistration.Common.Enumeration.Role;
@@ -30,8 +31,13 @@ namespace ERegistration.Example
             Console.WriteLine("Reference lists loaded: {0} roles, {1} trusts, {2} products",
                 ListManager.RoleList.Count, ListManager.TrustList.Count, ListManager.ProductList.Count);
 
-            if (!WebManager.UserLogIn(Username, Password))
+            try
             {
+                WebManager.UserLogIn(Username, Password);
+            }
+            catch (UserException ex)
+            {
+                Console.WriteLine("Log in refused: {0}", ex.Message);
                 CreateUser();
                 WebManager.UserLogIn(Username, Password);
             }
@@ -48,8 +54,8 @@ namespace ERegistration.Example
                     addressType.AddressTypeShortcode, addressType.CreatedByFirstName, addressType.CreatedByLastName);
             }
 
-            Console.WriteLine("Users named like 'example':");
-            foreach (User found in UserManagement.UserSearch(new UserSearch { Username = "example" }))
+            Console.WriteLine("Users with username {0}:", Username);
+            foreach (User found in UserManagement.UserSearch(new UserSearch { Username = Username }))
             {
                 Console.WriteLine("  {0}: {1} {2} <{3}>", found.Username, found.FirstName, found.LastName, found.EmailAddress);
             }
