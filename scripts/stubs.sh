@@ -4,8 +4,22 @@
 set -uo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 mkdir -p "$root/.data"
+config="$root/tests/ERegistration.Tests/App.config"
 case "${1:-start}" in
-start) ;;
+start)
+    # stubs/SmsGateway: the H2H SMS gateway on the port of App.config's H2HSMSServiceURL; each message
+    # is appended to .data/run/sms/messages.txt.
+    port=$(grep -o 'H2HSMSServiceURL" value="http://127.0.0.1:[0-9]*' "$config" | grep -o '[0-9]*$')
+    pidfile="$root/.data/SmsGateway.stub.pid"
+    [ -f "$pidfile" ] && kill "$(cat "$pidfile")" 2>/dev/null
+    dotnet build "$root/stubs/SmsGateway/SmsGateway.csproj" -nologo -v q >/dev/null 2>&1
+    mono "$root/stubs/SmsGateway/bin/Debug/net48/SmsGateway.exe" "$port" "$root/.data/run/sms/messages.txt" \
+        >"$root/.data/SmsGateway.stub.log" 2>&1 &
+    echo $! >"$pidfile"
+    for i in $(seq 1 20); do
+        (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break
+        sleep 0.25
+    done ;;
 stop)
     for pid in "$root"/.data/*.stub.pid; do
         [ -f "$pid" ] && kill "$(cat "$pid")" 2>/dev/null; rm -f "$pid"
