@@ -576,7 +576,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     CommandTimeoutSetting = UtilityHelper.SetCommandTimeout;
                     if (CommandTimeoutSetting != 0)
                         dbCommand.CommandTimeout = CommandTimeoutSetting;
-                    database.AddInParameter(dbCommand, "@TrustAutoNumber ", DbType.String, reference);
+                    database.AddInParameter(dbCommand, "@TrustAutoNumber", DbType.String, reference);
                     break;
                 case "USERAUDIT":
                     dbCommand = database.GetStoredProcCommand("UserAuditSearch");
