@@ -422,68 +422,68 @@ BEGIN
     ORDER BY x.DateAudited DESC;
 END$$
 
--- GPs (by CRM reference): the record's creation and its last change, from the record's own audit columns.
+-- GP surgeries (by CRM reference; no by-user columns): the record's creation and its last change, from the record's own audit columns.
 CREATE OR REPLACE PROCEDURE GPAuditSearch(IN GPExternalReference VARCHAR(500), IN dateAuditFromDaysAdd INT, IN dateAuditToDaysAdd INT)
 BEGIN
     SELECT x.* FROM (
-        SELECT e.GPId, e.CrmReference, e.GPName, e.GPPractice, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, e.CreatedBy AS AuditedBy,
+        SELECT e.GPId, e.CrmReference, e.GPPractice, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, CAST(NULL AS CHAR(36)) AS AuditedBy,
                u.FirstName AS AuditedByFirstName, u.LastName AS AuditedByLastName
-        FROM GP e LEFT JOIN [User] u ON u.UserId = e.CreatedBy
+        FROM GP e LEFT JOIN [User] u ON u.UserId = CAST(NULL AS CHAR(36))
         WHERE e.CrmReference = GPExternalReference
         UNION ALL
-        SELECT e.GPId, e.CrmReference, e.GPName, e.GPPractice, 'Modified', e.DateModified, e.ModifiedBy, u.FirstName, u.LastName
-        FROM GP e LEFT JOIN [User] u ON u.UserId = e.ModifiedBy
+        SELECT e.GPId, e.CrmReference, e.GPPractice, 'Modified', e.DateModified, CAST(NULL AS CHAR(36)), u.FirstName, u.LastName
+        FROM GP e LEFT JOIN [User] u ON u.UserId = CAST(NULL AS CHAR(36))
         WHERE e.CrmReference = GPExternalReference AND e.DateModified > e.DateCreated
     ) x
     WHERE fn_InAuditWindow(x.DateAudited, dateAuditFromDaysAdd, dateAuditToDaysAdd)
     ORDER BY x.DateAudited DESC;
 END$$
 
--- Products (by list number): the record's creation and its last change, from the record's own audit columns.
+-- Products (by list number; no by-user columns): the record's creation and its last change, from the record's own audit columns.
 CREATE OR REPLACE PROCEDURE ProductAuditSearch(IN CytebexListNumber VARCHAR(500), IN dateAuditFromDaysAdd INT, IN dateAuditToDaysAdd INT)
 BEGIN
     SELECT x.* FROM (
-        SELECT e.ProductId, e.ListNumber, e.ProductDescription, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, e.CreatedBy AS AuditedBy,
+        SELECT e.ProductId, e.ListNumber, e.ProductDescription, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, CAST(NULL AS CHAR(36)) AS AuditedBy,
                u.FirstName AS AuditedByFirstName, u.LastName AS AuditedByLastName
-        FROM Product e LEFT JOIN [User] u ON u.UserId = e.CreatedBy
+        FROM Product e LEFT JOIN [User] u ON u.UserId = CAST(NULL AS CHAR(36))
         WHERE e.ListNumber = CytebexListNumber
         UNION ALL
-        SELECT e.ProductId, e.ListNumber, e.ProductDescription, 'Modified', e.DateModified, e.ModifiedBy, u.FirstName, u.LastName
-        FROM Product e LEFT JOIN [User] u ON u.UserId = e.ModifiedBy
+        SELECT e.ProductId, e.ListNumber, e.ProductDescription, 'Modified', e.DateModified, CAST(NULL AS CHAR(36)), u.FirstName, u.LastName
+        FROM Product e LEFT JOIN [User] u ON u.UserId = CAST(NULL AS CHAR(36))
         WHERE e.ListNumber = CytebexListNumber AND e.DateModified > e.DateCreated
     ) x
     WHERE fn_InAuditWindow(x.DateAudited, dateAuditFromDaysAdd, dateAuditToDaysAdd)
     ORDER BY x.DateAudited DESC;
 END$$
 
--- Invoice addresses: the record's creation and its last change, from the record's own audit columns.
+-- Invoice addresses (the table has no auto number: by id): the record's creation and its last change, from the record's own audit columns.
 CREATE OR REPLACE PROCEDURE InvoiceAddressAuditSearch(IN InvoiceAddressAutoNumber VARCHAR(500), IN dateAuditFromDaysAdd INT, IN dateAuditToDaysAdd INT)
 BEGIN
     SELECT x.* FROM (
-        SELECT e.InvoiceAddressId, e.InvoiceAddressAutoNumber, e.OrganisationName, e.DepartmentName, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, e.CreatedBy AS AuditedBy,
+        SELECT e.InvoiceAddressId, e.OrganisationName, e.DepartmentName, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, e.CreatedBy AS AuditedBy,
                u.FirstName AS AuditedByFirstName, u.LastName AS AuditedByLastName
         FROM InvoiceAddress e LEFT JOIN [User] u ON u.UserId = e.CreatedBy
-        WHERE e.InvoiceAddressAutoNumber = InvoiceAddressAutoNumber
+        WHERE e.InvoiceAddressId = InvoiceAddressAutoNumber
         UNION ALL
-        SELECT e.InvoiceAddressId, e.InvoiceAddressAutoNumber, e.OrganisationName, e.DepartmentName, 'Modified', e.DateModified, e.ModifiedBy, u.FirstName, u.LastName
+        SELECT e.InvoiceAddressId, e.OrganisationName, e.DepartmentName, 'Modified', e.DateModified, e.ModifiedBy, u.FirstName, u.LastName
         FROM InvoiceAddress e LEFT JOIN [User] u ON u.UserId = e.ModifiedBy
-        WHERE e.InvoiceAddressAutoNumber = InvoiceAddressAutoNumber AND e.DateModified > e.DateCreated
+        WHERE e.InvoiceAddressId = InvoiceAddressAutoNumber AND e.DateModified > e.DateCreated
     ) x
     WHERE fn_InAuditWindow(x.DateAudited, dateAuditFromDaysAdd, dateAuditToDaysAdd)
     ORDER BY x.DateAudited DESC;
 END$$
 
--- Discharge units (hospitals): the record's creation and its last change, from the record's own audit columns.
+-- Discharge units (hospitals; no by-user columns): the record's creation and its last change, from the record's own audit columns.
 CREATE OR REPLACE PROCEDURE DischargeUnitAuditSearch(IN DischargeUnitAutoNumber VARCHAR(500), IN dateAuditFromDaysAdd INT, IN dateAuditToDaysAdd INT)
 BEGIN
     SELECT x.* FROM (
-        SELECT e.HospitalId, e.HospitalAutoNumber, e.HospitalName, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, e.CreatedBy AS AuditedBy,
+        SELECT e.HospitalId, e.HospitalAutoNumber, e.HospitalName, 'Created' AS AuditNotes, e.DateCreated AS DateAudited, CAST(NULL AS CHAR(36)) AS AuditedBy,
                u.FirstName AS AuditedByFirstName, u.LastName AS AuditedByLastName
-        FROM Hospital e LEFT JOIN [User] u ON u.UserId = e.CreatedBy
+        FROM Hospital e LEFT JOIN [User] u ON u.UserId = CAST(NULL AS CHAR(36))
         WHERE e.HospitalAutoNumber = DischargeUnitAutoNumber
         UNION ALL
-        SELECT e.HospitalId, e.HospitalAutoNumber, e.HospitalName, 'Modified', e.DateModified, e.ModifiedBy, u.FirstName, u.LastName
-        FROM Hospital e LEFT JOIN [User] u ON u.UserId = e.ModifiedBy
+        SELECT e.HospitalId, e.HospitalAutoNumber, e.HospitalName, 'Modified', e.DateModified, CAST(NULL AS CHAR(36)), u.FirstName, u.LastName
+        FROM Hospital e LEFT JOIN [User] u ON u.UserId = CAST(NULL AS CHAR(36))
         WHERE e.HospitalAutoNumber = DischargeUnitAutoNumber AND e.DateModified > e.DateCreated
     ) x
     WHERE fn_InAuditWindow(x.DateAudited, dateAuditFromDaysAdd, dateAuditToDaysAdd)
