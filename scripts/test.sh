@@ -18,7 +18,7 @@ bash scripts/db.sh start
 # The folders that App.config names, laid out fresh: the shipped configuration folder, temp, logs, mail.
 rm -rf .data/run /tmp/ereg-mail
 mkdir -p .data/run/temp .data/run/nurseforms .data/run/log /tmp/ereg-mail
-cp -r config .data/run/config
+cp -r config .data/run/config && mkdir -p .data/run/config/Log
 bash scripts/stubs.sh start
 dotnet build ERegistration.sln -nologo -v q 2>&1 | grep -E "error|Warn.*error|Build succeeded|FAILED" | sort -u
 [ "${PIPESTATUS[0]}" -eq 0 ] || { echo "0 passed, 1 failed"; exit 1; }
