@@ -1,5 +1,5 @@
 -- Administration and messaging: migration tasks and their statuses and audit, the CRM API call log,
--- e-mail audit, feedback, the audit searches, the performance check and the ANA SMS settings
+-- e-mail audit, feedback, the audit searches, the performance check and a user's SMS details
 -- (LookupDataProvider.MigrationTask*/SystemApiCall*/EmailAudit*/FeedbackSave/AuditSearch,
 -- EREGDataProvider.CheckPerformance/GetUserDataForSMS, UserDataProvider p_*SMSData*).
 CREATE TABLE MigrationTaskStatus (
@@ -531,30 +531,5 @@ BEGIN
     WHERE u.UserId = userid;
 END$$
 
--- The ANA SMS numbers (UserDataProvider.GetSMSData / GetSMSDataById / SMSDataSave; table SMSData of 01_User.sql).
-CREATE OR REPLACE PROCEDURE p_GetSMSData()
-BEGIN
-    SELECT s.ANAId AS UserId, u.LastName, u.FirstName, s.SMSNumber AS MobileNumber
-    FROM SMSData s
-    JOIN [User] u ON u.UserId = s.ANAId
-    ORDER BY s.DateModified;
-END$$
-
-CREATE OR REPLACE PROCEDURE p_GetSMSDataById(IN ANAId CHAR(36))
-BEGIN
-    SELECT s.ANAId AS UserId, u.LastName, u.FirstName, s.SMSNumber AS MobileNumber
-    FROM SMSData s
-    JOIN [User] u ON u.UserId = s.ANAId
-    WHERE s.ANAId = ANAId;
-END$$
-
--- Sets the SMS number of the ANA (ANAId, else the user given), saved by UserId.
-CREATE OR REPLACE PROCEDURE p_SaveSMSData(IN ANAId CHAR(36), IN SMSNumber VARCHAR(500), IN UserId CHAR(36))
-BEGIN
-    INSERT INTO SMSData (ANAId, SMSNumber, ModifiedBy, DateModified)
-    VALUES (COALESCE(ANAId, UserId), SMSNumber, UserId, NOW())
-    ON DUPLICATE KEY UPDATE SMSNumber = VALUES(SMSNumber), ModifiedBy = VALUES(ModifiedBy), DateModified = NOW();
-    SELECT 10000 AS ResponseCode;
-END$$
 
 DELIMITER ;
