@@ -1,7 +1,7 @@
 -- Administration and messaging: migration tasks and their statuses and audit, the CRM API call log,
 -- e-mail audit, feedback, the audit searches, the performance check and a user's SMS details
 -- (LookupDataProvider.MigrationTask*/SystemApiCall*/EmailAudit*/FeedbackSave/AuditSearch,
--- EREGDataProvider.CheckPerformance/GetUserDataForSMS, UserDataProvider p_*SMSData*).
+-- EREGDataProvider.CheckPerformance/GetUserDataForSMS; the SMS numbers' p_*SMSData are in 01_UserAccount.sql).
 CREATE TABLE MigrationTaskStatus (
     MigrationTaskStatusId CHAR(36) NOT NULL PRIMARY KEY,
     MigrationTaskStatusDescription VARCHAR(200) NOT NULL,
