@@ -16,9 +16,20 @@ start)
     mono "$root/stubs/SmsGateway/bin/Debug/net48/SmsGateway.exe" "$port" "$root/.data/run/sms/messages.txt" \
         >"$root/.data/SmsGateway.stub.log" 2>&1 &
     echo $! >"$pidfile"
-    for i in $(seq 1 20); do
-        (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break
-        sleep 0.25
+    # stubs/SmtpServer: the mail server (network host/port of App.config's mailSettings), writing each
+    # message as a .eml file to the pickup folder.
+    smtpport=$(grep -o '<network host="127.0.0.1" port="[0-9]*' "$config" | grep -o '[0-9]*$')
+    pickup=$(grep -o 'pickupDirectoryLocation="[^"]*' "$config" | cut -d'"' -f2)
+    pidfile="$root/.data/SmtpServer.stub.pid"
+    [ -f "$pidfile" ] && kill "$(cat "$pidfile")" 2>/dev/null
+    dotnet build "$root/stubs/SmtpServer/SmtpServer.csproj" -nologo -v q >/dev/null 2>&1
+    mono "$root/stubs/SmtpServer/bin/Debug/net48/SmtpServer.exe" "$smtpport" "$pickup" >"$root/.data/SmtpServer.stub.log" 2>&1 &
+    echo $! >"$pidfile"
+    for p in "$port" "$smtpport"; do
+        for i in $(seq 1 20); do
+            (exec 3<>"/dev/tcp/127.0.0.1/$p") 2>/dev/null && break
+            sleep 0.25
+        done
     done ;;
 stop)
     for pid in "$root"/.data/*.stub.pid; do
