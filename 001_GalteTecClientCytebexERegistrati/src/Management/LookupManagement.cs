@@ -2852,7 +2852,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
 
             try
             {
-                string templateFile = File.ReadAllText(ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + letterTemplateAutoNumber + ".rtf");
+                string templateFile = File.ReadAllText(ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + letterTemplateAutoNumber + ".rtf");
 
                 // Each tag is replaced with plain text substitution. Every tag ends with "]", so a
                 // shorter tag never matches inside a longer one. Example: "[PATIENTADDRESS]" does
@@ -3098,9 +3098,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
 
                 // The filled text is written to a temporary file and read back as bytes, which the
                 // caller gets as the letter content.
-                File.WriteAllText(ConfigurationHelper.AppSettingTemporaryFolderLocation + "\\" + tempFileName + ".rtf", file);
+                File.WriteAllText(ConfigurationHelper.AppSettingTemporaryFolderLocation + "/" + tempFileName + ".rtf", file);
 
-                return File.ReadAllBytes(ConfigurationHelper.AppSettingTemporaryFolderLocation + "\\" + tempFileName + ".rtf");
+                return File.ReadAllBytes(ConfigurationHelper.AppSettingTemporaryFolderLocation + "/" + tempFileName + ".rtf");
             }
             catch (Exception ex)
             {
@@ -3112,9 +3112,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
                 // Runs on success and on failure alike, so the temporary file never outlives the
                 // call. The File.Exists check covers a failure that happened before the file was
                 // written.
-                if (File.Exists(ConfigurationHelper.AppSettingTemporaryFolderLocation + "\\" + tempFileName + ".rtf"))
+                if (File.Exists(ConfigurationHelper.AppSettingTemporaryFolderLocation + "/" + tempFileName + ".rtf"))
                 {
-                    File.Delete(ConfigurationHelper.AppSettingTemporaryFolderLocation + "\\" + tempFileName + ".rtf");
+                    File.Delete(ConfigurationHelper.AppSettingTemporaryFolderLocation + "/" + tempFileName + ".rtf");
                 }
             }
         }
@@ -3136,9 +3136,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
                 RichTextBox rtxt = new RichTextBox();
                 // The template is copied to a GUID-named file first, so the shared template file
                 // is only read and never changed.
-                File.Copy(ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + letterTemplateAutoNumber + ".rtf", ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + tempFileName + ".rtf");
+                File.Copy(ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + letterTemplateAutoNumber + ".rtf", ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + tempFileName + ".rtf");
                 // ReadFile
-                rtxt.LoadFile(ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + tempFileName + ".rtf", RichTextBoxStreamType.RichText);
+                rtxt.LoadFile(ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + tempFileName + ".rtf", RichTextBoxStreamType.RichText);
 
                 // Replace Tags
                 rtxt.Rtf = rtxt.Rtf.Replace("[PATIENTAGE]", patient.Age.ToString());
@@ -3280,9 +3280,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
                 rtxt.Rtf = rtxt.Rtf.Replace("[PRODUCTONLY]", GetTagString(productNoAddressTabProductType.ToString()));
 
                 // Save Replaced File
-                rtxt.SaveFile(ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + tempFileName + ".rtf", RichTextBoxStreamType.RichText);
+                rtxt.SaveFile(ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + tempFileName + ".rtf", RichTextBoxStreamType.RichText);
 
-                fileContents = File.ReadAllBytes(ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + tempFileName + ".rtf");
+                fileContents = File.ReadAllBytes(ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + tempFileName + ".rtf");
             }
             catch (Exception ex)
             {
@@ -3293,9 +3293,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
             {
                 // Removes the GUID-named copy on both success and failure. The original template
                 // is untouched.
-                if (File.Exists(ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + tempFileName + ".rtf"))
+                if (File.Exists(ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + tempFileName + ".rtf"))
                 {
-                    File.Delete(ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + tempFileName + ".rtf");
+                    File.Delete(ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + tempFileName + ".rtf");
                 }
             }
 

@@ -127,7 +127,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
         /// </summary>
         public static byte[] ExportCSVFileFromDataTable(DataTable dt)
         {
-            string fileName = ConfigurationHelper.AppSettingTemporaryFolderLocation + "\\" + Guid.NewGuid().ToString() + ".csv";
+            string fileName = ConfigurationHelper.AppSettingTemporaryFolderLocation + "/" + Guid.NewGuid().ToString() + ".csv";
 
             try
             {
@@ -212,7 +212,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             // The GUID name keeps concurrent exports from overwriting each other's working file.
             // Here the name is appended directly to the folder setting, with no separator added.
             string fileName = ConfigurationHelper.AppSettingTemporaryFolderLocation + Guid.NewGuid().ToString() + ".xlsx";
-            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateExcel\\GenericTemplate2007.xlsx";
+            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateExcel/GenericTemplate2007.xlsx";
 
             try
             {
@@ -381,7 +381,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             }
 
             string fileName = ConfigurationHelper.AppSettingTemporaryFolderLocation + Guid.NewGuid().ToString() + ".xlsx";
-            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateExcel\\GenericTemplate2007.xlsx";
+            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateExcel/GenericTemplate2007.xlsx";
 
             try
             {
@@ -467,7 +467,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             }
 
             string fileName = ConfigurationHelper.AppSettingTemporaryFolderLocation + Guid.NewGuid().ToString() + ".xlsx";
-            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateExcel\\GenericTemplate2007.xlsx";
+            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateExcel/GenericTemplate2007.xlsx";
 
             try
             {
@@ -556,7 +556,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             }
 
             string fileName = ConfigurationHelper.AppSettingTemporaryFolderLocation + Guid.NewGuid().ToString() + ".xlsx";
-            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateExcel\\GenericTemplate2007.xlsx";
+            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateExcel/GenericTemplate2007.xlsx";
 
             try
             {
@@ -632,7 +632,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             }
 
             string fileName = ConfigurationHelper.AppSettingTemporaryFolderLocation + Guid.NewGuid().ToString() + ".xlsx";
-            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateExcel\\GenericTemplate2007.xlsx";
+            string templateFileName = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateExcel/GenericTemplate2007.xlsx";
 
             try
             {

@@ -11,7 +11,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
     {
         /// <summary>
         /// Rejects empty names, names containing invalid file-name characters, and names made only
-        /// of dots. Because path separators are invalid characters, a name such as "..\x" fails, so
+        /// of dots. Because path separators are invalid characters, a name such as "../x" fails, so
         /// files stay inside the target folder.
         /// </summary>
         private static string FileNamePart(string name)
@@ -29,7 +29,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             using (
                 FileStream fs =
                     File.Create(
-                        ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + FileNamePart(letterTemplateAutoNumber + ".rtf"),
+                        ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + FileNamePart(letterTemplateAutoNumber + ".rtf"),
                         (int)stream.Length))
             {
                 // Initialize the bytes array with the stream length and then fill it with data
@@ -52,7 +52,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             using (
                 FileStream fs =
                     File.Create(
-                        ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateUserGuide\\" + FileNamePart(userGuideAutoNumber + "." + extension),
+                        ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateUserGuide/" + FileNamePart(userGuideAutoNumber + "." + extension),
                         (int)stream.Length))
             {
                 // Initialize the bytes array with the stream length and then fill it with data
@@ -75,15 +75,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             // file name.
             string patientFolder = FileNamePart(patientNumber);
             string nurseFormFileName = FileNamePart(nurseFormAutoNumber + "." + fileExt);
-            if (!Directory.Exists(ConfigurationHelper.AppSettingNurseFormRepositoryFolderPath + "\\" + patientFolder))
+            if (!Directory.Exists(ConfigurationHelper.AppSettingNurseFormRepositoryFolderPath + "/" + patientFolder))
             {
-                Directory.CreateDirectory(ConfigurationHelper.AppSettingNurseFormRepositoryFolderPath + "\\" + patientFolder);
+                Directory.CreateDirectory(ConfigurationHelper.AppSettingNurseFormRepositoryFolderPath + "/" + patientFolder);
             }
             // File.Create overwrites an existing form with the same number and extension.
             using (
                 FileStream fs =
                     File.Create(
-                        ConfigurationHelper.AppSettingNurseFormRepositoryFolderPath + "\\" + patientFolder + "\\" + nurseFormFileName,
+                        ConfigurationHelper.AppSettingNurseFormRepositoryFolderPath + "/" + patientFolder + "/" + nurseFormFileName,
                         (int)stream.Length))
             {
                 // Initialize the bytes array with the stream length and then fill it with data
@@ -118,7 +118,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
         /// </summary>
         public static byte[] GetUserGuide(string userGuideAutoNumber, string extension)
         {
-            string userGuidePath = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateUserGuide\\" + FileNamePart(userGuideAutoNumber + "." + extension);
+            string userGuidePath = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateUserGuide/" + FileNamePart(userGuideAutoNumber + "." + extension);
             if (File.Exists(userGuidePath))
             {
                 return File.ReadAllBytes(userGuidePath);
@@ -130,7 +130,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
         }
         public static byte[] GetLetter(string letterTemplateAutoNumber)
         {
-            string letterPath = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + FileNamePart(letterTemplateAutoNumber + ".rtf");
+            string letterPath = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + FileNamePart(letterTemplateAutoNumber + ".rtf");
             if (File.Exists(letterPath))
             {
                 return File.ReadAllBytes(letterPath);
@@ -146,7 +146,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
         /// </summary>
         public static string GetLetterAsText(string letterTemplateAutoNumber)
         {
-            string letterPath = ConfigurationHelper.AppSettingConfigurationFolderPath + "\\TemplateLetter\\" + FileNamePart(letterTemplateAutoNumber + ".rtf");
+            string letterPath = ConfigurationHelper.AppSettingConfigurationFolderPath + "/TemplateLetter/" + FileNamePart(letterTemplateAutoNumber + ".rtf");
             if (File.Exists(letterPath))
             {
                 return File.ReadAllText(letterPath);
