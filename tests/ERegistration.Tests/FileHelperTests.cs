@@ -34,27 +34,27 @@ namespace ERegistration.Tests
         }
 
         /// <summary>A template PDF with text fields and push buttons of the given names.</summary>
-        private string MakeTemplate(string[] textFields, params string[] buttons)
+        private static string MakeTemplate(string[] textFields, params string[] buttons)
         {
             string path = Path.Combine(".data", "run", "form-" + Guid.NewGuid().ToString("N") + ".pdf");
             using (var file = new FileStream(path, FileMode.Create))
             {
-            var document = new Document(PageSize.A4);
-            PdfWriter writer = PdfWriter.GetInstance(document, file);
-            document.Open();
-            document.Add(new Paragraph("Form"));
-            float y = 780;
-            foreach (string name in textFields)
-            {
-                writer.AddAnnotation(new TextField(writer, new Rectangle(50, y, 400, y + 15), name).GetTextField());
-                y -= 20;
-            }
-            foreach (string name in buttons)
-            {
-                writer.AddAnnotation(new PushbuttonField(writer, new Rectangle(50, y - 40, 150, y), name).Field);
-                y -= 50;
-            }
-            document.Close();
+                var document = new Document(PageSize.A4);
+                PdfWriter writer = PdfWriter.GetInstance(document, file);
+                document.Open();
+                document.Add(new Paragraph("Form"));
+                float y = 780;
+                foreach (string name in textFields)
+                {
+                    writer.AddAnnotation(new TextField(writer, new Rectangle(50, y, 400, y + 15), name).GetTextField());
+                    y -= 20;
+                }
+                foreach (string name in buttons)
+                {
+                    writer.AddAnnotation(new PushbuttonField(writer, new Rectangle(50, y - 40, 150, y), name).Field);
+                    y -= 50;
+                }
+                document.Close();
             }
             return path;
         }
@@ -189,6 +189,9 @@ namespace ERegistration.Tests
             Assert.Throws<UserException>(() => ExcelHelper.ExportReportNumber(null));
             Assert.Throws<UserException>(() => ExcelHelper.ExportReportNumberDetail(null));
             Assert.Throws<UserException>(() => ExcelHelper.ExportReportExpenditure(new List<ReportExpenditureData>()));
+            // The CSV import checks for its file before it opens the (Windows-only) Jet provider.
+            Assert.Throws<ApplicationException>(() => ExcelHelper.LoadGPColumnsOledb(".data/run/temp/none.csv"));
+            Assert.Throws<ApplicationException>(() => ExcelHelper.LoadGPsOledb(".data/run/temp/none.csv"));
         }
 
         [Fact]
