@@ -159,7 +159,7 @@ CREATE OR REPLACE PROCEDURE p_getUserlist()
 BEGIN
     SELECT t.TrustId AS TRUSTID, t.TrustName AS TRUSTNAME, t.AddressLine1 AS ADDRESSLINE1, t.AddressLine2 AS ADDRESSLINE2,
            t.AddressLine3 AS ADDRESSLINE3, t.AddressPostcode
-    FROM Trust t WHERE t.IsActive = TRUE ORDER BY t.TrustName;
+    FROM Trust t WHERE t.IsDeleted = FALSE AND t.IsActive = TRUE ORDER BY t.TrustName;
     SELECT r.RoleShortcode AS RoleShortCode, r.RoleId FROM Role r;
 END$$
 
@@ -168,7 +168,7 @@ CREATE OR REPLACE PROCEDURE p_GetNMList()
 BEGIN
     SELECT u.UserId, u.FirstName, u.LastName, u.Username, u.MobileNumber
     FROM [User] u JOIN Role r ON r.RoleId = u.RoleId
-    WHERE r.RoleShortcode = 'NM';
+    WHERE r.RoleShortcode = 'NM' AND u.IsDeleted = FALSE;
 END$$
 
 -- ANAs (role ANA).
@@ -176,7 +176,7 @@ CREATE OR REPLACE PROCEDURE p_GetANAList()
 BEGIN
     SELECT u.UserId, u.FirstName, u.LastName, u.Username, u.EmailAddress, u.MobileNumber
     FROM [User] u JOIN Role r ON r.RoleId = u.RoleId
-    WHERE r.RoleShortcode = 'ANA';
+    WHERE r.RoleShortcode = 'ANA' AND u.IsDeleted = FALSE;
 END$$
 
 -- An ANA's name as stored: encrypted first name, a space, encrypted last name.
@@ -193,7 +193,7 @@ BEGIN
     SELECT u.UserId AS HCPId, u.FirstName, u.LastName, u.AddressTown AS Location, j.JobTitleDescription AS Title
     FROM [User] u JOIN Role r ON r.RoleId = u.RoleId
     LEFT JOIN JobTitle j ON j.JobTitleId = u.JobTitleId
-    WHERE r.RoleShortcode = 'HCP';
+    WHERE r.RoleShortcode = 'HCP' AND u.IsDeleted = FALSE;
 END$$
 
 -- Trusts whose name or postcode contains the search key.
@@ -202,8 +202,8 @@ BEGIN
     SELECT t.TrustId AS trustid, t.TrustName AS trustname, t.AddressPostcode, t.AddressLine1, t.AddressLine2,
            t.AddressLine3, t.IsActive, t.IsSetup
     FROM Trust t
-    WHERE t.TrustName LIKE CONCAT('%', COALESCE(searrchkey, ''), '%')
-       OR t.AddressPostcode LIKE CONCAT('%', COALESCE(searrchkey, ''), '%')
+    WHERE t.IsDeleted = FALSE AND (t.TrustName LIKE CONCAT('%', COALESCE(searrchkey, ''), '%')
+       OR t.AddressPostcode LIKE CONCAT('%', COALESCE(searrchkey, ''), '%'))
     ORDER BY t.TrustName;
 END$$
 
@@ -211,7 +211,7 @@ CREATE OR REPLACE PROCEDURE p_GetTrustdata()
 BEGIN
     SELECT t.TrustId AS trustid, t.TrustName AS trustname, t.AddressPostcode, t.AddressLine1, t.AddressLine2,
            t.AddressLine3, t.IsActive, t.IsSetup
-    FROM Trust t ORDER BY t.TrustName;
+    FROM Trust t WHERE t.IsDeleted = FALSE ORDER BY t.TrustName;
 END$$
 
 -- Patients for the iPad's recipient search (of one patient type, or all), then the master and user
