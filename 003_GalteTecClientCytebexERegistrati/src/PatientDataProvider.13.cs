@@ -385,13 +385,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     // transfers are returned.
                     list.DateOfBirth = (DateTime)reader["DateOfBirth"];
                     list.Gender = reader["Gender"].ToString();
-                    // Trust names are decrypted with the patient data routine. Clinician names,
-                    // telephone and email use the user data routine. Swapping the routine for a
-                    // column would fail to decrypt it.
-                    list.ReferringTrustName = DecryptPatientData(reader["DischargeReferringTrust"].ToString());
+                    // Trust names are stored as plain text. Clinician names, telephone and email
+                    // use the user data routine. Swapping the routine for a column would fail to
+                    // decrypt it.
+                    list.ReferringTrustName = reader["DischargeReferringTrust"].ToString();
                     list.ReferringHCPFirstName = DecryptUserData(reader["ReferringHCPFirstName"].ToString());
                     list.ReferringHCPLastName = DecryptUserData(reader["ReferringHCPLastName"].ToString());
-                    list.ManagingTrustName = DecryptPatientData(reader["DischargeReceivingTrust"].ToString());
+                    list.ManagingTrustName = reader["DischargeReceivingTrust"].ToString();
                     list.ManagingHCPFirstName = DecryptUserData(reader["ReceivingHCPFirstName"].ToString());
                     list.ManagingHCPLastName = DecryptUserData(reader["ReceivingHCPLastName"].ToString());
                     list.EmailAddress = DecryptPatientData(reader["EmailAddress"].ToString());

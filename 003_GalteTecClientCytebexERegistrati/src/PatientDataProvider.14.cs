@@ -58,10 +58,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     // through ToString.
                     returnPatientData.DateOfBirth = (DateTime)vIDataReader["DateOfBirth"];
                     returnPatientData.Gender = vIDataReader["Gender"].ToString();
-                    returnPatientData.ReferringTrustName = DecryptPatientData(vIDataReader["DischargeReferringTrust"].ToString());
+                    returnPatientData.ReferringTrustName = vIDataReader["DischargeReferringTrust"].ToString();
                     returnPatientData.ReferringHCPFirstName = DecryptUserData(vIDataReader["ReferringHCPFirstName"].ToString());
                     returnPatientData.ReferringHCPLastName = DecryptUserData(vIDataReader["ReferringHCPLastName"].ToString());
-                    returnPatientData.ManagingTrustName = DecryptPatientData(vIDataReader["DischargeReceivingTrust"].ToString());
+                    returnPatientData.ManagingTrustName = vIDataReader["DischargeReceivingTrust"].ToString();
                     returnPatientData.ManagingHCPFirstName = DecryptUserData(vIDataReader["ReceivingHCPFirstName"].ToString());
                     returnPatientData.ManagingHCPLastName = DecryptUserData(vIDataReader["ReceivingHCPLastName"].ToString());
                     returnPatientData.EmailAddress = DecryptPatientData(vIDataReader["EmailAddress"].ToString());
@@ -204,10 +204,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     // aborts the whole list, and the rows already read are discarded.
                     ptd.DateOfBirth = (DateTime)reader["DateOfBirth"];
                     ptd.Gender = reader["Gender"].ToString();
-                    ptd.ReferringTrustName = DecryptPatientData(reader["DischargeReferringTrust"].ToString());
+                    ptd.ReferringTrustName = reader["DischargeReferringTrust"].ToString();
                     ptd.ReferringHCPFirstName = DecryptUserData(reader["ReferringHCPFirstName"].ToString());
                     ptd.ReferringHCPLastName = DecryptUserData(reader["ReferringHCPLastName"].ToString());
-                    ptd.ManagingTrustName = DecryptPatientData(reader["DischargeReceivingTrust"].ToString());
+                    ptd.ManagingTrustName = reader["DischargeReceivingTrust"].ToString();
                     ptd.ManagingHCPFirstName = DecryptUserData(reader["ReceivingHCPFirstName"].ToString());
                     ptd.ManagingHCPLastName = DecryptUserData(reader["ReceivingHCPLastName"].ToString());
                     // In this result set, EmailAddress and TelephoneNumber are decrypted with
