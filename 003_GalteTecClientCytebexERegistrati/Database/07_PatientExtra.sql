@@ -341,6 +341,39 @@ BEGIN
     ORDER BY l.DispatchDate DESC, o.OrderNumber;
 END$$
 
+-- The trust's patients counted per status for a month (New: registered in the month, Inactive: made
+-- inactive in the month), adults (A) and paediatrics (P).
+CREATE OR REPLACE PROCEDURE ReportPatientNumber(IN trustId CHAR(36), IN year INT, IN month INT)
+BEGIN
+    SELECT CAST(IFNULL(SUM(p.AdultPaediatric = 'A'), 0) AS INT) AS Adult, CAST(IFNULL(SUM(p.AdultPaediatric = 'P'), 0) AS INT) AS Paediatric,
+           CAST(COUNT(p.PatientId) AS INT) AS Total, x.Status, year AS Year, month AS Month
+    FROM (SELECT 'New' AS Status UNION ALL SELECT 'Inactive') x
+    LEFT JOIN Patient p ON p.TrustId = trustId AND p.IsDeleted = FALSE
+         AND YEAR(IF(x.Status = 'New', p.DischargeRegistrationDate, p.DateInactive)) = year
+         AND MONTH(IF(x.Status = 'New', p.DischargeRegistrationDate, p.DateInactive)) = month
+    GROUP BY x.Status
+    ORDER BY x.Status DESC;
+END$$
+
+-- The patients behind one ReportPatientNumber figure, over a range of months (inclusive).
+CREATE OR REPLACE PROCEDURE ReportPatientNumberPatientsExport(IN status VARCHAR(20), IN trustId CHAR(36), IN fromYear INT,
+    IN fromMonth INT, IN toYear INT, IN toMonth INT)
+BEGIN
+    SELECT p.PatientId, p.FirstName AS firstName, p.LastName, p.AdultPaediatric, p.PatientHospitalNumber,
+           p.IsNewNhsNumberSupported, p.DischargeRegistrationDate, p.DateInactive
+    FROM Patient p
+    WHERE p.TrustId = trustId AND p.IsDeleted = FALSE
+      AND YEAR(IF(status = 'Inactive', p.DateInactive, p.DischargeRegistrationDate)) * 12
+          + MONTH(IF(status = 'Inactive', p.DateInactive, p.DischargeRegistrationDate))
+          BETWEEN fromYear * 12 + fromMonth AND toYear * 12 + toMonth
+    ORDER BY IF(status = 'Inactive', p.DateInactive, p.DischargeRegistrationDate);
+END$$
+
+CREATE OR REPLACE PROCEDURE ReportPatientNumberPatients(IN status VARCHAR(20), IN trustId CHAR(36), IN year INT, IN month INT)
+BEGIN
+    CALL ReportPatientNumberPatientsExport(status, trustId, year, month, year, month);
+END$$
+
 -- ---- P8 audit ----
 
 CREATE OR REPLACE PROCEDURE PatientAuditSave(IN patientId CHAR(36), IN auditNotes VARCHAR(1000), IN loggedUserId CHAR(36))

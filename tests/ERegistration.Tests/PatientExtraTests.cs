@@ -80,6 +80,24 @@ namespace ERegistration.Tests
         }
 
         [Fact]
+        public void NewPatientsAreCountedPerMonth()
+        {
+            string trustId = Guid.NewGuid().ToString(), first = NurseFormOrderTests.NewPatient(trustId), second = NurseFormOrderTests.NewPatient(trustId);
+            var db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
+            var command = db.GetSqlStringCommand("UPDATE Patient SET DischargeRegistrationDate = '2031-05-06', AdultPaediatric = IF(PatientId = @first, 'A', 'P') WHERE TrustId = @trust");
+            db.AddInParameter(command, "@first", System.Data.DbType.String, first);
+            db.AddInParameter(command, "@trust", System.Data.DbType.String, trustId);
+            db.ExecuteNonQuery(command);
+
+            var figures = PatientDataProvider.ReportPatientNumber(trustId, 2031, 5);
+            var added = figures.Single(f => f.Status == "New");
+            Assert.Equal(new[] { 1, 1, 2 }, new[] { added.Adult, added.Paediatric, added.Total });
+            Assert.Equal(0, figures.Single(f => f.Status == "Inactive").Total);
+            Assert.Equal(new[] { first, second }.OrderBy(p => p), PatientDataProvider.ReportPatientNumberPatients("New", trustId, 2031, 5).Select(p => p.PatientId).OrderBy(p => p));
+            Assert.Empty(PatientDataProvider.ReportPatientNumberPatientsExport("New", trustId, 2031, 6, 2032, 1));
+        }
+
+        [Fact]
         public void AuditNotesAndAuditedEmailsAreFound()
         {
             string patientId = NurseFormOrderTests.NewPatient();
