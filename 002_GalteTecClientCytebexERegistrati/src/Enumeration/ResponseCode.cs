@@ -58,16 +58,18 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Enumeration
         MigrationTaskCancelFailed = 40004,
         DataConflictOccuredPleaseTryAgain = 40005,
         /// <summary>
-        /// Codes 41001 to 41008: the success codes that some procedures return in place of
-        /// Success; each is tested only by its own callers.
+        /// Codes 41002 to 41008: the success codes that some procedures return in place of
+        /// Success; each is tested only by its own callers. StatusTrue and ERROR_NONE are other
+        /// spellings of Success: the data layer tests for them where the management layer tests
+        /// the same result for Success.
         /// </summary>
-        StatusTrue = 41001,
+        StatusTrue = Success,
         SuccessfullySubmitted = 41002,
         CrsRequestSucceeded = 41003,
         ExistingPatientFound = 41004,
         SuccessfullInsert = 41005,
         OK = 41006,
-        ERROR_NONE = 41007,
+        ERROR_NONE = Success,
         InsertSuccessful = 41008,
         /// <summary>
         /// Codes 42001 to 42010: login and account outcomes returned by the user procedures.
