@@ -355,16 +355,18 @@ BEGIN
                pr.PumpFeeding, pr.GravityBolusTrainingRequired, pr.PumpTrainingRequired, pr.TubeCareTrainingRequired,
                pr.NPSARedFlagAdviceRequired, pr.StomaSiteCheck, pr.TubeCheck, pr.ReviewVisit, pr.TroubleShootVisit,
                pr.TroubleShootVisitFor, pr.DeviceChange, pr.FirstTubeChange, pr.NewTubeType, pr.NewTubeManufacturer,
-               pr.NewTubeSize, pr.DateChangeRequired, pr.OtherCauseForPatientVisit, pr.DateRequiredBy, pr.ReasonForReferral
-        FROM PatientReferral pr WHERE pr.ActivityId = activityid;
+               pr.NewTubeSize, pr.DateChangeRequired, pr.OtherCauseForPatientVisit, a.DateRequiredBy, pr.ReasonForReferral
+        FROM PatientReferral pr JOIN Activity a ON a.ActivityId = pr.ActivityId WHERE pr.ActivityId = activityid;
     ELSE
         SELECT NULL AS FeedProductName WHERE FALSE;
     END IF;
 END$$
 
+-- The activity's creator, read as createdbyId (EREGDataProvider) and as the e-mail notification
+-- recipient (UserDataProvider.GetEMailNotificationRecipientForActivity).
 CREATE OR REPLACE PROCEDURE p_GetCreatedByIdForAnActivity(IN activityid CHAR(36))
 BEGIN
-    SELECT a.CreatedBy AS createdbyId FROM Activity a WHERE a.ActivityId = activityid;
+    SELECT a.CreatedBy AS createdbyId, a.CreatedBy AS EMailNotificationRecipientForActivity FROM Activity a WHERE a.ActivityId = activityid;
 END$$
 
 CREATE OR REPLACE PROCEDURE p_GetPreStatusIdForAnActivity(IN activityid CHAR(36))

@@ -477,8 +477,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         {
                             if (activity.activityrecipientid == row["TrustId"].ToString())
                             {
-                                // Trust address lines and the postcode are used as stored, with no
-                                // decryption. Only TrustName goes through DecryptUserData.
+                                // Trust address lines, postcode and name are used as stored, with no
+                                // decryption (trusts come from the CRM in plain text).
                                 var address1 = row["AddressLine1"] != null ? row["AddressLine1"].ToString() : string.Empty;
                                 var address2 = row["AddressLine2"] != null ? row["AddressLine2"].ToString() : string.Empty;
                                 var address3 = row["AddressLine3"] != null ? row["AddressLine3"].ToString() : string.Empty;
@@ -490,7 +490,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                                 // Only trust recipients carry a contract name. Patient and HCP
                                 // recipients have it set to empty.
                                 activity.contractname = row["contractname"] == null ? string.Empty : row["contractname"].ToString();
-                                activity.activityrecipientname = DataProviderBase.DecryptUserData(row["TrustName"].ToString());
+                                activity.activityrecipientname = row["TrustName"].ToString();
                                 activities.Add(activity);
                             }
                         }

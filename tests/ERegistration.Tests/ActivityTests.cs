@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
 using System.Globalization;
 using System.Linq;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management;
@@ -10,6 +12,8 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Domain;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
+using GalteTec.Client.Cytebex.ERegistration.DataAccess;
+using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
 namespace ERegistration.Tests
@@ -46,7 +50,8 @@ namespace ERegistration.Tests
         }
 
         /// <summary>Saves an iPad activity of the given type for an HCP recipient; returns its id.</summary>
-        private static string SaveActivity(string anaId, string typeName, string recipientName, string taskIds = null)
+        private static string SaveActivity(string anaId, string typeName, string recipientName, string taskIds = null,
+            string recipientType = "HCP", string recipientId = null)
         {
             var input = new ActivityInput
             {
@@ -55,8 +60,8 @@ namespace ERegistration.Tests
                 requestor = "Dr Test", requestorposition = "Dietitian", requestorid = NewId(),
                 receivinganaid = anaId, createdby = anaId,
                 activitysourceid = Id(Master.activitysoruce, "Telephone"),
-                activityrecipienttypeid = Id(Master.activityrecipientype, "HCP"),
-                activityrecipientid = NewId(), activityrecipientname = recipientName,
+                activityrecipienttypeid = Id(Master.activityrecipientype, recipientType),
+                activityrecipientid = recipientId ?? NewId(), activityrecipientname = recipientName,
                 activitytypeid = Id(Master.activitytype, typeName),
                 activitystatusid = Id(Master.activitystatus, "Requested"),
                 datevisitbooked = "", datevisittimings = "", traveltime = "", datevisitcompleted = "",
@@ -68,6 +73,54 @@ namespace ERegistration.Tests
             ActivityOutput output = APIManagement.SaveANAActivity(input);
             Assert.Equal("0", output.status);
             return output.activityid;
+        }
+
+        /// <summary>Runs SQL with the values as @p0, @p1 …; returns @p0 (the new row's id).</summary>
+        private static string Sql(string sql, params string[] values)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            DbCommand command = db.GetSqlStringCommand(sql);
+            for (int i = 0; i < values.Length; i++)
+            {
+                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
+            }
+            db.ExecuteNonQuery(command);
+            return values.Length > 0 ? values[0] : null;
+        }
+
+        /// <summary>A CRM trust (plain SQL, as the CRM feeds them).</summary>
+        private static string NewTrust(string name, string postcode)
+        {
+            return Sql("INSERT INTO Trust (TrustId, TrustName, AddressLine1, AddressPostcode, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, '1 Trust Road', @p2, TRUE, NOW(), NOW())",
+                NewId(), name, postcode);
+        }
+
+        /// <summary>A user made through UserCreate (which also puts it in the user index).</summary>
+        private static User NewUser(string tag, Role role)
+        {
+            string name = tag + Guid.NewGuid().ToString("N").Substring(0, 10);
+            var user = new User
+            {
+                Username = name, FirstName = "First" + name, LastName = "Last" + name, EmailAddress = name + "@test.local",
+                RoleId = ListManager.RoleList.Values.First(r => r.RoleShortcode == role.ToString()).RoleId, SecurityToken = NewId()
+            };
+            UserManagement.UserCreate(user);
+            return user;
+        }
+
+        /// <summary>A patient saved through PatientManagement.</summary>
+        private static Patient NewPatient(string firstName, string lastName)
+        {
+            long number = 9000000000L + new Random().Next();
+            var patient = new Patient
+            {
+                FirstName = firstName, LastName = lastName, PatientHospitalNumber = number.ToString(), AddressPostcode = "ls1 4ab",
+                AddressLine1 = "1 Park Row", AddressTown = "Leeds", DateOfBirth = new DateTime(1980, 5, 17), TrustId = NewId(),
+                HcpId = NewId(), DischargeReceivingHcpId = NewId(), Gender = "F", AdultPaediatric = "Adult", IsNewNhsNumberSupported = true,
+                PatientTypeId = ListManager.PatientTypeList.Values.First(t => t.PatientTypeShortcode == "PATIENT").PatientTypeId
+            };
+            Assert.Equal(ResponseCode.Success, PatientManagement.PatientSave(patient, NewId(), false));
+            return patient;
         }
 
         private static OutofHoursInput OutOfHours(string anaId, string date)
@@ -141,6 +194,7 @@ namespace ERegistration.Tests
             Assert.Equal("Carl Hill", data.activities.Single().activityrecipienttname);
             Assert.Equal(tasks.Count, data.activitytasks.Count);
             Assert.Equal(ana, APIManagement.GetCreatedByIdForAnActivity(id));
+            Assert.Equal(ana, UserDataProvider.GetEMailNotificationRecipientForActivity(id));
 
             var input = new ManageActivityInput();
             var act = input.manageactivity;
@@ -379,6 +433,89 @@ namespace ERegistration.Tests
             Assert.Single(PatientLuceneSearch.GetAllIndexRecords(), p => p.LastName == surname);
             Assert.True(PatientLuceneSearch.ClearLuceneIndex());
             Assert.Empty(PatientLuceneSearch.GetAllIndexRecords());
+        }
+    
+
+        [Fact]
+        public void StaffListsNameNurseManagersAnasAndHcps()
+        {
+            User nm = NewUser("nm", Role.NM), ana = NewUser("ana", Role.ANA), hcp = NewUser("hcp", Role.HCP);
+            Assert.Contains(APIManagement.GetANAAdminList().anaadminlist, a => a.id == nm.UserId && a.firstname == nm.FirstName && a.username == nm.Username);
+            Assert.Contains(WebManagement.GetANAList().Rows.Cast<DataRow>(), r => r["UserId"].ToString() == ana.UserId);
+            Assert.Equal(new[] { ana.FirstName, ana.LastName }, WebManagement.GetANANameByUserId(ana.UserId).Split(' ').Select(DataProviderBase.DecryptUserData));
+            Assert.Equal("", WebManagement.GetANANameByUserId(hcp.UserId));
+
+            ListManager.RefreshHCPDataList();
+            Assert.Equal(hcp.FirstName + " " + hcp.LastName, ListManager.HCPDataList[hcp.UserId].Name);
+            Assert.False(ListManager.HCPDataList.ContainsKey(ana.UserId));
+
+            var users = APIManagement.GetUserList();
+            Assert.Contains(users.analist, a => a.id == ana.UserId && a.formattedresult == ana.FirstName + " " + ana.LastName + " : " + ana.EmailAddress);
+            Assert.Contains(users.hcplist, h => h.id == hcp.UserId);
+            Assert.DoesNotContain(users.hcplist, h => h.id == ana.UserId);
+            Assert.Equal("0", users.status);
+        }
+
+        [Fact]
+        public void TrustsAreFoundForRecipientsByNameOrPostcode()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string north = NewTrust("North " + tag, "NN1 " + tag), south = NewTrust("South " + tag, "SS2 1AA");
+            var found = WebManagement.TrustSearchData(tag);
+            Assert.Equal(new[] { north, south }, found.Select(t => t.id));
+            Assert.Equal("North " + tag + " : NN1 " + tag, found[0].quickdetails);
+            Assert.True(found[0].issetup);
+            Assert.Equal(new[] { north }, WebManagement.TrustDataOofH("NN1 " + tag).Select(t => t.id));
+            Assert.Contains(WebManagement.GetTrustData(), t => t.id == south && t.trustname == "South " + tag);
+        }
+
+        [Fact]
+        public void ActivityRecipientsArePatientsHcpsAndTrustsWithTheirDetails()
+        {
+            string ana = NewId(), tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Patient patient = NewPatient("Ann", "Smith" + tag);
+            User hcp = NewUser("recipient", Role.HCP);
+            string trust = NewTrust("Trust " + tag, "TT1 1AA");
+            string forPatient = SaveActivity(ana, "Tube Change", "Ann Smith" + tag, null, "Patient", patient.PatientId);
+            string forHcp = SaveActivity(ana, "Troubleshooting", "Dr Who", null, "HCP", hcp.UserId);
+            string forTrust = SaveActivity(ana, "Administration", "Trust " + tag, null, "Trust", trust);
+
+            string today = DateTime.Today.ToString("dd/MM/yyyy");
+            var list = APIManagement.GetActivityList(new ActivitylistInput { anaid = ana, daterequestedfrom = today, daterequestedto = today }).activities;
+            var toPatient = list.Single(a => a.activityid == forPatient);
+            Assert.Equal("Ann Smith" + tag, toPatient.activityrecipientname);
+            Assert.Equal("17/05/1980", toPatient.dob);
+            Assert.Equal("Ann Smith" + tag + " : " + long.Parse(patient.PatientHospitalNumber).ToString("### ### ####") + " : 17/05/1980 : LS1 4AB", toPatient.patientinformation.formattedresult);
+            Assert.Equal(hcp.FirstName + ", " + hcp.LastName, list.Single(a => a.activityid == forHcp).activityrecipientname);
+            Assert.Equal("Trust " + tag, list.Single(a => a.activityid == forTrust).activityrecipientname);
+
+            var managed = WebManagement.ManageActivityDta(forPatient).activities.Single();
+            Assert.Equal("Ann Smith" + tag, managed.activityrecipienttname);
+            Assert.Equal("17/05/1980", managed.dob);
+            Assert.Equal("Trust " + tag, WebManagement.ManageActivityDta(forTrust).activities.Single().activityrecipienttname);
+        }
+
+        [Fact]
+        public void PatientRecipientIsCheckedByNameAndFeedsListedByProductType()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Patient patient = NewPatient("Cora", "Bell" + tag);
+            NewPatient("Cora", "Bellamy" + tag);
+            string source = Id(Master.activitysoruce, "Telephone");
+            Assert.Equal(patient.PatientId, APIManagement.CheckUsers(source, "-", "cora bell" + tag).patients.Single().id);
+            Assert.Null(APIManagement.CheckUsers(source, "-", "Nobody Bell" + tag + "x").patients);
+
+            string feedType = ListManager.ProductTypeList.Values.First(t => t.ProductTypeShortcode == "FEED").ProductTypeId;
+            string product = Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId) VALUES (@p0, @p1, @p2)", NewId(), "Feed " + tag, feedType);
+            PatientManagement.PatientProductSave(new PatientProduct
+            {
+                PatientId = patient.PatientId, ProductId = product, ProductTypeId = feedType, FeedCasesPerMonth = 4, FeedVolumePer24Hours = 1500
+            }, NewId());
+            var feeds = WebManagement.PatientFeedSearch(patient.PatientId, "FEED");
+            Assert.Equal("Feed " + tag, feeds.Rows.Cast<DataRow>().Single()["ProductDescription"]);
+            Assert.Empty(WebManagement.PatientFeedSearch(patient.PatientId, "PLASTIC").Rows);
+            Assert.Equal(0, WebManagement.PatientFeedSearch(null, "FEED").Columns.Count);
+            Assert.NotEmpty(WebManagement.GetRegionData().Tables[0].Rows);
         }
     }
 }
