@@ -488,6 +488,9 @@ namespace ERegistration.Tests
             Assert.Equal("Ann Smith" + tag + " : " + long.Parse(patient.PatientHospitalNumber).ToString("### ### ####") + " : 17/05/1980 : LS1 4AB", toPatient.patientinformation.formattedresult);
             Assert.Equal(hcp.FirstName + ", " + hcp.LastName, list.Single(a => a.activityid == forHcp).activityrecipientname);
             Assert.Equal("Trust " + tag, list.Single(a => a.activityid == forTrust).activityrecipientname);
+            var web = WebManagement.ViewTaskListData(new ViewTaskList { userid = ana, role = "ANA", showtoday = "True", leavetask = "False" });
+            Assert.Equal(new[] { "Ann Smith" + tag, hcp.FirstName + " " + hcp.LastName, "Trust " + tag }.OrderBy(x => x),
+                web.Rows.Cast<DataRow>().Select(r => r["FirstName"].ToString()).OrderBy(x => x));
 
             var managed = WebManagement.ManageActivityDta(forPatient).activities.Single();
             Assert.Equal("Ann Smith" + tag, managed.activityrecipienttname);
