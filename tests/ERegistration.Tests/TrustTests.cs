@@ -243,6 +243,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D30_SystemConfigurationIsSavedAndReloaded()
         {
+            ListManager.RefreshSystemConfiguration();
             SystemConfiguration configuration = ConfigurationHelper.CurrentSystemConfiguration;
             configuration.EmailSenderName = "Sender " + tag;
             configuration.DataMigrationJobHour = 2;
