@@ -144,7 +144,7 @@ CREATE TABLE [User] (
     KEY IX_User_Username (Username)
 );
 
--- A user's access to the trusts (included or excluded), with the access type.
+-- A user's access to the trusts (included or excluded), with the access type; removed rows are kept as IsDeleted.
 CREATE TABLE UserTrustAccess (
     UserTrustAccessId CHAR(36) NOT NULL PRIMARY KEY,
     UserId CHAR(36) NOT NULL,
@@ -153,6 +153,7 @@ CREATE TABLE UserTrustAccess (
     PaediatricAdultAccessTypeId CHAR(36) NULL,
     IsDefaultTrust BOOLEAN NOT NULL DEFAULT FALSE,
     IsIncluded BOOLEAN NOT NULL DEFAULT TRUE,
+    IsDeleted BOOLEAN NOT NULL DEFAULT FALSE,
     CreatedBy CHAR(36) NULL,
     ModifiedBy CHAR(36) NULL,
     DateCreated DATETIME NOT NULL,

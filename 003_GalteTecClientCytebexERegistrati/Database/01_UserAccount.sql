@@ -84,7 +84,7 @@ BEGIN
       AND (EmailAddress IS NULL OR u.EmailAddress = EmailAddress)
       AND (RoleId IS NULL OR u.RoleId = RoleId)
       AND (TrustId IS NULL OR u.TrustId = TrustId
-           OR EXISTS (SELECT 1 FROM UserTrustAccess x WHERE x.UserId = u.UserId AND x.TrustId = TrustId AND x.IsIncluded = TRUE))
+           OR EXISTS (SELECT 1 FROM UserTrustAccess x WHERE x.UserId = u.UserId AND x.TrustId = TrustId AND x.IsIncluded = TRUE AND x.IsDeleted = FALSE))
       AND (ExcludeUserId IS NULL OR u.UserId <> ExcludeUserId)
       AND (IsAccountLocked IS NULL OR u.IsAccountLocked = IsAccountLocked)
       AND (IsRegistrationComplete IS NULL OR u.IsRegistrationComplete = IsRegistrationComplete)
@@ -96,7 +96,8 @@ BEGIN
       AND (DateLastUpdatedInSeconds IS NULL OR u.DateModified >= NOW() - INTERVAL DateLastUpdatedInSeconds SECOND)
       AND (IsTrustBasedHcp = FALSE OR (r.RoleShortcode = 'HCP' AND (LoggedUserId IS NULL OR EXISTS (
               SELECT 1 FROM UserTrustAccess x JOIN UserTrustAccess y ON y.TrustId = x.TrustId
-              WHERE x.UserId = u.UserId AND y.UserId = LoggedUserId AND x.IsIncluded = TRUE AND y.IsIncluded = TRUE))));
+              WHERE x.UserId = u.UserId AND y.UserId = LoggedUserId AND x.IsIncluded = TRUE AND y.IsIncluded = TRUE
+                AND x.IsDeleted = FALSE AND y.IsDeleted = FALSE))));
 END$$
 
 CREATE OR REPLACE PROCEDURE UserSearch(IN LoggedUserId CHAR(36), IN UserId CHAR(36), IN HospitalId CHAR(36),
@@ -465,7 +466,8 @@ BEGIN
     LEFT JOIN Trust t ON t.TrustId = a.TrustId
     LEFT JOIN TrustAccessType tat ON tat.TrustAccessTypeId = a.TrustAccessTypeId
     LEFT JOIN PaediatricAdultAccessType p ON p.PaediatricAdultAccessTypeId = a.PaediatricAdultAccessTypeId
-    WHERE (UserId IS NULL OR a.UserId = UserId)
+    WHERE a.IsDeleted = FALSE
+      AND (UserId IS NULL OR a.UserId = UserId)
       AND (ContractId IS NULL OR t.ContractId = ContractId)
       AND (IsIncluded IS NULL OR a.IsIncluded = IsIncluded)
     ORDER BY t.TrustName;
@@ -476,14 +478,15 @@ CREATE OR REPLACE PROCEDURE UserTrustAccessSave(IN TrustId CHAR(36), IN UserId C
     IN TrustAccessTypeId CHAR(36), IN IsDeleted BOOLEAN, IN LoggedUserId CHAR(36), IN PaediatricAdultAccessTypeId CHAR(36))
 BEGIN
     IF COALESCE(IsDeleted, FALSE) THEN
-        DELETE FROM UserTrustAccess WHERE UserTrustAccess.UserId = UserId AND UserTrustAccess.TrustId = TrustId;
+        UPDATE UserTrustAccess a SET a.IsDeleted = TRUE, a.ModifiedBy = LoggedUserId, a.DateModified = NOW()
+        WHERE a.UserId = UserId AND a.TrustId = TrustId;
     ELSE
         IF COALESCE(IsDefaultTrust, FALSE) THEN
             UPDATE UserTrustAccess a SET a.IsDefaultTrust = FALSE WHERE a.UserId = UserId;
         END IF;
         IF EXISTS (SELECT 1 FROM UserTrustAccess a WHERE a.UserId = UserId AND a.TrustId = TrustId) THEN
             UPDATE UserTrustAccess a SET a.IsDefaultTrust = COALESCE(IsDefaultTrust, FALSE), a.TrustAccessTypeId = TrustAccessTypeId,
-                a.PaediatricAdultAccessTypeId = PaediatricAdultAccessTypeId, a.IsIncluded = TRUE,
+                a.PaediatricAdultAccessTypeId = PaediatricAdultAccessTypeId, a.IsIncluded = TRUE, a.IsDeleted = FALSE,
                 a.ModifiedBy = LoggedUserId, a.DateModified = NOW()
             WHERE a.UserId = UserId AND a.TrustId = TrustId;
         ELSE
@@ -498,7 +501,8 @@ END$$
 
 CREATE OR REPLACE PROCEDURE UserTrustAccessDelete(IN userTrustAccessId CHAR(36), IN LoggedUserId CHAR(36))
 BEGIN
-    DELETE FROM UserTrustAccess WHERE UserTrustAccess.UserTrustAccessId = userTrustAccessId;
+    UPDATE UserTrustAccess a SET a.IsDeleted = TRUE, a.ModifiedBy = LoggedUserId, a.DateModified = NOW()
+    WHERE a.UserTrustAccessId = userTrustAccessId;
 END$$
 
 -- Makes one trust access row (its id arrives as TrustId) the user's default trust.
@@ -512,7 +516,8 @@ END$$
 -- Drops the user's access to trusts outside the user's contracts.
 CREATE OR REPLACE PROCEDURE UserTrustAccessDeleteExContracts(IN UserId CHAR(36), IN LoggedUserId CHAR(36))
 BEGIN
-    DELETE a FROM UserTrustAccess a JOIN Trust t ON t.TrustId = a.TrustId
+    UPDATE UserTrustAccess a JOIN Trust t ON t.TrustId = a.TrustId
+    SET a.IsDeleted = TRUE, a.ModifiedBy = LoggedUserId, a.DateModified = NOW()
     WHERE a.UserId = UserId
       AND NOT EXISTS (SELECT 1 FROM UserContract uc WHERE uc.UserId = a.UserId AND uc.ContractId = t.ContractId)
       AND NOT EXISTS (SELECT 1 FROM [User] u WHERE u.UserId = a.UserId AND u.ContractId = t.ContractId);

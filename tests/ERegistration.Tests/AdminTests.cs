@@ -31,7 +31,7 @@ namespace ERegistration.Tests
             System.Web.HttpContext.Current.Session["user"] = user;
         }
 
-        private static string MailWith(string text)
+        internal static string MailWith(string text)
         {
             var smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
             return Directory.GetFiles(smtp.SpecifiedPickupDirectory.PickupDirectoryLocation, "*.eml")

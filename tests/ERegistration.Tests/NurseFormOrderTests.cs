@@ -39,7 +39,7 @@ namespace ERegistration.Tests
             return id;
         }
 
-        private NurseForm NewForm(string patientId, string typeId, bool troubleshoot)
+        internal static NurseForm NewForm(string patientId, string typeId, bool troubleshoot)
         {
             return new NurseForm
             {

@@ -30,7 +30,7 @@ namespace ERegistration.Tests
         }
 
         /// <summary>Runs SQL with the values as @p0, @p1 …; returns @p0 (the new row's id).</summary>
-        private static string Sql(string sql, params string[] values)
+        internal static string Sql(string sql, params string[] values)
         {
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand command = db.GetSqlStringCommand(sql);

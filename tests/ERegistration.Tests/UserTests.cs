@@ -1,10 +1,16 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Web;
+using System.Web.Hosting;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web;
 using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
+using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
+using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
+using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess.Search;
 using Xunit;
 using Role = GalteTec.Client.Cytebex.ERegistration.Common.Enumeration.Role;
@@ -54,6 +60,53 @@ namespace ERegistration.Tests
         private static string LogInError(string username, string password)
         {
             return Assert.Throws<UserException>(() => WebManager.UserLogIn(username, password)).Message;
+        }
+
+        /// <summary>A request from a client address, with the proxy headers given as name/value pairs.</summary>
+        private class ClientRequest : SimpleWorkerRequest
+        {
+            private readonly string remoteAddress;
+            private readonly string[][] headers;
+
+            public ClientRequest(string remoteAddress, params string[][] headers) : base("", "", new StringWriter())
+            {
+                this.remoteAddress = remoteAddress;
+                this.headers = headers;
+            }
+
+            public override string GetRemoteAddress() { return remoteAddress; }
+
+            public override string[][] GetUnknownRequestHeaders() { return headers; }
+        }
+
+        /// <summary>A secure page allowing the given roles; the web server's part is ProcessRequest.</summary>
+        private class SecurePage : SiteSecurePageBase
+        {
+            public bool IsMenuSet;
+
+            public SecurePage(Role[] roles) { RolesAllowed.AddRange(roles); }
+
+            protected override void SetMenu() { IsMenuSet = true; }
+        }
+
+        /// <summary>Opens a secure page in a new request (logged in as the user, if given); returns the redirect, if any.</summary>
+        private static string OpenPage(User user, params Role[] roles)
+        {
+            TestHost.NewContext();
+            if (user != null)
+            {
+                LogIn(user);
+            }
+            var page = new SecurePage(roles);
+            page.ProcessRequest(HttpContext.Current);
+            Assert.True(page.IsMenuSet);
+            return HttpContext.Current.Response.RedirectLocation;
+        }
+
+        private static string NewProduct(string name, string productTypeId, bool isCytebexProduct = true)
+        {
+            return TrustTests.Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, IsCytebexProduct) VALUES (@p0, @p1, @p2, " +
+                (isCytebexProduct ? "TRUE" : "FALSE") + ")", Guid.NewGuid().ToString(), name, productTypeId);
         }
 
         [Fact]
@@ -147,6 +200,45 @@ namespace ERegistration.Tests
             Assert.True(UserManagement.validateUser(other.UserId));
             Assert.False(UserManagement.validateUser(Guid.NewGuid().ToString()));
             Assert.Equal("1", UserManagement.IpadUserAuthenticate(user.Username, "not-the-hash").status);
+
+            // The iPad sends the stored hash.
+            string hash = LookupManagement.ExecuteScalarQuery("SELECT Password FROM [User] WHERE UserId = '" + user.UserId + "'");
+            var output = UserManagement.IpadUserAuthenticate(user.Username, hash);
+            Assert.Equal("0", output.status);
+            Assert.Equal(user.UserId, output.userid);
+            Assert.Equal(user.FirstName, output.firstname);
+            Assert.Equal("15", output.AppInactivityTimeout);
+            Assert.False(string.IsNullOrEmpty(output.masterdatachangelog) || string.IsNullOrEmpty(output.userdatachangelog));
+        }
+
+        [Fact]
+        public void PublicInternetAccessIsToldByTheClientAddress()
+        {
+            HttpContext.Current = new HttpContext(new ClientRequest("10.0.0.1"));
+            Assert.Equal("10.0.0.1", WebManager.GetExternalIPAddress());
+            Assert.False(WebManager.IsAccessedFromPublicInternet);
+
+            HttpContext.Current = new HttpContext(new ClientRequest("10.0.0.1", new[] { "X-Forwarded-For", "127.0.0.2, 10.1.1.1" }));
+            Assert.Equal("127.0.0.2", WebManager.GetExternalIPAddress());
+            Assert.True(WebManager.IsAccessedFromPublicInternet);
+
+            HttpContext.Current = new HttpContext(new ClientRequest("127.0.0.2", new[] { "X-Cluster-Client-Ip", "10.2.2.2" }));
+            Assert.Equal("10.2.2.2", WebManager.GetExternalIPAddress());
+            Assert.True(WebManager.IsAccessedFromPublicInternet);
+        }
+
+        [Fact]
+        public void SecurePagesSendVisitorsWithoutLogInOrRoleToTheLogInPage()
+        {
+            var hcp = NewUser("page");
+            var ana = NewUser("page", Role.ANA);
+
+            Assert.Null(OpenPage(hcp, Role.HCP, Role.ANA));
+            Assert.Equal("no-cache", HttpContext.Current.Response.CacheControl);
+            Assert.Null(OpenPage(ana));
+            Assert.Equal("/Access/Login.aspx", OpenPage(ana, Role.HCP));
+            Assert.Equal("/Access/Login.aspx", OpenPage(null));
+            Assert.Equal(302, HttpContext.Current.Response.StatusCode);
         }
 
         [Fact]
@@ -314,6 +406,7 @@ namespace ERegistration.Tests
             UserManagement.UserSubmissionAccept(user.UserId, "CRM-" + user.UserId, DateTime.Now);
             UserManagement.UserSubmissionReject(other.UserId, "Unknown trust", DateTime.Now);
             Assert.Equal("crm-" + user.UserId, UserManagement.UserGet(user.UserId).CrmReference);
+            Assert.Contains("Cytebex eRegistration User Registration", AdminTests.MailWith("To: " + user.IndividualEmailAddress));
             Assert.Equal("Rejected", UserManagement.UserGet(other.UserId).UserSubmissionStatusDescription);
 
             UserManagement.UserRegistrationSubmit(user.UserId, true, user.UserId);
@@ -354,6 +447,31 @@ namespace ERegistration.Tests
         }
 
         [Fact]
+        public void NurseFormReportFollowsLiveTrustAccess()
+        {
+            var hcp = NewUser("nfreport");
+            var gone = NewUser("nfreport");
+            string trustId = Guid.NewGuid().ToString();
+            var type = new NurseFormType { NurseFormTypeDescription = "Visit " + hcp.Username, NurseFormTypeShortcode = hcp.Username, IsActive = true };
+            LookupDataProvider.NurseFormTypeSave(type, hcp.UserId);
+            var forms = new[] { hcp, gone }.Select(u =>
+            {
+                UserManagement.UserTrustAccessSave(new UserTrustAccess { UserId = u.UserId, TrustId = trustId }, hcp.UserId);
+                var form = NurseFormOrderTests.NewForm(NurseFormOrderTests.NewPatient(trustId), type.NurseFormTypeId, false);
+                NurseFormDataProvider.NurseFormSave(form, u.UserId);
+                NurseFormDataProvider.NurseFormNotificationCreate(new NurseFormNotification { NurseFormId = form.NurseFormId, HCPId = u.UserId, IsNotified = true }, u.UserId);
+                NurseFormDataProvider.NurseFormAcknowledge(form.NurseFormId, u.UserId);
+                return form.NurseFormId;
+            }).ToList();
+            Assert.Equal(2, NurseFormDataProvider.NurseFormSearchReport(new NurseFormSearch { TrustId = trustId }).Count);
+
+            UserManagement.UserTrustAccessDelete(UserManagement.UserTrustAccessSearch(new UserTrustAccessSearch { UserId = gone.UserId }).Single().UserTrustAccessId, hcp.UserId);
+            Assert.Equal(new[] { forms[0] }, NurseFormDataProvider.NurseFormSearchReport(new NurseFormSearch { TrustId = trustId }).Keys);
+            Assert.Equal(2, NurseFormDataProvider.NurseFormSearchReport(new NurseFormSearch { ByAccessUserId = hcp.UserId }).Count);
+            Assert.Empty(NurseFormDataProvider.NurseFormSearchReport(new NurseFormSearch { ByAccessUserId = gone.UserId }));
+        }
+
+        [Fact]
         public void FavouriteProductsAreSavedAndSearched()
         {
             var user = NewUser("fav");
@@ -366,6 +484,71 @@ namespace ERegistration.Tests
 
             UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = first, IsDeleted = true });
             Assert.Equal(new[] { second }, UserManagement.UserFavouriteProductSearchCurrentOnly(user.UserId).Select(f => f.ProductId));
+        }
+
+        [Fact]
+        public void CurrentUserFavouritesAreHeldInTheSessionByProductType()
+        {
+            var user = NewUser("webfav");
+            string trustId = Guid.NewGuid().ToString(), tag = user.Username;
+            string feed = NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), plastic = NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
+            UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = feed });
+            UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = plastic });
+            Assert.Null(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null));
+            LogIn(user);
+
+            Assert.Equal(new[] { feed }, WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null).Select(f => f.ProductId));
+            Assert.Equal(new[] { plastic }, WebManager.GetCurrentUserFavourites(ProductTypeEnum.PLASTIC, trustId, null).Select(f => f.ProductId));
+            UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = feed, IsDeleted = true });
+            Assert.Single(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null));
+            WebManager.RefreshCurrentUserFavourites();
+            Assert.Empty(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null));
+        }
+
+        [Fact]
+        public void UserProductsLeaveOutTheTrustsUnavailableAndOtherMakersFeeds()
+        {
+            var user = NewUser("products");
+            string tag = user.Username;
+            string trustId = TrustTests.Sql("INSERT INTO Trust (TrustId, TrustName, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, TRUE, NOW(), NOW())",
+                Guid.NewGuid().ToString(), "Trust " + tag);
+            string feed = NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), other = NewProduct("Other feed " + tag, ListManager.ProductTypeIdFeed, false);
+            string gone = NewProduct("Gone feed " + tag, ListManager.ProductTypeIdFeed), plastic = NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
+            LogIn(user);
+            ListManager.TrustFavouriteProductSave(new TrustFavouriteProduct { TrustId = trustId, ProductId = gone,
+                FavouriteTypeId = ListManager.FavouriteTypeList.Values.Single(f => f.FavouriteTypeShortcode == "UNAVAILABLE").FavouriteTypeId });
+            ListManager.RefreshProductList();
+            ListManager.RefreshTrustsList();
+
+            Assert.Equal(new[] { feed, other }.OrderBy(p => p), WebManager.GetUserProducts(tag, null, "FEED", trustId).Select(p => p.ProductId).OrderBy(p => p));
+            Assert.Equal(new[] { plastic }, WebManager.GetUserProducts("tube " + tag, null, "PLASTIC", trustId).Select(p => p.ProductId));
+            user.IsRestrictCytebexFeedsOnly = true;
+            UserManagement.UserSave(user, user.UserId);
+            Assert.Equal(new[] { feed }, WebManager.GetUserProducts(tag, null, "FEED", trustId).Select(p => p.ProductId));
+            Assert.Contains("trust is null or empty", Assert.Throws<UserException>(() => WebManager.GetUserProducts(tag, null, "FEED", "")).Message);
+            WebManager.UserLogOut();
+            Assert.Null(WebManager.GetUserProducts(tag, null, "FEED", trustId));
+        }
+
+        [Fact]
+        public void NewUserAccessRequestIsStoredAndMailedToTheRegistrationMailbox()
+        {
+            foreach (string tag in new[] { Guid.NewGuid().ToString("N"), Guid.NewGuid().ToString("N") })
+            {
+                var request = new NewUserRegisteration
+                {
+                    FirstName = "Nia" + tag, LastName = "New", JobTitle = "Dietitian", ColleagueName = "Col", EmailAddress = tag + "@test.local",
+                    ContactNumber = "0123", TrustRequestedAccess = "North", ServiceLeadEmailAddress = "lead@test.local", PatientType = "Adult",
+                    Comments = "Please", IndividualEmailAddress = tag + "@test.local"
+                };
+                Assert.Equal(ResponseCode.Success, UserManagement.NewUserRegistrationResponse(request, null));
+
+                string stored = LookupManagement.ExecuteScalarQuery("SELECT FirstName FROM UserRegistrationRequest WHERE UserRegRequestID = '" + request.UserRegRequestID + "'");
+                Assert.Equal("Nia" + tag, DataProviderBase.DecryptUserData(stored));
+                string mail = AdminTests.MailWith("Nia" + tag);
+                Assert.Contains("To: " + ConfigurationHelper.AppSettingNewUserRegistrationEmail, mail);
+                Assert.Contains("New User Registration request submission", mail);
+            }
         }
 
         [Fact]

@@ -315,15 +315,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 				if (string.IsNullOrEmpty(appSettingPatientRegistrationSubmissionEmailBody))
 				{
 					// Template paths are built by plain string concatenation, so
-					// ConfigurationFolderPath must end with a backslash. For example, "C:\Config\"
-					// gives "C:\Config\TemplateEmail\PatientRegistrationSubmission.htm", while
-					// "C:\Config" would give "C:\ConfigTemplateEmail\...". If the file is missing,
+					// ConfigurationFolderPath must end with a path separator. For example, "C:\Config\"
+					// gives "C:\Config\TemplateEmail/PatientRegistrationSubmission.htm", while
+					// "C:\Config" would give "C:\ConfigTemplateEmail/...". If the file is missing,
 					// the property returns null and checks again on the next call. Once the file
 					// is read, its text is cached for the life of the domain, and edits to the
 					// file are not picked up.
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\PatientRegistrationSubmission.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/PatientRegistrationSubmission.htm"))
 					{
-						appSettingPatientRegistrationSubmissionEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\PatientRegistrationSubmission.htm");
+						appSettingPatientRegistrationSubmissionEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/PatientRegistrationSubmission.htm");
 					}
 				}
 				return appSettingPatientRegistrationSubmissionEmailBody;
@@ -336,9 +336,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingUserRegistrationEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\UserRegistration.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/UserRegistration.htm"))
 					{
-						appSettingUserRegistrationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\UserRegistration.htm");
+						appSettingUserRegistrationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/UserRegistration.htm");
 					}
 				}
 				return appSettingUserRegistrationEmailBody;
@@ -351,9 +351,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingUserLoginVerificationCode))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\UserLoginVerificationCode.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/UserLoginVerificationCode.htm"))
 					{
-						appSettingUserLoginVerificationCode = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\UserLoginVerificationCode.htm");
+						appSettingUserLoginVerificationCode = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/UserLoginVerificationCode.htm");
 					}
 				}
 				return appSettingUserLoginVerificationCode;
@@ -366,9 +366,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingUserPasswordChangeEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\UserPasswordChange.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/UserPasswordChange.htm"))
 					{
-						appSettingUserPasswordChangeEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\UserPasswordChange.htm");
+						appSettingUserPasswordChangeEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/UserPasswordChange.htm");
 					}
 				}
 				return appSettingUserPasswordChangeEmailBody;
@@ -381,9 +381,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingUserPasswordReminderEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\UserPasswordReminder.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/UserPasswordReminder.htm"))
 					{
-						appSettingUserPasswordReminderEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\UserPasswordReminder.htm");
+						appSettingUserPasswordReminderEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/UserPasswordReminder.htm");
 					}
 				}
 				return appSettingUserPasswordReminderEmailBody;
@@ -396,9 +396,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingUserPasswordResetEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\UserPasswordReset.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/UserPasswordReset.htm"))
 					{
-						appSettingUserPasswordResetEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\UserPasswordReset.htm");
+						appSettingUserPasswordResetEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/UserPasswordReset.htm");
 					}
 				}
 				return appSettingUserPasswordResetEmailBody;
@@ -411,9 +411,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingNewUserRegistrationEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\NewUserRegistrationSubmissionEmail.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/NewUserRegistrationSubmissionEmail.htm"))
 					{
-						appSettingNewUserRegistrationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\NewUserRegistrationSubmissionEmail.htm");
+						appSettingNewUserRegistrationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/NewUserRegistrationSubmissionEmail.htm");
 					}
 				}
 				return appSettingNewUserRegistrationEmailBody;
@@ -426,9 +426,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingPreRegisteredPatientNotificationHCPEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\PreRegisteredPatientNotificationHCP.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/PreRegisteredPatientNotificationHCP.htm"))
 					{
-						appSettingPreRegisteredPatientNotificationHCPEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\PreRegisteredPatientNotificationHCP.htm");
+						appSettingPreRegisteredPatientNotificationHCPEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/PreRegisteredPatientNotificationHCP.htm");
 					}
 				}
 				return appSettingPreRegisteredPatientNotificationHCPEmailBody;
@@ -441,9 +441,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingNurseFormUploadNotificationHCPEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\NurseFormUploadNotificationHCP.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/NurseFormUploadNotificationHCP.htm"))
 					{
-						appSettingNurseFormUploadNotificationHCPEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\NurseFormUploadNotificationHCP.htm");
+						appSettingNurseFormUploadNotificationHCPEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/NurseFormUploadNotificationHCP.htm");
 					}
 				}
 				return appSettingNurseFormUploadNotificationHCPEmailBody;
@@ -456,9 +456,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingNurseFormUploadNotificationNurseManagerEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\NurseFormUploadNotificationNurseManager.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/NurseFormUploadNotificationNurseManager.htm"))
 					{
-						appSettingNurseFormUploadNotificationNurseManagerEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\NurseFormUploadNotificationNurseManager.htm");
+						appSettingNurseFormUploadNotificationNurseManagerEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/NurseFormUploadNotificationNurseManager.htm");
 					}
 				}
 				return appSettingNurseFormUploadNotificationNurseManagerEmailBody;
@@ -471,9 +471,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingNurseFormUploadNotificationANAEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\NurseFormUploadNotificationANA.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/NurseFormUploadNotificationANA.htm"))
 					{
-						appSettingNurseFormUploadNotificationANAEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\NurseFormUploadNotificationANA.htm");
+						appSettingNurseFormUploadNotificationANAEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/NurseFormUploadNotificationANA.htm");
 					}
 				}
 				return appSettingNurseFormUploadNotificationANAEmailBody;
@@ -486,9 +486,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingOutOfOfficeActivityNotificationEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\OofHActivityNotificationHCP.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/OofHActivityNotificationHCP.htm"))
 					{
-						appSettingOutOfOfficeActivityNotificationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\OofHActivityNotificationHCP.htm");
+						appSettingOutOfOfficeActivityNotificationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/OofHActivityNotificationHCP.htm");
 					}
 				}
 				return appSettingOutOfOfficeActivityNotificationEmailBody;
@@ -501,9 +501,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingActivityStatusChangeEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\ActivityStatusChangeNotificationHCP.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/ActivityStatusChangeNotificationHCP.htm"))
 					{
-						appSettingActivityStatusChangeEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\ActivityStatusChangeNotificationHCP.htm");
+						appSettingActivityStatusChangeEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/ActivityStatusChangeNotificationHCP.htm");
 					}
 				}
 				return appSettingActivityStatusChangeEmailBody;
@@ -516,9 +516,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingPatientTransferHcpNotificationEmailBody))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\PatientTransferHcpNotification.htm"))
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/PatientTransferHcpNotification.htm"))
 					{
-						appSettingPatientTransferHcpNotificationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\PatientTransferHcpNotification.htm");
+						appSettingPatientTransferHcpNotificationEmailBody = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/PatientTransferHcpNotification.htm");
 					}
 				}
 				return appSettingPatientTransferHcpNotificationEmailBody;
@@ -544,9 +544,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingDisclaimerEmailBodyInternal))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\Disclaimer.htm") && CurrentSystemConfiguration != null)
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/Disclaimer.htm") && CurrentSystemConfiguration != null)
 					{
-						appSettingDisclaimerEmailBodyInternal = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\Disclaimer.htm");
+						appSettingDisclaimerEmailBodyInternal = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/Disclaimer.htm");
 						appSettingDisclaimerEmailBodyInternal = string.Format(appSettingDisclaimerEmailBodyInternal,
 							CurrentSystemConfiguration.EmailFooterName,
 							CurrentSystemConfiguration.EmailFooterJobTitle,
@@ -573,9 +573,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 			{
 				if (string.IsNullOrEmpty(appSettingDisclaimerEmailBodyExternal))
 				{
-					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail\Disclaimer.htm") && CurrentSystemConfiguration != null)
+					if (File.Exists(AppSettingConfigurationFolderPath + @"TemplateEmail/Disclaimer.htm") && CurrentSystemConfiguration != null)
 					{
-						appSettingDisclaimerEmailBodyExternal = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail\Disclaimer.htm");
+						appSettingDisclaimerEmailBodyExternal = File.ReadAllText(AppSettingConfigurationFolderPath + @"TemplateEmail/Disclaimer.htm");
 						appSettingDisclaimerEmailBodyExternal = string.Format(appSettingDisclaimerEmailBodyExternal,
 							CurrentSystemConfiguration.EmailFooterName,
 							CurrentSystemConfiguration.EmailFooterJobTitle,
@@ -593,7 +593,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
 
 		/// <summary>
 		/// Every template property depends on this path. Its value must include a trailing
-		/// backslash, as described for the email templates.
+		/// path separator, as described for the email templates.
 		/// </summary>
 		public static string AppSettingConfigurationFolderPath
 		{
