@@ -38,7 +38,7 @@ namespace ERegistration.Tests
                 .Select(File.ReadAllText).FirstOrDefault(m => m.Contains(text));
         }
 
-        private static void SetStatic(Type type, string field, object value)
+        internal static void SetStatic(Type type, string field, object value)
         {
             type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
         }

@@ -239,6 +239,15 @@ namespace ERegistration.Tests
             Assert.Equal("/Access/Login.aspx", OpenPage(ana, Role.HCP));
             Assert.Equal("/Access/Login.aspx", OpenPage(null));
             Assert.Equal(302, HttpContext.Current.Response.StatusCode);
+            AdminTests.SetStatic(typeof(ConfigurationHelper), "appSettingUseSSL", true);
+            try
+            {
+                Assert.Equal("https://localhost/", OpenPage(hcp));
+            }
+            finally
+            {
+                AdminTests.SetStatic(typeof(ConfigurationHelper), "appSettingUseSSL", false);
+            }
         }
 
         [Fact]
