@@ -31,14 +31,14 @@ namespace ERegistration.Tests
             System.Web.HttpContext.Current.Session["user"] = user;
         }
 
-        private static string MailWith(string text)
+        internal static string MailWith(string text)
         {
             var smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
             return Directory.GetFiles(smtp.SpecifiedPickupDirectory.PickupDirectoryLocation, "*.eml")
                 .Select(File.ReadAllText).FirstOrDefault(m => m.Contains(text));
         }
 
-        private static void SetStatic(Type type, string field, object value)
+        internal static void SetStatic(Type type, string field, object value)
         {
             type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
         }
