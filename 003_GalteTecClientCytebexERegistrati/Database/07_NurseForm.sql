@@ -132,11 +132,12 @@ BEGIN
       AND (PatientId IS NULL OR n.PatientId = PatientId)
       AND (NurseFormTypeId IS NULL OR n.NurseFormTypeId = NurseFormTypeId)
       AND (NurseFormPriorityTypeId IS NULL OR n.NurseFormPriorityTypeId = NurseFormPriorityTypeId)
-      AND (ByAccessUserId IS NULL OR p.TrustId IN (SELECT uta.TrustId FROM UserTrustAccess uta WHERE uta.UserId = ByAccessUserId))
+      AND (ByAccessUserId IS NULL OR p.TrustId IN (SELECT uta.TrustId FROM UserTrustAccess uta WHERE uta.UserId = ByAccessUserId AND uta.IsDeleted = FALSE))
       AND (AcknowledgedHcpId IS NULL OR EXISTS (SELECT 1 FROM NurseFormNotification f WHERE f.NurseFormId = n.NurseFormId
            AND f.IsDeleted = FALSE AND f.IsAcknowledged = TRUE AND f.HcpId = AcknowledgedHcpId))
       AND (TrustId IS NULL OR EXISTS (SELECT 1 FROM NurseFormNotification f JOIN UserTrustAccess uta ON uta.UserId = f.HcpId
-           WHERE f.NurseFormId = n.NurseFormId AND f.IsDeleted = FALSE AND f.IsAcknowledged = TRUE AND uta.TrustId = TrustId))
+           WHERE f.NurseFormId = n.NurseFormId AND f.IsDeleted = FALSE AND f.IsAcknowledged = TRUE AND uta.TrustId = TrustId
+           AND uta.IsDeleted = FALSE))
       AND (DischargeReceivingHcpId IS NULL OR p.DischargeReceivingHcpId = DischargeReceivingHcpId)
       AND (IsHcpDeleted IS NULL OR p.IsHcpDeleted = IsHcpDeleted)
       AND (IsActive IS NULL OR n.IsActive = IsActive)
