@@ -30,7 +30,7 @@ namespace ERegistration.Tests
         }
 
         /// <summary>Runs SQL with the values as @p0, @p1 …; returns @p0 (the new row's id).</summary>
-        private static string Sql(string sql, params string[] values)
+        internal static string Sql(string sql, params string[] values)
         {
             Database db = DatabaseFactory.CreateDatabase();
             DbCommand command = db.GetSqlStringCommand(sql);
@@ -243,6 +243,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D30_SystemConfigurationIsSavedAndReloaded()
         {
+            ListManager.RefreshSystemConfiguration();
             SystemConfiguration configuration = ConfigurationHelper.CurrentSystemConfiguration;
             configuration.EmailSenderName = "Sender " + tag;
             configuration.DataMigrationJobHour = 2;
