@@ -1,0 +1,44 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Reflection;
+using System.Web;
+using System.Web.SessionState;
+
+namespace ERegistration.Tests
+{
+    /// <summary>
+    /// The web host's part for the tests: the working folder at the checkout (App.config's folders
+    /// are relative to it) and HttpContext.Current with a request, a response and a session.
+    /// </summary>
+    public static class TestHost
+    {
+        static TestHost()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(folder, "ERegistration.sln")))
+            {
+                folder = Path.GetDirectoryName(folder);
+            }
+            Directory.SetCurrentDirectory(folder);
+
+            // Under Mono the first HttpContext installs System.Web's configuration system, which
+            // outside a web server fails on every read; the program's own App.config reader is put back.
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object clientConfigSystem = configSystem.GetValue(null);
+            new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
+            configSystem.SetValue(null, clientConfigSystem);
+        }
+
+        /// <summary>A new request with a new, empty session.</summary>
+        public static HttpContext NewContext()
+        {
+            var context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
+            var session = new HttpSessionStateContainer(Guid.NewGuid().ToString("N"), new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+            SessionStateUtility.AddHttpSessionStateToContext(context, session);
+            HttpContext.Current = context;
+            return context;
+        }
+    }
+}
