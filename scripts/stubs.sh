@@ -25,4 +25,20 @@ stop)
         [ -f "$pid" ] && kill "$(cat "$pid")" 2>/dev/null; rm -f "$pid"
     done ;;
 esac
+# stubs/CrmService: the CRM's two WCF services on the port of App.config's CRM endpoints, or ERDB_PORT + 1000
+# when ERDB_PORT is set (scripts/test.sh points the endpoints there); it runs from a copy of its build.
+if [ "${1:-start}" = start ]; then
+    port=$(grep -o '127.0.0.1:[0-9]*/CrmService/' "$config" | head -1 | grep -o ':[0-9]*' | tr -d :)
+    [ -n "${ERDB_PORT:-}" ] && port=$((ERDB_PORT + 1000))
+    pidfile="$root/.data/CrmService.stub.pid"
+    [ -f "$pidfile" ] && kill "$(cat "$pidfile")" 2>/dev/null
+    dotnet build "$root/stubs/CrmService/CrmService.csproj" -nologo -v q >/dev/null 2>&1
+    rm -rf "$root/.data/CrmService.bin" && cp -r "$root/stubs/CrmService/bin/Debug/net48" "$root/.data/CrmService.bin"
+    mono "$root/.data/CrmService.bin/CrmService.exe" "$port" >"$root/.data/CrmService.stub.log" 2>&1 &
+    echo $! >"$pidfile"
+    for i in $(seq 1 40); do
+        (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break
+        sleep 0.25
+    done
+fi
 exit 0

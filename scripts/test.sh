@@ -27,6 +27,7 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.cons
 bin=tests/ERegistration.Tests/bin/Debug/net48
 # A developer's own MariaDB on another port (ERDB_PORT) for this run only.
 [ -n "${ERDB_PORT:-}" ] && sed -i "s/Port=[0-9]*/Port=$ERDB_PORT/" "$bin/ERegistration.Tests.dll.config"
+[ -n "${ERDB_PORT:-}" ] && sed -i "s#127.0.0.1:[0-9]*/CrmService/#127.0.0.1:$((ERDB_PORT + 1000))/CrmService/#" "$bin/ERegistration.Tests.dll.config"
 set +e
 mono "$runner" "$bin/ERegistration.Tests.dll" -noshadow -parallel none | tee .data/xunit.log
 code=${PIPESTATUS[0]}
