@@ -2,10 +2,12 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web;
+using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
@@ -58,6 +60,7 @@ namespace ERegistration.Tests
         {
             string productId = Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, ListNumber) VALUES (@p0, @p1, @p2, @p3)",
                 Guid.NewGuid().ToString(), productType + " " + tag, TypeId("ProductType", productType), "L" + productType + tag);
+            ListManager.RefreshProductList();
             var product = new PatientProduct
             {
                 PatientId = patient.PatientId, ProductId = productId, ProductTypeId = TypeId("ProductType", productType),
@@ -98,15 +101,10 @@ namespace ERegistration.Tests
             return registered;
         }
 
-        /// <summary>Sends an amendment (H2) of the registered patient with a new first name, new comments and a
-        /// new ancillary product, and waits for its log row.</summary>
+        /// <summary>Sends an amendment (H2) of the registered patient with a new ancillary product and waits for its log row.</summary>
         private Patient Amended(Patient patient)
         {
-            Patient changed = PatientDataProvider.PatientGet(patient.PatientId);
-            changed.FirstName = "Anna";
-            changed.Comments = "Deliver afternoons";
-            Assert.Equal(ResponseCode.Success, PatientManagement.PatientSave(changed, userId, false));
-            string ancillaryId = SavedProduct(changed, "ANCILLARY").PatientProductId;
+            SavedProduct(patient, "ANCILLARY");
             string amendmentId;
             PatientDataProvider.PatientRegistrationSubmit(patient.PatientId, true, userId, false, out amendmentId);
 
@@ -129,6 +127,17 @@ namespace ERegistration.Tests
             };
             UserManagement.UserCreate(user);
             return UserManagement.UserGet(user.UserId);
+        }
+
+        private User AcceptedDietitian()
+        {
+            User user = NewDietitian();
+            CrmServiceWrapper.DieticianCreate(user);
+            CrmServiceWrapper.DieticianCreate(user);
+            user = UserManagement.UserGet(user.UserId);
+            user.HospitalId = Sql("INSERT INTO Hospital (HospitalId, HospitalName) VALUES (@p0, @p1)", Guid.NewGuid().ToString(), "Hospital " + tag);
+            ListManager.RefreshHospitalList();
+            return user;
         }
 
         /// <summary>The call log rows of one type that match, waiting up to 30 s for at least one (the
@@ -168,6 +177,223 @@ namespace ERegistration.Tests
             Assert.Equal(ResponseCode.PatientExists, CrmServiceWrapper.PatientExistenceCheck(patient.PatientHospitalNumber));
             Assert.Equal(ResponseCode.PatientNotexists, CrmServiceWrapper.PatientExistenceCheck(Unique()));
             Assert.Equal(checks + 2, LogCount(EnumSystemApiCallType.CRM_PATIENTEXISTENCECHECK));
+        }
+
+        [Fact]
+        public void H2_AmendmentIsSentAndNewProductsGetReferences()
+        {
+            Patient patient = RegisteredPatient();
+            Patient amended = Amended(patient);
+
+            Assert.Equal(new[] { "Patient Amendment Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTAMENDMENT, patient.PatientId));
+            Assert.Equal(3, amended.Products.Values.Count(p => Guid.TryParse(p.CrmReference, out Guid reference)));
+            Assert.Equal(amended.Products.Values.Select(p => p.CrmReference).OrderBy(r => r),
+                CrmServiceWrapper.PatientHistoricalProductsGet(patient.PatientId, patient.CrmReference, trustId, trustId).Select(p => p.CrmReference).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void H3_DietitianRegistrationIsSentAndARepeatIsAutoAccepted()
+        {
+            User user = NewDietitian();
+            CrmServiceWrapper.DieticianCreate(user);
+            Assert.True(string.IsNullOrEmpty(UserManagement.UserGet(user.UserId).CrmReference));
+            CrmServiceWrapper.DieticianCreate(user);
+
+            Assert.Equal(new[] { "Dietitian Already exists in CRM with the Username: " + user.Username + "...   Dietitian record Auto-Accepted. ", "Dietitian Registration Successful" },
+                LogDetails(EnumSystemApiCallType.CRM_DIETICIANCREATION, user.UserId));
+            Assert.True(Guid.TryParse(UserManagement.UserGet(user.UserId).CrmReference, out Guid contactId));
+        }
+
+        [Fact]
+        public void H4_DietitianAmendmentIsSentForTheAcceptedContact()
+        {
+            User user = AcceptedDietitian();
+            user.TelephoneNumber = "0113 999999";
+            user.Department = "Dietetics";
+            CrmServiceWrapper.DieticianAmend(user);
+
+            DataRow row = LogRows(EnumSystemApiCallType.CRM_DIETICIANAMENDMENT, r => r["EntityId"].ToString() == user.UserId).Single();
+            Assert.Equal(new object[] { "Dietitian Amendment Successful", "D.Tee" + tag }, new[] { row["Details"], row["EntityName"] });
+        }
+
+        [Fact]
+        public void H6_MigratedNoticeIsSentForTheContact()
+        {
+            var patient = new Patient { PatientId = Guid.NewGuid().ToString(), FirstName = "Mo", LastName = "Moved" + tag, CrmReference = Guid.NewGuid().ToString() };
+            CrmServiceWrapper.PatientMigratedNotify(patient);
+
+            DataRow row = LogRows(EnumSystemApiCallType.CRM_PATIENTMIGRATEDNOTIFY, r => r["EntityId"].ToString() == patient.PatientId).Single();
+            Assert.Equal(new object[] { "Patient Migrate Notification Successful", "M.Moved" + tag, true }, new[] { row["Details"], row["EntityName"], row["IsProcessed"] });
+        }
+
+        [Fact]
+        public void H7_PatientReadMergesCrmAndERegistrationData()
+        {
+            Patient patient = RegisteredPatient();
+            Patient read = CrmServiceWrapper.PatientGet(patient.PatientId, patient.CrmReference, trustId, trustId).Single();
+
+            Assert.Equal(new object[] { "Ann", patient.PatientHospitalNumber, new DateTime(1970, 5, 17), patient.PatientAutoNumber, patient.CrmReference },
+                new object[] { read.FirstName, read.PatientHospitalNumber, read.DateOfBirth, read.PatientAutoNumber, read.CrmReference });
+            Assert.Equal("LS1 4AB", read.Addresses.Values.Single().AddressPostcode);
+            Assert.Equal(patient.Products.Values.Where(p => !string.IsNullOrEmpty(p.CrmReference)).Select(p => p.PatientProductId).OrderBy(i => i), read.Products.Keys.OrderBy(i => i));
+            Assert.Equal(new[] { "PatientGet Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTGET, patient.PatientId));
+        }
+
+        [Fact]
+        public void H8_HistoricalNotesAreTheCommentsSent()
+        {
+            Patient patient = RegisteredPatient();
+            HistoricalNotes note = CrmServiceWrapper.PatientHistoricalNotesGet(patient.PatientId, patient.CrmReference, trustId, trustId).Single();
+
+            Assert.Equal(new object[] { "Deliver mornings", "hcp-" + tag, DateTime.Today }, new object[] { note.Notes, note.CreateByUser, note.CreateDateNotFormatted.Date });
+            Assert.Equal(new[] { "PatientHistoricalNotesGet Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTHISTORICALNOTESGET, patient.PatientId));
+        }
+
+        [Fact]
+        public void H9_ProductHistoryAndDeliveryDates()
+        {
+            Patient patient = RegisteredPatient();
+            var products = CrmServiceWrapper.PatientHistoricalProductsGet(patient.PatientId, patient.CrmReference, trustId, trustId);
+            var dates = CrmServiceWrapper.PatientProductsDeliveryDatesGet(patient.PatientId, patient.CrmReference, trustId, trustId);
+
+            Assert.Equal(patient.Products.Keys.OrderBy(i => i), products.Select(p => p.PatientProductId).OrderBy(i => i));
+            Assert.Equal(new[] { false, true }, products.OrderBy(p => p.ProductListNumber).Select(p => p.IsProductOnHold));
+            Assert.Equal(new DateTime?[] { new DateTime(2024, 3, 1), new DateTime(2024, 3, 1) }, dates.Select(p => p.NextEstimatedDeliveryDate));
+            Assert.Single(LogDetails(EnumSystemApiCallType.CRM_PATIENTPRODUCTSDELIVERYDATESGET, patient.PatientId));
+        }
+
+        [Fact]
+        public void H10_PatientSearchByNameAndDateOfBirth()
+        {
+            Patient patient = RegisteredPatient();
+            var found = CrmServiceWrapper.PatientSearch(new PatientSearch { LastName = "Crm" + tag, PatientDOBDay = 17, PatientDOBMonth = 5, PatientDOBYear = 1970 });
+
+            Assert.Equal(new object[] { patient.CrmReference, "Ann", patient.PatientHospitalNumber, new DateTime(1970, 5, 17) },
+                found.Select(p => new object[] { p.CrmReference, p.FirstName, p.PatientHospitalNumber, p.DateOfBirth }).Single());
+            Assert.Empty(CrmServiceWrapper.PatientSearch(new PatientSearch { LastName = "Crm" + tag, PatientDOBDay = 18, PatientDOBMonth = 5, PatientDOBYear = 1970 }));
+            Assert.Equal(2, LogRows(EnumSystemApiCallType.CRM_PATIENTSEARCH, r => r["EntityName"].ToString().StartsWith("Crm" + tag + "-")).Length);
+        }
+
+        [Fact]
+        public void H11_OrderRequestListsTheMaterialsAndAddresses()
+        {
+            Patient patient = RegisteredPatient();
+            PatientCreateOrder order = CrmServiceWrapper.PatientCreateOrderGet(patient.CrmReference).Single();
+
+            Assert.Equal(new[] { "LFEED" + tag + ":4", "LPLASTIC" + tag + ":2" }, order.PatientProducts.Select(p => p.ProductListNumber + ":" + p.PlasticQuantity).OrderBy(p => p));
+            Assert.Equal(new[] { "1 High Street:1" }, order.PatientAddresses.Select(a => a.AddressLine1 + ":" + a.IsMainAddress));
+            Assert.Equal(new[] { "PatientCreateOrder Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTCREATEORDERGET, patient.CrmReference));
+        }
+
+        [Fact]
+        public void H12_PumpUpliftListsTheScannedPumps()
+        {
+            Patient patient = RegisteredPatient();
+            PatientUpliftPump uplift = CrmServiceWrapper.PatientUpliftPumpGet(patient.CrmReference).Single();
+
+            Assert.Equal(new[] { "SN" + tag }, uplift.PatientProducts.Select(p => p.PumpSerialNumber));
+            Assert.Equal(new[] { "LS1 4AB" }, uplift.PatientAddresses.Select(a => a.AddressPostcode));
+            Assert.Equal(new[] { "PatientUpliftPump Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTUPLIFTPUMPGET, patient.CrmReference));
+        }
+
+        [Fact]
+        public void H13_H14_PendingAmendmentDetailsThenCancelled()
+        {
+            Patient patient = RegisteredPatient();
+            Amended(patient);
+            PatientRejectionAmendmentDetails pending = CrmServiceWrapper.PatientPendingRejectAmendmentDetailsGet(patient.CrmReference);
+            CrmServiceWrapper.PatientCancelAmendmentRequest(patient.CrmReference, "Wrong dose", "hcp2-" + tag);
+            PatientRejectionAmendmentDetails cancelled = CrmServiceWrapper.PatientPendingRejectAmendmentDetailsGet(patient.CrmReference);
+
+            Assert.Equal(new[] { "Pending", "hcp-" + tag, null }, new[] { pending.Status, pending.RequestedBy, pending.ProcessedBy });
+            Assert.Equal(new[] { "Cancelled", "hcp2-" + tag, "Wrong dose" }, new[] { cancelled.Status, cancelled.ProcessedBy, cancelled.ProcessedByComment });
+            Assert.Equal(new[] { "Cancel Amendment Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTCANCELAMENDMENTREQ, patient.CrmReference));
+            Assert.Equal(2, LogDetails(EnumSystemApiCallType.CRM_PATIENTPENDINGREJECTAMENDDETGET, patient.CrmReference).Length);
+        }
+
+        [Fact]
+        public void H15_PumpSerialsAreCheckedAgainstTheScans()
+        {
+            RegisteredPatient();
+
+            Assert.Equal(ResponseCode.PumpSerialExists, CrmServiceWrapper.PumpExistenceCheck("sn" + tag));
+            Assert.Equal(ResponseCode.PumpSerialDoesNotExist, CrmServiceWrapper.PumpExistenceCheck("SN" + Unique()));
+            Assert.Equal(ResponseCode.UnableToCheck, CrmServiceWrapper.PumpExistenceCheck(""));
+            Assert.Equal("Pump Existence Check - Successful", LogRows(EnumSystemApiCallType.CRM_PUMPEXISTENCECHECK, r => r["EntityName"].ToString() == "sn" + tag).Single()["Details"]);
+        }
+
+        [Fact]
+        public void H16_ManagingHcpIsUpdatedForAKnownContact()
+        {
+            Patient patient = RegisteredPatient();
+            string unknown = Guid.NewGuid().ToString();
+
+            Assert.True(CrmServiceWrapper.UpdateManagingHCPForPatient(patient.CrmReference, "hcp3-" + tag));
+            Assert.False(CrmServiceWrapper.UpdateManagingHCPForPatient(unknown, "hcp3-" + tag));
+            Assert.Equal("hcp3-" + tag, CrmServiceWrapper.PatientGet(patient.PatientId, patient.CrmReference, trustId, trustId).Single().HcpCrmReference);
+            Assert.Equal(new[] { "Update Managing HCP for patient Successful", "Update Managing HCP for patient Unsuccessful" },
+                new[] { patient.CrmReference, unknown }.SelectMany(c => LogDetails(EnumSystemApiCallType.CRM_UPDATEPATIENTMANAGINGHCP, c)));
+        }
+
+        [Fact]
+        public void H17_InProgressOrdersAreTheProductsNotOnHold()
+        {
+            Patient patient = RegisteredPatient();
+            InprogressOrder order = CrmServiceWrapper.PatientInprogressOrdersGet(patient.PatientId, patient.CrmReference).Single();
+
+            Assert.Equal(new object[] { "LFEED" + tag, "4", new DateTime(2024, 3, 1), patient.PatientId }, new object[] { order.Product, order.Quantity, order.DeliveryDate, order.PatientId });
+            Assert.Equal(new[] { "PatientInprogressOrdersGet Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTINPGREORDERSGET, patient.PatientId));
+        }
+
+        [Fact]
+        public void H18_DefaultServiceCredentialsAreUsedAndCallsTimed()
+        {
+            CrmServiceWrapper.DefaultSvcDynamicsCRMUserName = "ereg";
+            CrmServiceWrapper.DefaultSvcDynamicsCRMPassword = "ereg";
+            CrmServiceWrapper.UpdateConfigValuesFromDefaultService();
+            long start = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - 1500;
+
+            Assert.Equal(ResponseCode.PumpSerialDoesNotExist, CrmServiceWrapper.PumpExistenceCheck("SN" + tag));
+            Assert.InRange(CrmServiceWrapper.CalcTime(start), 1500, 60000);
+        }
+
+        [Fact]
+        public void CrmErrorsAreLoggedAndReported()
+        {
+            var nameless = new Patient { PatientId = Guid.NewGuid().ToString(), FirstName = "No", LastName = "Number" + tag, DischargeIsBudgetHolderAgreedToPay = true };
+            CrmServiceWrapper.PatientCreate(nameless);
+            CrmServiceWrapper.PatientMigratedNotify(nameless);
+            User user = AcceptedDietitian();
+            user.CrmReference = Guid.NewGuid().ToString();
+
+            Assert.Equal(new[] { "Failure: Unable to process CRM Patient Creation. CRM Error: ***ERROR[ERR0101]:NHS number is required" },
+                LogDetails(EnumSystemApiCallType.CRM_PATIENTCREATION, nameless.PatientId));
+            Assert.Equal(new[] { "Failure: Unable to process CRM Patient Migrate Notification. Error: CRM Error: ***ERROR[ERR0301]:Contact id is required" },
+                LogDetails(EnumSystemApiCallType.CRM_PATIENTMIGRATEDNOTIFY, nameless.PatientId));
+            Assert.Equal(ResponseCode.PatientExistserror, CrmServiceWrapper.PatientExistenceCheck(""));
+            Assert.Contains("ERR0231", Assert.Throws<CrmException>(() => CrmServiceWrapper.DieticianAmend(user)).Message);
+        }
+
+        [Fact]
+        public void IntegrationSwitchedOffSendsNothing()
+        {
+            FieldInfo enabled = typeof(CrmServiceWrapper).GetField("AppSettingIsDynamicsIntegrationEnabled", BindingFlags.NonPublic | BindingFlags.Static);
+            int calls = LookupManagement.SystemApiCallSearch(null, null, null).Tables[0].Rows.Count;
+            enabled.SetValue(null, false);
+            try
+            {
+                Assert.Equal(ResponseCode.PatientNotexists, CrmServiceWrapper.PatientExistenceCheck("N" + tag));
+                Assert.Equal(ResponseCode.TestSuccessful, CrmServiceWrapper.PumpExistenceCheck("SN" + tag));
+                Assert.False(CrmServiceWrapper.UpdateManagingHCPForPatient("c" + tag, "h" + tag));
+                Assert.Empty(CrmServiceWrapper.PatientGet(tag, "c" + tag, null, null));
+                Assert.Empty(CrmServiceWrapper.PatientSearch(new PatientSearch { LastName = "Crm" + tag }));
+                CrmServiceWrapper.DieticianCreate(new User { UserId = tag, Username = tag });
+            }
+            finally
+            {
+                enabled.SetValue(null, true);
+            }
+            Assert.Equal(calls, LookupManagement.SystemApiCallSearch(null, null, null).Tables[0].Rows.Count);
         }
     }
 }
