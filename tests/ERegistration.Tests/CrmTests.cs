@@ -117,11 +117,11 @@ namespace ERegistration.Tests
             return PatientDataProvider.PatientGet(patient.PatientId);
         }
 
-        private User NewDietitian()
+        private User NewDietitian(string suffix = "")
         {
             var user = new User
             {
-                Username = "dt" + tag, FirstName = "Dee", LastName = "Tee" + tag, EmailAddress = tag + "@test.local", IndividualEmailAddress = tag + "@test.local",
+                Username = "dt" + tag + suffix, FirstName = "Dee", LastName = "Tee" + tag, EmailAddress = tag + "@test.local", IndividualEmailAddress = tag + "@test.local",
                 RoleId = ListManager.RoleList.Values.First(r => r.RoleShortcode == Role.HCP.ToString()).RoleId, SecurityToken = Guid.NewGuid().ToString(),
                 TelephoneNumber = "0113 000000", TrustId = trustId
             };
@@ -394,6 +394,54 @@ namespace ERegistration.Tests
                 enabled.SetValue(null, true);
             }
             Assert.Equal(calls, LookupManagement.SystemApiCallSearch(null, null, null).Tables[0].Rows.Count);
+        }
+
+        [Fact]
+        public void E2_MigrationTaskBringsTheCrmPatientsOver()
+        {
+            foreach (string dietitian in new[] { "d1000000-0000-4000-8000-000000000001", "d1000000-0000-4000-8000-000000000002" })
+            {
+                UserManagement.UserSubmissionAccept(NewDietitian(dietitian.Substring(35)).UserId, dietitian, DateTime.Now);
+            }
+            var task = new MigrationTask { MigrationTaskDescription = "Migration " + tag, TrustId = trustId, IsActive = true };
+            LookupManagement.MigrationTaskCreate(task);
+            foreach (string contact in new[] { "1", "2", "3" })
+            {
+                var taskPatient = new MigrationTaskPatient { MigrationTaskId = task.MigrationTaskId, PatientCrmReference = "c1000000-0000-4000-8000-00000000000" + contact, PatientName = contact };
+                LookupManagement.MigrationTaskPatientSave(taskPatient, userId);
+            }
+            LookupManagement.MigrationTaskProcess(task.MigrationTaskId, userId);
+
+            Assert.Equal("COMPLETED", ListManager.MigrationTaskStatusList[LookupManagement.MigrationTaskGet(task.MigrationTaskId).MigrationTaskStatusId].MigrationTaskStatusShortcode);
+            Assert.Equal(new[] { "1:True", "2:True", "3:False" }, LookupManagement.MigrationTaskPatientSearch(task.MigrationTaskId).Values.Select(p => p.PatientName + ":" + p.IsMigrated).OrderBy(p => p));
+            var migrated = PatientDataProvider.PatientSearch(new PatientSearch { TrustId = trustId }).Values.OrderBy(p => p.FirstName).ToList();
+            Assert.Equal(new[] { "Edith F A YO1 7HH", "Oliver M P YO1 7HJ" }, migrated.Select(p => p.FirstName + " " + p.Gender + " " + p.AdultPaediatric + " " + p.AddressPostcode));
+            Assert.All(migrated, p => Assert.Equal(new[] { "Patient Migrate Notification Successful" }, LogDetails(EnumSystemApiCallType.CRM_PATIENTMIGRATEDNOTIFY, p.PatientId)));
+        }
+
+        [Fact]
+        public void E3_CrmFieldValuesMapToLocalValues()
+        {
+            string hospitalId = Sql("INSERT INTO Hospital (HospitalId, HospitalName, CrmReference) VALUES (@p0, @p1, @p2)", Guid.NewGuid().ToString(), "Hospital " + tag, "h-" + tag);
+            User hcp = AcceptedDietitian();
+
+            Assert.Equal(new bool?[] { true, false, null, false }, new[] { CrmDataExchangeHelper.GetBooleanValue(" True", null), CrmDataExchangeHelper.GetBooleanValue("0", null),
+                CrmDataExchangeHelper.GetBooleanValue("x", null), CrmDataExchangeHelper.GetBooleanValue("", false) });
+            Assert.Equal(new int?[] { 12, 7 }, new[] { CrmDataExchangeHelper.GetIntegerValue(" 12 ", 7), CrmDataExchangeHelper.GetIntegerValue("twelve", 7) });
+            Assert.Equal(new[] { "M", "F", "", "A", "P" }, new[] { CrmDataExchangeHelper.GetFieldGender("1"), CrmDataExchangeHelper.GetFieldGender("2"),
+                CrmDataExchangeHelper.GetFieldGender("3"), CrmDataExchangeHelper.GetFieldAdultPaediatric("False"), CrmDataExchangeHelper.GetFieldAdultPaediatric("TRUE") });
+            Assert.Equal(new[] { "PATIENT", "CARER" }, new[] { "1", "2" }.Select(v => ListManager.ConsentObtainedList[CrmDataExchangeHelper.GetFieldConsentObtainedId(v)].ConsentObtainedShortcode));
+            Assert.Equal(new[] { hospitalId, "" }, new[] { CrmDataExchangeHelper.GetFieldHospitalId(" H-" + tag.ToUpper() + " "), CrmDataExchangeHelper.GetFieldHospitalId("h-" + Unique()) });
+            Assert.Equal(hcp.UserId, CrmDataExchangeHelper.GetHcpId("asp_communitydietitianid", hcp.CrmReference.ToUpper()));
+        }
+
+        [Fact]
+        public void E6_QueriesRunOnTheCrmDatabase()
+        {
+            DataTable contacts = LookupManagement.CrmExecuteDatasetQuery("SELECT ContactId, FirstName FROM Contact WHERE asp_type = 1 ORDER BY ContactId").Tables[0];
+
+            Assert.Equal(new[] { "Edith", "Oliver", "Ada" }, contacts.Rows.Cast<DataRow>().Select(r => r["FirstName"].ToString()));
+            Assert.Equal("3", LookupManagement.CrmExecuteDatasetQuery("SELECT COUNT(*) AS n FROM asp_PatientProduct").Tables[0].Rows[0]["n"].ToString());
         }
     }
 }
