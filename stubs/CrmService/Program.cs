@@ -498,6 +498,7 @@ namespace CrmService
             return c.PumpSerials.Select(s => new Int.PumpData { PumpId = s, SerialNumber = s, PumpType = "Pump", IsPendingUplift = "false", AwaitingCollection = "false", LocationStatus = "With patient" }).ToArray();
         }
 
+        /// <summary>A pump sent for delivery: the caller sends those with quantity 1 and a delivery date.</summary>
         private static bool IsPump(Product p)
         {
             return p.Request.Quantity == "1" && !string.IsNullOrEmpty(p.Request.DeliveryDate);
