@@ -15,6 +15,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
@@ -73,19 +74,6 @@ namespace ERegistration.Tests
             ActivityOutput output = APIManagement.SaveANAActivity(input);
             Assert.Equal("0", output.status);
             return output.activityid;
-        }
-
-        /// <summary>Runs SQL with the values as @p0, @p1 …; returns @p0 (the new row's id).</summary>
-        private static string Sql(string sql, params string[] values)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            DbCommand command = db.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
-            }
-            db.ExecuteNonQuery(command);
-            return values.Length > 0 ? values[0] : null;
         }
 
         /// <summary>A CRM trust (plain SQL, as the CRM feeds them).</summary>

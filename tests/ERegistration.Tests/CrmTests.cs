@@ -14,6 +14,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
@@ -35,19 +36,6 @@ namespace ERegistration.Tests
         private static string Unique()
         {
             return Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
-        /// <summary>Rows the CRM owns (trusts, products, hospitals) go in with plain SQL.</summary>
-        private static string Sql(string sql, params string[] values)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            DbCommand command = db.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
-            }
-            db.ExecuteNonQuery(command);
-            return values[0];
         }
 
         private static string TypeId(string table, string shortcode)

@@ -11,6 +11,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
@@ -33,18 +34,6 @@ namespace ERegistration.Tests
         private static string U(string name)
         {
             return name + " " + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
-        /// <summary>Rows the code only reads or links (they come from the CRM or the seed data).</summary>
-        private static void Sql(string sql, params object[] values)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            var command = db.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
-            }
-            db.ExecuteNonQuery(command);
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
@@ -28,18 +29,6 @@ namespace ERegistration.Tests
             TestHost.NewContext();
             string contractId = Sql("INSERT INTO Contract (ContractId, ContractName) VALUES (@p0, @p1)", Guid.NewGuid().ToString(), "Contract " + tag);
             trustId = NewTrust(contractId);
-        }
-
-        private static string Sql(string sql, params string[] values)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            DbCommand command = db.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
-            }
-            db.ExecuteNonQuery(command);
-            return values.Length > 0 ? values[0] : null;
         }
 
         private static string Scalar(string sql)

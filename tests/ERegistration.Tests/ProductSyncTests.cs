@@ -7,6 +7,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
@@ -25,19 +26,6 @@ namespace ERegistration.Tests
             TestHost.NewContext();
             trustId = Sql("INSERT INTO Trust (TrustId, TrustName, DateCreated, DateModified) VALUES (@p0, @p1, NOW(), NOW())",
                 Guid.NewGuid().ToString(), "Trust " + tag);
-        }
-
-        /// <summary>Runs SQL with the values as @p0, @p1 …; returns @p0.</summary>
-        private static string Sql(string sql, params string[] values)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            var command = db.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
-            }
-            db.ExecuteNonQuery(command);
-            return values[0];
         }
 
         private string NewProduct(string crmReference = null)

@@ -1,9 +1,12 @@
 using System;
 using System.Configuration;
+using System.Data;
+using System.Data.Common;
 using System.IO;
 using System.Reflection;
 using System.Web;
 using System.Web.SessionState;
+using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace ERegistration.Tests
 {
@@ -31,6 +34,22 @@ namespace ERegistration.Tests
             // System.Web's own reads (HttpCookie reads system.web/httpCookies) need an application root.
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        /// <summary>
+        /// Runs SQL with the values as @p0, @p1 …, for rows that come from the CRM or seed data (no
+        /// call of the code writes them); returns @p0, the new row's id where there is one.
+        /// </summary>
+        public static string Sql(string sql, params object[] values)
+        {
+            Database db = DatabaseFactory.CreateDatabase();
+            DbCommand command = db.GetSqlStringCommand(sql);
+            for (int i = 0; i < values.Length; i++)
+            {
+                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
+            }
+            db.ExecuteNonQuery(command);
+            return values.Length > 0 ? values[0] as string : null;
         }
 
         /// <summary>A new request with a new, empty session.</summary>

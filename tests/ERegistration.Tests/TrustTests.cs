@@ -12,6 +12,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
@@ -27,19 +28,6 @@ namespace ERegistration.Tests
         public TrustTests()
         {
             TestHost.NewContext().Session["user"] = new User { UserId = Guid.NewGuid().ToString() };
-        }
-
-        /// <summary>Runs SQL with the values as @p0, @p1 …; returns @p0 (the new row's id).</summary>
-        internal static string Sql(string sql, params string[] values)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            DbCommand command = db.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                db.AddInParameter(command, "@p" + i, DbType.String, values[i]);
-            }
-            db.ExecuteNonQuery(command);
-            return values.Length > 0 ? values[0] : null;
         }
 
         private string NewTrust(string name)

@@ -105,7 +105,7 @@ namespace ERegistration.Tests
 
         private static string NewProduct(string name, string productTypeId, bool isCytebexProduct = true)
         {
-            return TrustTests.Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, IsCytebexProduct) VALUES (@p0, @p1, @p2, " +
+            return TestHost.Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, IsCytebexProduct) VALUES (@p0, @p1, @p2, " +
                 (isCytebexProduct ? "TRUE" : "FALSE") + ")", Guid.NewGuid().ToString(), name, productTypeId);
         }
 
@@ -519,7 +519,7 @@ namespace ERegistration.Tests
         {
             var user = NewUser("products");
             string tag = user.Username;
-            string trustId = TrustTests.Sql("INSERT INTO Trust (TrustId, TrustName, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, TRUE, NOW(), NOW())",
+            string trustId = TestHost.Sql("INSERT INTO Trust (TrustId, TrustName, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, TRUE, NOW(), NOW())",
                 Guid.NewGuid().ToString(), "Trust " + tag);
             string feed = NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), other = NewProduct("Other feed " + tag, ListManager.ProductTypeIdFeed, false);
             string gone = NewProduct("Gone feed " + tag, ListManager.ProductTypeIdFeed), plastic = NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
