@@ -16,8 +16,9 @@ fi
 
 bash scripts/db.sh start
 # The folders that App.config names, laid out fresh: the shipped configuration folder, temp, logs, mail.
-rm -rf .data/run /tmp/ereg-mail
-mkdir -p .data/run/temp .data/run/nurseforms .data/run/log /tmp/ereg-mail
+mail=/tmp/ereg-mail${ERDB_PORT:+-$ERDB_PORT}
+rm -rf .data/run "$mail"
+mkdir -p .data/run/temp .data/run/nurseforms .data/run/log "$mail"
 cp -r config .data/run/config && mkdir -p .data/run/config/Log
 bash scripts/stubs.sh start
 dotnet build ERegistration.sln -nologo -v q 2>&1 | grep -E "error|Warn.*error|Build succeeded|FAILED" | sort -u
@@ -25,9 +26,11 @@ dotnet build ERegistration.sln -nologo -v q 2>&1 | grep -E "error|Warn.*error|Bu
 
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 bin=tests/ERegistration.Tests/bin/Debug/net48
-# A developer's own MariaDB on another port (ERDB_PORT) for this run only.
-[ -n "${ERDB_PORT:-}" ] && sed -i "s/Port=[0-9]*/Port=$ERDB_PORT/" "$bin/ERegistration.Tests.dll.config"
-[ -n "${ERDB_PORT:-}" ] && sed -i "s#127.0.0.1:[0-9]*/CrmService/#127.0.0.1:$((ERDB_PORT + 1000))/CrmService/#" "$bin/ERegistration.Tests.dll.config"
+# A developer's own MariaDB, stand-ins and mail folder (ERDB_PORT, as scripts/stubs.sh) for this run only.
+[ -n "${ERDB_PORT:-}" ] && sed -i -e "s/Port=[0-9]*/Port=$ERDB_PORT/" -e "s#127.0.0.1:[0-9]*/CrmService/#127.0.0.1:$((ERDB_PORT + 1000))/CrmService/#" \
+    -e "s#http://127.0.0.1:[0-9]*/sms/#http://127.0.0.1:$((ERDB_PORT + 1010))/sms/#" \
+    -e "s#<network host=\"127.0.0.1\" port=\"[0-9]*#<network host=\"127.0.0.1\" port=\"$((ERDB_PORT + 1020))#" \
+    -e "s#pickupDirectoryLocation=\"\([^\"]*\)\"#pickupDirectoryLocation=\"\1-$ERDB_PORT\"#" "$bin/ERegistration.Tests.dll.config"
 set +e
 mono "$runner" "$bin/ERegistration.Tests.dll" -noshadow -parallel none | tee .data/xunit.log
 code=${PIPESTATUS[0]}

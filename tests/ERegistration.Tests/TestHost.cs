@@ -8,6 +8,9 @@ using System.Web;
 using System.Web.SessionState;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
+// The tests share one database, the session statics and the stand-ins: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ERegistration.Tests
 {
     /// <summary>
