@@ -76,13 +76,6 @@ namespace ERegistration.Tests
             return output.activityid;
         }
 
-        /// <summary>A CRM trust (plain SQL, as the CRM feeds them).</summary>
-        private static string NewTrust(string name, string postcode)
-        {
-            return Sql("INSERT INTO Trust (TrustId, TrustName, AddressLine1, AddressPostcode, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, '1 Trust Road', @p2, TRUE, NOW(), NOW())",
-                NewId(), name, postcode);
-        }
-
         /// <summary>A user made through UserCreate (which also puts it in the user index).</summary>
         private static User NewUser(string tag, Role role)
         {
@@ -448,7 +441,7 @@ namespace ERegistration.Tests
         public void TrustsAreFoundForRecipientsByNameOrPostcode()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            string north = NewTrust("North " + tag, "NN1 " + tag), south = NewTrust("South " + tag, "SS2 1AA");
+            string north = NewTrust("North " + tag, isSetup: true, postcode: "NN1 " + tag), south = NewTrust("South " + tag, isSetup: true, postcode: "SS2 1AA");
             var found = WebManagement.TrustSearchData(tag);
             Assert.Equal(new[] { north, south }, found.Select(t => t.id));
             Assert.Equal("North " + tag + " : NN1 " + tag, found[0].quickdetails);
@@ -463,7 +456,7 @@ namespace ERegistration.Tests
             string ana = NewId(), tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             Patient patient = NewPatient("Ann", "Smith" + tag);
             User hcp = NewUser("recipient", Role.HCP);
-            string trust = NewTrust("Trust " + tag, "TT1 1AA");
+            string trust = NewTrust("Trust " + tag, isSetup: true, postcode: "TT1 1AA");
             string forPatient = SaveActivity(ana, "Tube Change", "Ann Smith" + tag, null, "Patient", patient.PatientId);
             string forHcp = SaveActivity(ana, "Troubleshooting", "Dr Who", null, "HCP", hcp.UserId);
             string forTrust = SaveActivity(ana, "Administration", "Trust " + tag, null, "Trust", trust);
@@ -497,7 +490,7 @@ namespace ERegistration.Tests
             Assert.Null(APIManagement.CheckUsers(source, "-", "Nobody Bell" + tag + "x").patients);
 
             string feedType = ListManager.ProductTypeList.Values.First(t => t.ProductTypeShortcode == "FEED").ProductTypeId;
-            string product = Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId) VALUES (@p0, @p1, @p2)", NewId(), "Feed " + tag, feedType);
+            string product = NewProduct("Feed " + tag, feedType);
             PatientManagement.PatientProductSave(new PatientProduct
             {
                 PatientId = patient.PatientId, ProductId = product, ProductTypeId = feedType, FeedCasesPerMonth = 4, FeedVolumePer24Hours = 1500

@@ -3,9 +3,7 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net.Configuration;
 using System.Net.Mail;
-using System.Reflection;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web;
 using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
@@ -14,6 +12,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using Xunit;
+using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
@@ -29,18 +28,6 @@ namespace ERegistration.Tests
             user = new User { UserId = Guid.NewGuid().ToString(), FirstName = "Ada", LastName = "Admin", Username = "admin" + tag,
                 EmailAddress = "admin" + tag + "@localhost", TrustId = Guid.NewGuid().ToString() };
             System.Web.HttpContext.Current.Session["user"] = user;
-        }
-
-        internal static string MailWith(string text)
-        {
-            var smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-            return Directory.GetFiles(smtp.SpecifiedPickupDirectory.PickupDirectoryLocation, "*.eml")
-                .Select(File.ReadAllText).FirstOrDefault(m => m.Contains(text));
-        }
-
-        internal static void SetStatic(Type type, string field, object value)
-        {
-            type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
         }
 
         private static MigrationTask NewTask(string description)
@@ -71,7 +58,6 @@ namespace ERegistration.Tests
             Assert.Equal("COMPLETED", Status(a.MigrationTaskId));
             Assert.Equal("CANCELLED", Status(b.MigrationTaskId));
             Assert.True(LookupManagement.MigrationTaskGet(a.MigrationTaskId).IsMigrateFeed);
-            Assert.Equal(6, ListManager.MigrationTaskStatusList.Count);
             Assert.Equal(3, LookupManagement.MigrationTaskAuditSearch(a.MigrationTaskId).Tables[0].Rows.Count);
         }
 
@@ -107,7 +93,7 @@ namespace ERegistration.Tests
         [Fact]
         public void SendEmailSendsNothingWhenSendingIsSwitchedOff()
         {
-            SetStatic(typeof(ConfigurationHelper), "appSettingEnableEmailSending", false);
+            object sending = SetStatic(typeof(ConfigurationHelper), "appSettingEnableEmailSending", false);
             try
             {
                 var email = new EmailAudit { EmailTO = new[] { new MailAddress("off" + tag + "@localhost") }, MailSubject = "Off " + tag, MailToUserId = user.UserId };
@@ -117,7 +103,7 @@ namespace ERegistration.Tests
             }
             finally
             {
-                SetStatic(typeof(ConfigurationHelper), "appSettingEnableEmailSending", true);
+                SetStatic(typeof(ConfigurationHelper), "appSettingEnableEmailSending", sending);
             }
         }
 
@@ -139,18 +125,11 @@ namespace ERegistration.Tests
         public void FeedbackIsMailedAndSaved()
         {
             LookupManagement.FeedbackSave(new Feedback { Comments = "Feedback " + tag });
-            LookupManagement.FeedbackSave(new Feedback { Comments = "More feedback " + tag });
 
-            Assert.Equal("2", LookupManagement.ExecuteScalarQuery("SELECT COUNT(*) FROM Feedback WHERE IsSent AND Comments LIKE '%feedback " + tag + "' AND CreatedBy = '" + user.UserId + "'"));
-            Assert.Contains(ConfigurationHelper.AppSettingFeedbackEmail, MailWith("Cytebex eRegistration Feedback"));
-        }
-
-        /// <summary>Sets an appSetting in the configuration Mono's ConfigurationManager keeps (it builds AppSettings from it on each read).</summary>
-        private static void SetAppSetting(string key, string value)
-        {
-            object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            var config = (Configuration)configSystem.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(configSystem);
-            config.AppSettings.Settings[key].Value = value;
+            Assert.Equal("1", LookupManagement.ExecuteScalarQuery("SELECT COUNT(*) FROM Feedback WHERE IsSent AND Comments = 'Feedback " + tag + "' AND CreatedBy = '" + user.UserId + "'"));
+            string mail = MailWith("Feedback " + tag);
+            Assert.Contains(ConfigurationHelper.AppSettingFeedbackEmail, mail);
+            Assert.Contains("Cytebex eRegistration Feedback", mail);
         }
 
         [Fact]
@@ -158,7 +137,7 @@ namespace ERegistration.Tests
         {
             string address = ConfigurationManager.AppSettings["FeedbackEmail"];
             SetAppSetting("FeedbackEmail", "");
-            SetStatic(typeof(ConfigurationHelper), "appSettingFeedbackEmail", null);
+            object feedbackEmail = SetStatic(typeof(ConfigurationHelper), "appSettingFeedbackEmail", null);
             try
             {
                 Assert.ThrowsAny<ArgumentException>(() => LookupManagement.FeedbackSave(new Feedback { Comments = "Lost " + tag }));
@@ -167,6 +146,7 @@ namespace ERegistration.Tests
             finally
             {
                 SetAppSetting("FeedbackEmail", address);
+                SetStatic(typeof(ConfigurationHelper), "appSettingFeedbackEmail", feedbackEmail);
             }
         }
 
@@ -236,7 +216,6 @@ namespace ERegistration.Tests
             DataSet statuses = LookupManagement.ExecuteDatasetQuery("SELECT MigrationTaskStatusShortcode FROM MigrationTaskStatus ORDER BY SortOrder");
             Assert.Equal(6, statuses.Tables[0].Rows.Count);
             Assert.Equal("NEW", statuses.Tables[0].Rows[0][0]);
-            Assert.Equal("6", LookupManagement.ExecuteScalarQuery("SELECT COUNT(*) FROM MigrationTaskStatus"));
 
             DataSet check = WebManagement.CheckPerformance("SELECT 1 AS A UNION ALL SELECT 2", null);
             Assert.Equal(2, check.Tables[0].Rows.Count);

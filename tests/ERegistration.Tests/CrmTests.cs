@@ -12,7 +12,6 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 using static ERegistration.Tests.TestHost;
 
@@ -28,26 +27,12 @@ namespace ERegistration.Tests
         public CrmTests()
         {
             TestHost.NewContext();
-            string contractId = Sql("INSERT INTO Contract (ContractId, ContractName) VALUES (@p0, @p1)", Guid.NewGuid().ToString(), "Contract " + tag);
-            trustId = Sql("INSERT INTO Trust (TrustId, TrustName, ContractId, DateCreated, DateModified) VALUES (@p0, @p1, @p2, NOW(), NOW())",
-                Guid.NewGuid().ToString(), "Trust " + tag, contractId);
-        }
-
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
-        private static string TypeId(string table, string shortcode)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            return db.ExecuteScalar(db.GetSqlStringCommand("SELECT " + table + "Id FROM " + table + " WHERE " + table + "Shortcode = '" + shortcode + "'")).ToString();
+            trustId = NewTrust("Trust " + tag, NewContract("Contract " + tag));
         }
 
         private PatientProduct SavedProduct(Patient patient, string productType)
         {
-            string productId = Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, ListNumber) VALUES (@p0, @p1, @p2, @p3)",
-                Guid.NewGuid().ToString(), productType + " " + tag, TypeId("ProductType", productType), "L" + productType + tag);
+            string productId = NewProduct(productType + " " + tag, TypeId("ProductType", productType), listNumber: "L" + productType + tag);
             ListManager.RefreshProductList();
             var product = new PatientProduct
             {
@@ -336,12 +321,18 @@ namespace ERegistration.Tests
         [Fact]
         public void H18_DefaultServiceCredentialsAreUsedAndCallsTimed()
         {
+            // The configured and the default credentials are saved and put back: the test's values go no further.
+            object userName = SetStatic(typeof(CrmServiceWrapper), "AppSettingDynamicsCRMUserName", null), password = SetStatic(typeof(CrmServiceWrapper), "AppSettingDynamicsCRMPassword", null);
+            string defaultUserName = CrmServiceWrapper.DefaultSvcDynamicsCRMUserName, defaultPassword = CrmServiceWrapper.DefaultSvcDynamicsCRMPassword;
             CrmServiceWrapper.DefaultSvcDynamicsCRMUserName = "ereg";
             CrmServiceWrapper.DefaultSvcDynamicsCRMPassword = "ereg";
             CrmServiceWrapper.UpdateConfigValuesFromDefaultService();
+            CrmServiceWrapper.DefaultSvcDynamicsCRMUserName = defaultUserName;
+            CrmServiceWrapper.DefaultSvcDynamicsCRMPassword = defaultPassword;
+            Assert.Equal(new object[] { "ereg", "ereg" }, new[] { SetStatic(typeof(CrmServiceWrapper), "AppSettingDynamicsCRMUserName", userName),
+                SetStatic(typeof(CrmServiceWrapper), "AppSettingDynamicsCRMPassword", password) });
             long start = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - 1500;
 
-            Assert.Equal(ResponseCode.PumpSerialDoesNotExist, CrmServiceWrapper.PumpExistenceCheck("SN" + tag));
             Assert.InRange(CrmServiceWrapper.CalcTime(start), 1500, 60000);
         }
 

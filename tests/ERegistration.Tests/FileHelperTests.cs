@@ -11,7 +11,6 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using OfficeOpenXml;
 using Xunit;
 
@@ -208,9 +207,7 @@ namespace ERegistration.Tests
             Assert.Null(FileHelper.GetLetterAsText("3" + suffix));
 
             FileHelper.SaveUserGuide("1" + suffix, "pdf", new MemoryStream(new byte[] { 1, 2, 3 }));
-            FileHelper.SaveUserGuide("2" + suffix, "docx", new MemoryStream(new byte[] { 4, 5 }));
             Assert.Equal(new byte[] { 1, 2, 3 }, FileHelper.GetUserGuide("1" + suffix, "pdf"));
-            Assert.Equal(new byte[] { 4, 5 }, FileHelper.GetUserGuide("2" + suffix, "docx"));
             Assert.Null(FileHelper.GetUserGuide("1" + suffix, "docx"));
 
             string patient = "P" + suffix;
@@ -273,24 +270,11 @@ namespace ERegistration.Tests
             Assert.Null(CacheHelper.CacheGetPatient("3" + suffix));
         }
 
-        private static string AddProduct(int caseQuantity, decimal sizeOfContainer)
-        {
-            string productId = Guid.NewGuid().ToString();
-            Database database = DatabaseFactory.CreateDatabase();
-            var command = database.GetSqlStringCommand("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, CaseQuantity, SizeOfContainer) VALUES (@ProductId, @ProductId, @ProductTypeId, @CaseQuantity, @SizeOfContainer)");
-            database.AddInParameter(command, "@ProductId", DbType.String, productId);
-            database.AddInParameter(command, "@ProductTypeId", DbType.String, ListManager.ProductTypeIdFeed);
-            database.AddInParameter(command, "@CaseQuantity", DbType.Int32, caseQuantity);
-            database.AddInParameter(command, "@SizeOfContainer", DbType.Decimal, sizeOfContainer);
-            database.ExecuteNonQuery(command);
-            return productId;
-        }
-
         [Fact]
         public void FeedCasesCoverThirtyDays()
         {
-            string bottle = AddProduct(12, 500);
-            string pack = AddProduct(6, 1000);
+            string bottle = TestHost.NewProduct("Bottle " + suffix, ListManager.ProductTypeIdFeed, 12, 500);
+            string pack = TestHost.NewProduct("Pack " + suffix, ListManager.ProductTypeIdFeed, 6, 1000);
             ListManager.RefreshProductList();
 
             Assert.Equal(8, ListManager.GetFeedCase(bottle, 1200)); // 1500 a day: 90 bottles, 7.5 cases

@@ -30,17 +30,11 @@ namespace ERegistration.Tests
             HttpContext.Current.Session["user"] = new User { UserId = UserId };
         }
 
-        /// <summary>A name no other test uses.</summary>
-        private static string U(string name)
-        {
-            return name + " " + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
         [Fact]
         public void D01_AddressTypesAreSavedCachedAndDeleted()
         {
-            var a = new AddressType { AddressTypeDescription = U("Billing"), AddressTypeShortcode = U("B"), IsActive = true };
-            var b = new AddressType { AddressTypeDescription = U("Holiday"), AddressTypeShortcode = U("HO"), IsActive = true };
+            var a = new AddressType { AddressTypeDescription = Unique("Billing"), AddressTypeShortcode = Unique("B"), IsActive = true };
+            var b = new AddressType { AddressTypeDescription = Unique("Holiday"), AddressTypeShortcode = Unique("HO"), IsActive = true };
             LookupManagement.AddressTypeSave(a);
             LookupManagement.AddressTypeSave(b);
             Assert.Contains(a.AddressTypeId, ListManager.AddressTypeList.Keys);
@@ -55,8 +49,8 @@ namespace ERegistration.Tests
         [Fact]
         public void D02_DeliveryOptionsAreSavedAndListed()
         {
-            var a = new DeliveryOption { DeliveryOptionDescription = U("Weekly"), DeliveryOptionShortcode = U("WK"), DeliveryOptionNotes = "Mondays", IsActive = true };
-            var b = new DeliveryOption { DeliveryOptionDescription = U("Monthly"), DeliveryOptionShortcode = U("MO"), IsActive = false };
+            var a = new DeliveryOption { DeliveryOptionDescription = Unique("Weekly"), DeliveryOptionShortcode = Unique("WK"), DeliveryOptionNotes = "Mondays", IsActive = true };
+            var b = new DeliveryOption { DeliveryOptionDescription = Unique("Monthly"), DeliveryOptionShortcode = Unique("MO"), IsActive = false };
             LookupManagement.DeliveryOptionSave(a);
             LookupManagement.DeliveryOptionSave(b);
             Assert.Equal("Mondays", ListManager.DeliveryOptionList[a.DeliveryOptionId].DeliveryOptionNotes);
@@ -77,8 +71,8 @@ namespace ERegistration.Tests
         [Fact]
         public void D03_NurseFormTypesAreSavedCachedAndDeleted()
         {
-            var a = new NurseFormType { NurseFormTypeDescription = U("Review"), NurseFormTypeShortcode = U("RV"), IsActive = true };
-            var b = new NurseFormType { NurseFormTypeDescription = U("Visit"), NurseFormTypeShortcode = U("VS"), IsActive = true };
+            var a = new NurseFormType { NurseFormTypeDescription = Unique("Review"), NurseFormTypeShortcode = Unique("RV"), IsActive = true };
+            var b = new NurseFormType { NurseFormTypeDescription = Unique("Visit"), NurseFormTypeShortcode = Unique("VS"), IsActive = true };
             LookupManagement.NurseFormTypeSave(a);
             LookupManagement.NurseFormTypeSave(b);
             Assert.Contains(a.NurseFormTypeId, ListManager.NurseFormTypeList.Keys);
@@ -92,7 +86,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D04_SystemNotificationContactsAreSavedFoundAndDeleted()
         {
-            string first = U("first").Replace(" ", "") + "@example.org", second = U("second").Replace(" ", "") + "@example.org";
+            string first = Unique("first").Replace(" ", "") + "@example.org", second = Unique("second").Replace(" ", "") + "@example.org";
             LookupManagement.SystemNotificationContactSave(new SystemNotificationContact { ContactInfo = first, Type = "E", IsActive = true });
             LookupManagement.SystemNotificationContactSave(new SystemNotificationContact { ContactInfo = second, Type = "E", IsActive = false });
             var all = LookupManagement.SystemNotificationContactSearch(null).Values;
@@ -108,11 +102,9 @@ namespace ERegistration.Tests
         [Fact]
         public void D05_LettersAreSavedGivenToTrustsAndDeleted()
         {
-            string contractId = Guid.NewGuid().ToString(), trustA = Guid.NewGuid().ToString(), trustB = Guid.NewGuid().ToString();
-            Sql("INSERT INTO Trust (TrustId, TrustName, ContractId, DateCreated, DateModified) VALUES (@p0, @p1, @p2, NOW(), NOW()), (@p3, @p4, @p2, NOW(), NOW())",
-                trustA, U("Trust A"), contractId, trustB, U("Trust B"));
-            var a = new Letter { LetterDescription = U("Welcome"), ContractId = contractId, IsActive = true };
-            var b = new Letter { LetterDescription = U("Discharge"), ContractId = contractId, IsActive = true };
+            string contractId = Guid.NewGuid().ToString(), trustA = NewTrust(Unique("Trust A"), contractId), trustB = NewTrust(Unique("Trust B"), contractId);
+            var a = new Letter { LetterDescription = Unique("Welcome"), ContractId = contractId, IsActive = true };
+            var b = new Letter { LetterDescription = Unique("Discharge"), ContractId = contractId, IsActive = true };
             LookupManagement.LetterSave(a);
             LookupManagement.LetterSave(b);
             Assert.NotEqual(a.LetterTemplateAutoNumber, b.LetterTemplateAutoNumber);
@@ -136,11 +128,11 @@ namespace ERegistration.Tests
         [Fact]
         public void D06_LetterTagsAreSavedInTheirCategoryAndDeleted()
         {
-            string categoryId = Guid.NewGuid().ToString(), shortcode = U("CAT").Replace(" ", "");
+            string categoryId = Guid.NewGuid().ToString(), shortcode = Unique("CAT").Replace(" ", "");
             Sql("INSERT INTO LetterTagCategory (LetterTagCategoryId, LetterTagCategoryDescription, LetterTagCategoryShortcode) VALUES (@p0, @p1, @p2)",
-                categoryId, U("Patient"), shortcode);
+                categoryId, Unique("Patient"), shortcode);
             Assert.Equal("[" + shortcode + "]", LookupManagement.LetterTagCategorySearch()[categoryId].LetterTagCategoryShortcode);
-            string first = U("FIRST").Replace(" ", ""), second = U("SECOND").Replace(" ", "");
+            string first = Unique("FIRST").Replace(" ", ""), second = Unique("SECOND").Replace(" ", "");
             LookupManagement.LetterTagSave(categoryId, first, "First name");
             LookupManagement.LetterTagSave(categoryId, second, "Last name");
             var tags = LookupManagement.LetterTagSearch().Values.Where(t => t.LetterTagCategoryId == categoryId).ToList();
@@ -154,7 +146,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D08_SystemQuickTipsAreEdited()
         {
-            string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString(), codeA = U("TIPA"), codeB = U("TIPB");
+            string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString(), codeA = Unique("TIPA"), codeB = Unique("TIPB");
             Sql("INSERT INTO SystemQuickTip (SystemQuickTipId, SystemQuickTipShortcode, SystemQuickTipDescription, DateModified) VALUES (@p0, @p1, 'old', NOW()), (@p2, @p3, 'old', NOW())",
                 a, codeA, b, codeB);
             LookupManagement.SystemQuickTipSave(new SystemQuickTip { SystemQuickTipId = a, SystemQuickTipDescription = "Tip one" }, UserId);
@@ -167,7 +159,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D09_NurseManagersAreSavedFoundByNameAndDeleted()
         {
-            string surname = U("Lee");
+            string surname = Unique("Lee");
             var a = new NurseManager { NurseManagerFirstName = "Ann", NurseManagerLastName = surname, NurseManagerEmailAddress = Guid.NewGuid() + "@example.org", IsActive = true };
             var b = new NurseManager { NurseManagerFirstName = "Bob", NurseManagerLastName = surname, NurseManagerEmailAddress = Guid.NewGuid() + "@example.org", IsActive = true };
             LookupManagement.NurseManagerSave(a);
@@ -183,11 +175,9 @@ namespace ERegistration.Tests
         [Fact]
         public void D10_MessageBoardsAreShownToTrustsAcknowledgedAndDeleted()
         {
-            string trustA = Guid.NewGuid().ToString(), trustB = Guid.NewGuid().ToString(), contractId = Guid.NewGuid().ToString();
-            Sql("INSERT INTO Trust (TrustId, TrustName, ContractId, DateCreated, DateModified) VALUES (@p0, @p1, @p2, NOW(), NOW()), (@p3, @p4, @p2, NOW(), NOW())",
-                trustA, U("Trust A"), contractId, trustB, U("Trust B"));
-            var a = new MessageBoard { MessageBoardTitle = U("Closure"), MessageBoardContents = "Closed on Friday", ContractId = contractId };
-            var b = new MessageBoard { MessageBoardTitle = U("News"), MessageBoardContents = "New products", IsGlobal = true, IsTicker = true };
+            string contractId = Guid.NewGuid().ToString(), trustA = NewTrust(Unique("Trust A"), contractId), trustB = NewTrust(Unique("Trust B"), contractId);
+            var a = new MessageBoard { MessageBoardTitle = Unique("Closure"), MessageBoardContents = "Closed on Friday", ContractId = contractId };
+            var b = new MessageBoard { MessageBoardTitle = Unique("News"), MessageBoardContents = "New products", IsGlobal = true, IsTicker = true };
             LookupManagement.MessageBoardSave(a);
             LookupManagement.MessageBoardSave(b);
             Assert.True(LookupManagement.MessageBoardSearch()[b.MessageBoardId].IsTicker);
@@ -209,8 +199,8 @@ namespace ERegistration.Tests
         [Fact]
         public void D11_DispensingOptionsAreSavedCachedAndDeleted()
         {
-            var a = new DispensingOption { DispensingOptionDescription = U("Pharmacy"), DispensingOptionShortcode = U("PH"), IsActive = true };
-            var b = new DispensingOption { DispensingOptionDescription = U("Home"), DispensingOptionShortcode = U("HD"), IsActive = true };
+            var a = new DispensingOption { DispensingOptionDescription = Unique("Pharmacy"), DispensingOptionShortcode = Unique("PH"), IsActive = true };
+            var b = new DispensingOption { DispensingOptionDescription = Unique("Home"), DispensingOptionShortcode = Unique("HD"), IsActive = true };
             LookupManagement.DispensingOptionSave(a);
             LookupManagement.DispensingOptionSave(b);
             Assert.Contains(a.DispensingOptionId, ListManager.DispensingOptionList.Keys);
@@ -223,7 +213,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D12_InvoiceAddressesAreLinkedToATrustAndFlagged()
         {
-            string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString(), trustId = Guid.NewGuid().ToString(), department = U("Dietetics");
+            string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString(), trustId = Guid.NewGuid().ToString(), department = Unique("Dietetics");
             Sql("INSERT INTO InvoiceAddress (InvoiceAddressId, OrganisationName, DepartmentName, DateCreated, DateModified) VALUES (@p0, 'Org', @p2, NOW(), NOW()), (@p1, 'Org', @p2, NOW(), NOW())",
                 a, b, department);
             Assert.Contains(a, LookupManagement.InvoiceAddressWithNoTrustSearch().Keys);
@@ -242,7 +232,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D13_SoldTosAreLinkedToATrustAndFlagged()
         {
-            string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString(), trustId = Guid.NewGuid().ToString(), department = U("Stores");
+            string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString(), trustId = Guid.NewGuid().ToString(), department = Unique("Stores");
             Sql("INSERT INTO SoldTo (SoldToId, OrganisationName, DepartmentName, DateCreated, DateModified) VALUES (@p0, 'Org', @p2, NOW(), NOW()), (@p1, 'Org', @p2, NOW(), NOW())",
                 a, b, department);
             Assert.Contains(b, LookupManagement.SoldToWithNoTrustSearch().Keys);
@@ -260,8 +250,8 @@ namespace ERegistration.Tests
         [Fact]
         public void D14_JobTitlesAreSavedCachedAndDeleted()
         {
-            var a = new JobTitle { JobTitleDescription = U("Dietitian"), JobTitleShortcode = U("DT"), IsActive = true };
-            var b = new JobTitle { JobTitleDescription = U("Nurse"), JobTitleShortcode = U("NS"), IsActive = true };
+            var a = new JobTitle { JobTitleDescription = Unique("Dietitian"), JobTitleShortcode = Unique("DT"), IsActive = true };
+            var b = new JobTitle { JobTitleDescription = Unique("Nurse"), JobTitleShortcode = Unique("NS"), IsActive = true };
             LookupManagement.JobTitleSave(a);
             LookupManagement.JobTitleSave(b);
             Assert.Contains(b.JobTitleId, ListManager.JobTitleList.Keys);
@@ -274,8 +264,8 @@ namespace ERegistration.Tests
         [Fact]
         public void D15_LanguagesAreSavedCachedAndDeleted()
         {
-            var a = new Language { LanguageDescription = U("Welsh"), LanguageShortcode = U("CY"), IsActive = true };
-            var b = new Language { LanguageDescription = U("Polish"), LanguageShortcode = U("PL"), IsActive = true };
+            var a = new Language { LanguageDescription = Unique("Welsh"), LanguageShortcode = Unique("CY"), IsActive = true };
+            var b = new Language { LanguageDescription = Unique("Polish"), LanguageShortcode = Unique("PL"), IsActive = true };
             LookupManagement.LanguageSave(a);
             LookupManagement.LanguageSave(b);
             Assert.Contains(a.LanguageId, ListManager.LanguageList.Keys);
@@ -288,14 +278,14 @@ namespace ERegistration.Tests
         [Fact]
         public void D16_UserGuidesAreFiledGivenToRolesAndDeleted()
         {
-            var folder = new UserGuideFolder { UserGuideFolderName = U("Training"), IsActive = true };
-            var other = new UserGuideFolder { UserGuideFolderName = U("Forms"), IsActive = true };
+            var folder = new UserGuideFolder { UserGuideFolderName = Unique("Training"), IsActive = true };
+            var other = new UserGuideFolder { UserGuideFolderName = Unique("Forms"), IsActive = true };
             LookupManagement.UserGuideFolderSave(folder);
             LookupManagement.UserGuideFolderSave(other);
             Assert.Contains(other.UserGuideFolderId, ListManager.UserGuideFolderList.Keys);
 
-            var a = new UserGuide { UserGuideDescription = U("Ordering"), UserGuideInformation = "How to order", UserGuideFolderId = folder.UserGuideFolderId, IsActive = true };
-            var b = new UserGuide { UserGuideDescription = U("Registering"), UserGuideInformation = "How to register", UserGuideFolderId = folder.UserGuideFolderId, IsActive = true };
+            var a = new UserGuide { UserGuideDescription = Unique("Ordering"), UserGuideInformation = "How to order", UserGuideFolderId = folder.UserGuideFolderId, IsActive = true };
+            var b = new UserGuide { UserGuideDescription = Unique("Registering"), UserGuideInformation = "How to register", UserGuideFolderId = folder.UserGuideFolderId, IsActive = true };
             LookupManagement.UserGuideSave(a);
             LookupManagement.UserGuideSave(b);
             Assert.NotEqual(a.UserGuideAutoNumber, b.UserGuideAutoNumber);
@@ -318,25 +308,25 @@ namespace ERegistration.Tests
         [Fact]
         public void ADescriptionOrShortcodeInUseGivesTheUserMessage()
         {
-            string d = U("Same");
-            LookupManagement.AddressTypeSave(new AddressType { AddressTypeDescription = d, AddressTypeShortcode = U("A"), IsActive = true });
-            Duplicate("address type already exists", () => LookupManagement.AddressTypeSave(new AddressType { AddressTypeDescription = d, AddressTypeShortcode = U("B"), IsActive = true }));
-            var option = new DeliveryOption { DeliveryOptionDescription = U("Daily"), DeliveryOptionShortcode = U("D"), IsActive = true };
+            string d = Unique("Same");
+            LookupManagement.AddressTypeSave(new AddressType { AddressTypeDescription = d, AddressTypeShortcode = Unique("A"), IsActive = true });
+            Duplicate("address type already exists", () => LookupManagement.AddressTypeSave(new AddressType { AddressTypeDescription = d, AddressTypeShortcode = Unique("B"), IsActive = true }));
+            var option = new DeliveryOption { DeliveryOptionDescription = Unique("Daily"), DeliveryOptionShortcode = Unique("D"), IsActive = true };
             LookupManagement.DeliveryOptionSave(option);
-            Duplicate("Delivery Schedule already exists", () => LookupManagement.DeliveryOptionSave(new DeliveryOption { DeliveryOptionDescription = U("Other"), DeliveryOptionShortcode = option.DeliveryOptionShortcode }));
-            LookupManagement.NurseFormTypeSave(new NurseFormType { NurseFormTypeDescription = d, NurseFormTypeShortcode = U("N") });
-            Duplicate("nurse form type already exists", () => LookupManagement.NurseFormTypeSave(new NurseFormType { NurseFormTypeDescription = d, NurseFormTypeShortcode = U("M") }));
+            Duplicate("Delivery Schedule already exists", () => LookupManagement.DeliveryOptionSave(new DeliveryOption { DeliveryOptionDescription = Unique("Other"), DeliveryOptionShortcode = option.DeliveryOptionShortcode }));
+            LookupManagement.NurseFormTypeSave(new NurseFormType { NurseFormTypeDescription = d, NurseFormTypeShortcode = Unique("N") });
+            Duplicate("nurse form type already exists", () => LookupManagement.NurseFormTypeSave(new NurseFormType { NurseFormTypeDescription = d, NurseFormTypeShortcode = Unique("M") }));
             LookupManagement.LetterSave(new Letter { LetterDescription = d });
             Duplicate("letter already exists", () => LookupManagement.LetterSave(new Letter { LetterDescription = d }));
             string email = Guid.NewGuid() + "@example.org";
             LookupManagement.NurseManagerSave(new NurseManager { NurseManagerFirstName = "A", NurseManagerLastName = "B", NurseManagerEmailAddress = email });
             Duplicate("same email address", () => LookupManagement.NurseManagerSave(new NurseManager { NurseManagerFirstName = "C", NurseManagerLastName = "D", NurseManagerEmailAddress = email }));
-            LookupManagement.DispensingOptionSave(new DispensingOption { DispensingOptionDescription = d, DispensingOptionShortcode = U("P") });
-            Duplicate("Dispensing Option already exists", () => LookupManagement.DispensingOptionSave(new DispensingOption { DispensingOptionDescription = d, DispensingOptionShortcode = U("Q") }));
-            LookupManagement.JobTitleSave(new JobTitle { JobTitleDescription = d, JobTitleShortcode = U("J") });
-            Duplicate("Job Title already exists", () => LookupManagement.JobTitleSave(new JobTitle { JobTitleDescription = d, JobTitleShortcode = U("K") }));
-            LookupManagement.LanguageSave(new Language { LanguageDescription = d, LanguageShortcode = U("L") });
-            Duplicate("Language already exists", () => LookupManagement.LanguageSave(new Language { LanguageDescription = d, LanguageShortcode = U("M") }));
+            LookupManagement.DispensingOptionSave(new DispensingOption { DispensingOptionDescription = d, DispensingOptionShortcode = Unique("P") });
+            Duplicate("Dispensing Option already exists", () => LookupManagement.DispensingOptionSave(new DispensingOption { DispensingOptionDescription = d, DispensingOptionShortcode = Unique("Q") }));
+            LookupManagement.JobTitleSave(new JobTitle { JobTitleDescription = d, JobTitleShortcode = Unique("J") });
+            Duplicate("Job Title already exists", () => LookupManagement.JobTitleSave(new JobTitle { JobTitleDescription = d, JobTitleShortcode = Unique("K") }));
+            LookupManagement.LanguageSave(new Language { LanguageDescription = d, LanguageShortcode = Unique("L") });
+            Duplicate("Language already exists", () => LookupManagement.LanguageSave(new Language { LanguageDescription = d, LanguageShortcode = Unique("M") }));
             LookupManagement.UserGuideSave(new UserGuide { UserGuideDescription = d });
             Duplicate("user Guide already exists", () => LookupManagement.UserGuideSave(new UserGuide { UserGuideDescription = d }));
             LookupManagement.UserGuideFolderSave(new UserGuideFolder { UserGuideFolderName = d });
@@ -354,17 +344,17 @@ namespace ERegistration.Tests
             string missing = Guid.NewGuid().ToString();
             Action[] saves =
             {
-                () => LookupManagement.AddressTypeSave(new AddressType { AddressTypeId = missing, AddressTypeDescription = U("X"), AddressTypeShortcode = U("X") }),
-                () => LookupManagement.DeliveryOptionSave(new DeliveryOption { DeliveryOptionId = missing, DeliveryOptionDescription = U("X"), DeliveryOptionShortcode = U("X") }),
-                () => LookupManagement.NurseFormTypeSave(new NurseFormType { NurseFormTypeId = missing, NurseFormTypeDescription = U("X"), NurseFormTypeShortcode = U("X") }),
-                () => LookupManagement.LetterSave(new Letter { LetterId = missing, LetterDescription = U("X") }),
-                () => LookupManagement.NurseManagerSave(new NurseManager { NurseManagerId = missing, NurseManagerFirstName = "X", NurseManagerLastName = "X", NurseManagerEmailAddress = U("X") }),
-                () => LookupManagement.MessageBoardSave(new MessageBoard { MessageBoardId = missing, MessageBoardTitle = U("X") }),
-                () => LookupManagement.DispensingOptionSave(new DispensingOption { DispensingOptionId = missing, DispensingOptionDescription = U("X"), DispensingOptionShortcode = U("X") }),
-                () => LookupManagement.JobTitleSave(new JobTitle { JobTitleId = missing, JobTitleDescription = U("X"), JobTitleShortcode = U("X") }),
-                () => LookupManagement.LanguageSave(new Language { LanguageId = missing, LanguageDescription = U("X"), LanguageShortcode = U("X") }),
-                () => LookupManagement.UserGuideSave(new UserGuide { UserGuideId = missing, UserGuideDescription = U("X") }),
-                () => LookupManagement.UserGuideFolderSave(new UserGuideFolder { UserGuideFolderId = missing, UserGuideFolderName = U("X") }),
+                () => LookupManagement.AddressTypeSave(new AddressType { AddressTypeId = missing, AddressTypeDescription = Unique("X"), AddressTypeShortcode = Unique("X") }),
+                () => LookupManagement.DeliveryOptionSave(new DeliveryOption { DeliveryOptionId = missing, DeliveryOptionDescription = Unique("X"), DeliveryOptionShortcode = Unique("X") }),
+                () => LookupManagement.NurseFormTypeSave(new NurseFormType { NurseFormTypeId = missing, NurseFormTypeDescription = Unique("X"), NurseFormTypeShortcode = Unique("X") }),
+                () => LookupManagement.LetterSave(new Letter { LetterId = missing, LetterDescription = Unique("X") }),
+                () => LookupManagement.NurseManagerSave(new NurseManager { NurseManagerId = missing, NurseManagerFirstName = "X", NurseManagerLastName = "X", NurseManagerEmailAddress = Unique("X") }),
+                () => LookupManagement.MessageBoardSave(new MessageBoard { MessageBoardId = missing, MessageBoardTitle = Unique("X") }),
+                () => LookupManagement.DispensingOptionSave(new DispensingOption { DispensingOptionId = missing, DispensingOptionDescription = Unique("X"), DispensingOptionShortcode = Unique("X") }),
+                () => LookupManagement.JobTitleSave(new JobTitle { JobTitleId = missing, JobTitleDescription = Unique("X"), JobTitleShortcode = Unique("X") }),
+                () => LookupManagement.LanguageSave(new Language { LanguageId = missing, LanguageDescription = Unique("X"), LanguageShortcode = Unique("X") }),
+                () => LookupManagement.UserGuideSave(new UserGuide { UserGuideId = missing, UserGuideDescription = Unique("X") }),
+                () => LookupManagement.UserGuideFolderSave(new UserGuideFolder { UserGuideFolderId = missing, UserGuideFolderName = Unique("X") }),
             };
             foreach (Action save in saves)
             {

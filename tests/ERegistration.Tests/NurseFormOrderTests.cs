@@ -7,7 +7,6 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
 namespace ERegistration.Tests
@@ -26,17 +25,11 @@ namespace ERegistration.Tests
         internal static string NewPatient(string trustId = null)
         {
             string id = Guid.NewGuid().ToString();
-            Database db = DatabaseFactory.CreateDatabase();
-            var command = db.GetSqlStringCommand("INSERT INTO Patient (PatientId, FirstName, LastName, PatientHospitalNumber, " +
-                "DateOfBirth, TrustId, IsDeleted, IsHcpDeleted, DateCreated, DateModified) VALUES (@id, @first, @last, @number, " +
-                "'1950-02-03', @trust, FALSE, FALSE, NOW(), NOW())");
-            db.AddInParameter(command, "@id", DbType.String, id);
-            db.AddInParameter(command, "@first", DbType.String, DataProviderBase.EncryptPatientData("Ann"));
-            db.AddInParameter(command, "@last", DbType.String, DataProviderBase.EncryptPatientData("Lee " + id.Substring(0, 8)));
-            db.AddInParameter(command, "@number", DbType.String, DataProviderBase.EncryptPatientData("H" + id.Substring(0, 8)));
-            db.AddInParameter(command, "@trust", DbType.String, trustId ?? Guid.NewGuid().ToString());
-            db.ExecuteNonQuery(command);
-            return id;
+            return TestHost.Sql("INSERT INTO Patient (PatientId, FirstName, LastName, PatientHospitalNumber, " +
+                "DateOfBirth, TrustId, IsDeleted, IsHcpDeleted, DateCreated, DateModified) VALUES (@p0, @p1, @p2, @p3, " +
+                "'1950-02-03', @p4, FALSE, FALSE, NOW(), NOW())", id, DataProviderBase.EncryptPatientData("Ann"),
+                DataProviderBase.EncryptPatientData("Lee " + id.Substring(0, 8)), DataProviderBase.EncryptPatientData("H" + id.Substring(0, 8)),
+                trustId ?? Guid.NewGuid().ToString());
         }
 
         internal static NurseForm NewForm(string patientId, string typeId, bool troubleshoot)

@@ -83,11 +83,7 @@ namespace ERegistration.Tests
         public void NewPatientsAreCountedPerMonth()
         {
             string trustId = Guid.NewGuid().ToString(), first = NurseFormOrderTests.NewPatient(trustId), second = NurseFormOrderTests.NewPatient(trustId);
-            var db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase();
-            var command = db.GetSqlStringCommand("UPDATE Patient SET DischargeRegistrationDate = '2031-05-06', AdultPaediatric = IF(PatientId = @first, 'A', 'P') WHERE TrustId = @trust");
-            db.AddInParameter(command, "@first", System.Data.DbType.String, first);
-            db.AddInParameter(command, "@trust", System.Data.DbType.String, trustId);
-            db.ExecuteNonQuery(command);
+            TestHost.Sql("UPDATE Patient SET DischargeRegistrationDate = '2031-05-06', AdultPaediatric = IF(PatientId = @p0, 'A', 'P') WHERE TrustId = @p1", first, trustId);
 
             var figures = PatientDataProvider.ReportPatientNumber(trustId, 2031, 5);
             var added = figures.Single(f => f.Status == "New");

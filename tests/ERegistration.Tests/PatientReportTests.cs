@@ -19,16 +19,9 @@ namespace ERegistration.Tests
             TestHost.NewContext();
         }
 
-        private string NewTrust(string name)
-        {
-            return Sql("INSERT INTO Trust (TrustId, TrustName, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, TRUE, NOW(), NOW())",
-                Guid.NewGuid().ToString(), name + " " + tag);
-        }
-
         private void AddFeed(string patientId, string name)
         {
-            string productId = Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId) SELECT @p0, @p1, t.ProductTypeId " +
-                "FROM ProductType t WHERE t.ProductTypeShortcode = 'FEED'", Guid.NewGuid().ToString(), name + " " + tag);
+            string productId = NewProduct(name + " " + tag, TypeId("ProductType", "FEED"));
             Sql("INSERT INTO PatientProduct (PatientProductId, PatientId, ProductId, DateCreated, DateModified) VALUES (@p0, @p1, @p2, NOW(), NOW())",
                 Guid.NewGuid().ToString(), patientId, productId);
         }
@@ -36,7 +29,7 @@ namespace ERegistration.Tests
         [Fact]
         public void PatientsAmendmentsReviewsAndSharedTrustsAreReported()
         {
-            string north = NewTrust("North"), south = NewTrust("South");
+            string north = NewTrust("North " + tag, isSetup: true), south = NewTrust("South " + tag, isSetup: true);
             string first = NurseFormOrderTests.NewPatient(north), second = NurseFormOrderTests.NewPatient(north), other = NurseFormOrderTests.NewPatient(south);
             Assert.Equal(new[] { first, second }.OrderBy(p => p), PatientDataProvider.PatientReportSearch(new PatientSearch { TrustId = north }).Keys.OrderBy(p => p));
             Assert.Equal("North " + tag, PatientDataProvider.PatientReportSearch(new PatientSearch { PatientId = first }).Values.Single().TrustName);
@@ -66,7 +59,7 @@ namespace ERegistration.Tests
         [Fact]
         public void PatientsAndTheirProductsAreExported()
         {
-            string trustId = NewTrust("Export"), first = NurseFormOrderTests.NewPatient(trustId), second = NurseFormOrderTests.NewPatient(trustId);
+            string trustId = NewTrust("Export " + tag, isSetup: true), first = NurseFormOrderTests.NewPatient(trustId), second = NurseFormOrderTests.NewPatient(trustId);
             Sql("UPDATE Patient SET PatientStatusId = (SELECT s.PatientStatusId FROM PatientStatus s WHERE s.PatientStatusShortcode = 'ACTIVE') WHERE PatientId = @p0", first);
             AddFeed(first, "Shake");
             AddFeed(first, "Pudding");
@@ -94,7 +87,7 @@ namespace ERegistration.Tests
         public void EmptyIdsAndRangesGiveNothing()
         {
             Assert.Null(PatientDataProvider.PatientReviewONSProgressSearch(""));
-            string trustId = NewTrust("Empty"), patientId = NurseFormOrderTests.NewPatient(trustId);
+            string trustId = NewTrust("Empty " + tag, isSetup: true), patientId = NurseFormOrderTests.NewPatient(trustId);
             string regimentId;
             PatientDataProvider.PatientRegistrationSubmit(patientId, true, userId, true, out regimentId);
             Assert.Empty(PatientDataProvider.ReportPatientAmendment(trustId, DateTime.Today.Year + 1, 1, DateTime.Today.Year, 1));

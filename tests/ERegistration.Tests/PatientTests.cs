@@ -7,7 +7,6 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
 using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 using static ERegistration.Tests.TestHost;
 
@@ -27,31 +26,7 @@ namespace ERegistration.Tests
         public PatientTests()
         {
             TestHost.NewContext();
-            string contractId = Sql("INSERT INTO Contract (ContractId, ContractName) VALUES (@p0, @p1)", Guid.NewGuid().ToString(), "Contract " + tag);
-            trustId = NewTrust(contractId);
-        }
-
-        private static string Scalar(string sql)
-        {
-            Database db = DatabaseFactory.CreateDatabase();
-            return db.ExecuteScalar(db.GetSqlStringCommand(sql)).ToString();
-        }
-
-        private static string TypeId(string table, string shortcode)
-        {
-            return Scalar("SELECT " + table + "Id FROM " + table + " WHERE " + table + "Shortcode = '" + shortcode + "'");
-        }
-
-        private string NewTrust(string contractId = null)
-        {
-            return Sql("INSERT INTO Trust (TrustId, TrustName, ContractId, DateCreated, DateModified) VALUES (@p0, @p1, @p2, NOW(), NOW())",
-                Guid.NewGuid().ToString(), "Trust " + tag, contractId);
-        }
-
-        private string NewProduct(string name, string productType)
-        {
-            return Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId) VALUES (@p0, @p1, @p2)",
-                Guid.NewGuid().ToString(), name + " " + tag, TypeId("ProductType", productType));
+            trustId = NewTrust("Trust " + tag, NewContract("Contract " + tag));
         }
 
         private Patient NewPatient(string firstName, string number, string trust = null)
@@ -76,7 +51,7 @@ namespace ERegistration.Tests
         {
             return new PatientProduct
             {
-                PatientId = patient.PatientId, ProductId = NewProduct(productType, productType),
+                PatientId = patient.PatientId, ProductId = NewProduct(productType + " " + tag, TypeId("ProductType", productType)),
                 ProductTypeId = TypeId("ProductType", productType), FeedCasesPerMonth = 4, FeedVolumePer24Hours = 1500,
                 PlasticQuantity = 2, PatientAddressId = addressId, IsAwaitingAcceptance = true, CrmReference = "CRM-PP-" + Guid.NewGuid()
             };
@@ -113,7 +88,7 @@ namespace ERegistration.Tests
             Assert.Equal(new[] { "Ann", "Last" + tag, "N1" + tag.ToUpper(), "AB1 2CD", crm, "ACTIVE", "Trust " + tag },
                 new[] { read.FirstName, read.LastName, read.PatientHospitalNumber, read.AddressPostcode, read.CrmReference, read.PatientSubmissionStatusShortcode, read.TrustName });
             Assert.False(read.Products.Values.Single().IsAwaitingAcceptance);
-            Assert.Null(PatientDataProvider.PatientGet(ann.PatientId, NewTrust()));
+            Assert.Null(PatientDataProvider.PatientGet(ann.PatientId, NewTrust("Trust " + tag)));
             Assert.Equal(ann.PatientId, PatientDataProvider.PatientSearchPatientId(crm, null));
             Assert.Equal(bob.PatientId, PatientDataProvider.PatientSearchPatientId(null, "n2" + tag));
             Assert.Equal(crm + "  ACTIVE", PatientDataProvider.PatientGetPatientStatus(crm));
@@ -151,7 +126,7 @@ namespace ERegistration.Tests
         {
             SavedPatient("Cat", "D1");
             Assert.Equal(ResponseCode.PatientWithSameNumberExistsInTrust, PatientManagement.PatientSave(NewPatient("Dan", "d1"), userId, false));
-            Assert.Equal(ResponseCode.PatientWithSameNumberExistsInSystem, PatientManagement.PatientSave(NewPatient("Eve", "D1", NewTrust()), userId, false));
+            Assert.Equal(ResponseCode.PatientWithSameNumberExistsInSystem, PatientManagement.PatientSave(NewPatient("Eve", "D1", NewTrust("Trust " + tag)), userId, false));
         }
 
         [Fact]

@@ -12,8 +12,9 @@ using static ERegistration.Tests.TestHost;
 namespace ERegistration.Tests
 {
     /// <summary>
-    /// Products and patient products against the CRM (P3/P5) through LookupDataProvider. Trusts and products
-    /// come from the CRM, so their rows go in with plain SQL; patients and their products through PatientManagement.
+    /// The LookupDataProvider product and CRM-sync calls that no entry point reaches, counted with the patient
+    /// jobs (P1-P10). Trusts and products come from the CRM, so their rows go in with plain SQL; patients and
+    /// their products through PatientManagement.
     /// </summary>
     public class ProductSyncTests
     {
@@ -24,14 +25,7 @@ namespace ERegistration.Tests
         public ProductSyncTests()
         {
             TestHost.NewContext();
-            trustId = Sql("INSERT INTO Trust (TrustId, TrustName, DateCreated, DateModified) VALUES (@p0, @p1, NOW(), NOW())",
-                Guid.NewGuid().ToString(), "Trust " + tag);
-        }
-
-        private string NewProduct(string crmReference = null)
-        {
-            return Sql("INSERT INTO Product (ProductId, ProductDescription, CrmReference) VALUES (@p0, @p1, @p2)",
-                Guid.NewGuid().ToString(), "Feed " + tag, crmReference);
+            trustId = NewTrust("Trust " + tag);
         }
 
         private Patient SavedPatient(string firstName)
@@ -48,7 +42,7 @@ namespace ERegistration.Tests
 
         private string SavedProduct(Patient patient, string crmReference = null)
         {
-            var product = new PatientProduct { PatientId = patient.PatientId, ProductId = NewProduct(), CrmReference = crmReference, FeedCasesPerMonth = 2 };
+            var product = new PatientProduct { PatientId = patient.PatientId, ProductId = NewProduct("Feed " + tag), CrmReference = crmReference, FeedCasesPerMonth = 2 };
             Assert.Equal(ResponseCode.SuccessSave, PatientManagement.PatientProductSave(product, userId));
             return product.PatientProductId;
         }
@@ -56,7 +50,7 @@ namespace ERegistration.Tests
         [Fact]
         public void ProductsAndPatientProductsNotSyncedWithTheCrmAreFoundAndDeleted()
         {
-            string crmProduct = NewProduct("CRM-PR-" + tag);
+            string crmProduct = NewProduct("Feed " + tag, crmReference: "CRM-PR-" + tag);
             Assert.Equal(crmProduct, LookupDataProvider.ProductGetProductIdByCrmProductReference("crm-pr-" + tag));
             Assert.Equal("", LookupDataProvider.ProductGetProductIdByCrmProductReference("CRM-NONE-" + tag));
             Assert.Equal("", LookupDataProvider.ProductGetProductIdByCrmProductReference(null));

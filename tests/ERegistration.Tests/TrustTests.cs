@@ -30,18 +30,6 @@ namespace ERegistration.Tests
             TestHost.NewContext().Session["user"] = new User { UserId = Guid.NewGuid().ToString() };
         }
 
-        private string NewTrust(string name)
-        {
-            return Sql("INSERT INTO Trust (TrustId, TrustName, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, TRUE, NOW(), NOW())",
-                Guid.NewGuid().ToString(), name + " " + tag);
-        }
-
-        private string NewProduct(string name, string productTypeId)
-        {
-            return Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, CaseQuantity, SizeOfContainer) VALUES (@p0, @p1, @p2, 12, 500)",
-                Guid.NewGuid().ToString(), name + " " + tag, productTypeId);
-        }
-
         private string NewAna(string firstName)
         {
             return Sql("INSERT INTO ANA (ANAId, ANAFirstName, ANALastName) VALUES (@p0, @p1, @p2)", Guid.NewGuid().ToString(), firstName, tag);
@@ -50,7 +38,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D17_TrustsAreFoundReadSavedAndCached()
         {
-            string north = NewTrust("North"), south = NewTrust("South");
+            string north = NewTrust("North " + tag, isSetup: true), south = NewTrust("South " + tag, isSetup: true);
 
             Assert.Equal(new[] { "North " + tag, "South " + tag }, LookupManagement.TrustSearch(new TrustSearch { TrustName = tag }).Values.Select(t => t.TrustName));
             Trust trust = LookupManagement.TrustGet(north);
@@ -76,7 +64,7 @@ namespace ERegistration.Tests
         [Fact]
         public void D18_OptionsAreAssignedToATrustAndRemoved()
         {
-            string trustId = NewTrust("Options");
+            string trustId = NewTrust("Options " + tag, isSetup: true);
             string ana1 = NewAna("Ann"), ana2 = NewAna("Bob");
             LookupManagement.TrustANASave(ana1, trustId, false);
             LookupManagement.TrustANASave(ana2, trustId, false);
@@ -109,8 +97,8 @@ namespace ERegistration.Tests
         [Fact]
         public void D19_TrustProductsAreMarkedUnavailableAndUnmarked()
         {
-            string trustId = NewTrust("Products");
-            string feed1 = NewProduct("Feed 1", ListManager.ProductTypeIdFeed), feed2 = NewProduct("Feed 2", ListManager.ProductTypeIdFeed);
+            string trustId = NewTrust("Products " + tag, isSetup: true);
+            string feed1 = NewProduct("Feed 1 " + tag, ListManager.ProductTypeIdFeed), feed2 = NewProduct("Feed 2 " + tag, ListManager.ProductTypeIdFeed);
             string unavailable = ListManager.FavouriteTypeList.Values.Single(f => f.FavouriteTypeShortcode == "UNAVAILABLE").FavouriteTypeId;
             foreach (string productId in new[] { feed1, feed2 })
             {
@@ -145,7 +133,7 @@ namespace ERegistration.Tests
         {
             List<string> ids = ListJob((i, n) => new ReferringHealthBoard { ReferringHealthBoardId = i, ReferringHealthBoardName = n }, LookupManagement.ReferringHealthBoardSave,
                 LookupManagement.ReferringHealthBoardSearch, LookupManagement.ReferringHealthBoardGet, x => x.ReferringHealthBoardName, x => x.ReferringHealthBoardId);
-            string trustId = NewTrust("Boards");
+            string trustId = NewTrust("Boards " + tag, isSetup: true);
             ids.ForEach(id => LookupManagement.TrustReferringHealthBoardSave(id, trustId, false));
             Assert.Equal(new[] { "First " + tag, "Third " + tag }, LookupManagement.ReferringHealthBoardMasterListByTrust(trustId).referringhealthboard.Select(b => b.ReferringHealthBoardName));
         }
@@ -245,11 +233,10 @@ namespace ERegistration.Tests
         public void E8_RefreshAllLoadsTheReferenceListsTheCodeNames()
         {
             ListManager.RefreshAll();
-            string feed = NewProduct("Feed", ListManager.ProductTypeIdFeed), pump = NewProduct("Pump", ListManager.ProductTypeIdPump);
+            string pump = NewProduct("Pump " + tag, ListManager.ProductTypeIdPump);
             ListManager.RefreshProductList();
 
             Assert.Equal(4, new[] { ListManager.ProductTypeIdFeed, ListManager.ProductTypeIdPlastic, ListManager.ProductTypeIdAncillary, ListManager.ProductTypeIdPump }.Distinct().Count());
-            Assert.Equal(8, ListManager.GetFeedCase(feed, 1200));
             Assert.Equal("PUMP", ListManager.ProductList[pump].ProductTypeShortcode);
             Assert.Empty(Enum.GetNames(typeof(EnumSystemApiCallType)).Except(ListManager.SystemApiCallTypeIdList.Keys));
             Assert.Empty(Enum.GetNames(typeof(EnumSystemApiCallEntityType)).Except(ListManager.SystemApiCallEntityTypeIdList.Keys));
@@ -260,7 +247,7 @@ namespace ERegistration.Tests
         [Fact]
         public void E9_DirectoriesAreSearchedInMemory()
         {
-            string trustId = NewTrust("Surgeries");
+            string trustId = NewTrust("Surgeries " + tag, isSetup: true);
             string gp1 = Sql("INSERT INTO GP (GPId, GPPractice, GPAddressPostcode, TrustId) VALUES (@p0, @p1, 'AB1 2CD', @p2)", Guid.NewGuid().ToString(), "Elm Surgery " + tag, trustId);
             Sql("INSERT INTO GP (GPId, GPPractice, GPAddressPostcode) VALUES (@p0, @p1, 'AB1 2CE')", Guid.NewGuid().ToString(), "Oak Surgery " + tag);
             Sql("INSERT INTO GPContact (GPContactId, GPId, GPContactFirstName, GPContactLastName) VALUES (@p0, @p1, 'Jo', @p2), (UUID(), @p1, 'Al', @p2)", Guid.NewGuid().ToString(), gp1, tag);

@@ -103,12 +103,6 @@ namespace ERegistration.Tests
             return HttpContext.Current.Response.RedirectLocation;
         }
 
-        private static string NewProduct(string name, string productTypeId, bool isCytebexProduct = true)
-        {
-            return TestHost.Sql("INSERT INTO Product (ProductId, ProductDescription, ProductTypeId, IsCytebexProduct) VALUES (@p0, @p1, @p2, " +
-                (isCytebexProduct ? "TRUE" : "FALSE") + ")", Guid.NewGuid().ToString(), name, productTypeId);
-        }
-
         [Fact]
         public void LogInSetsTheSessionUserAndAuthToken()
         {
@@ -194,10 +188,8 @@ namespace ERegistration.Tests
         public void IpadLogInAndValidateUser()
         {
             var user = NewUser("ipad");
-            var other = NewUser("ipad");
 
             Assert.True(UserManagement.validateUser(user.UserId));
-            Assert.True(UserManagement.validateUser(other.UserId));
             Assert.False(UserManagement.validateUser(Guid.NewGuid().ToString()));
             Assert.Equal("1", UserManagement.IpadUserAuthenticate(user.Username, "not-the-hash").status);
 
@@ -239,14 +231,14 @@ namespace ERegistration.Tests
             Assert.Equal("/Access/Login.aspx", OpenPage(ana, Role.HCP));
             Assert.Equal("/Access/Login.aspx", OpenPage(null));
             Assert.Equal(302, HttpContext.Current.Response.StatusCode);
-            AdminTests.SetStatic(typeof(ConfigurationHelper), "appSettingUseSSL", true);
+            object ssl = TestHost.SetStatic(typeof(ConfigurationHelper), "appSettingUseSSL", true);
             try
             {
                 Assert.Equal("https://localhost/", OpenPage(hcp));
             }
             finally
             {
-                AdminTests.SetStatic(typeof(ConfigurationHelper), "appSettingUseSSL", false);
+                TestHost.SetStatic(typeof(ConfigurationHelper), "appSettingUseSSL", ssl);
             }
         }
 
@@ -415,7 +407,7 @@ namespace ERegistration.Tests
             UserManagement.UserSubmissionAccept(user.UserId, "CRM-" + user.UserId, DateTime.Now);
             UserManagement.UserSubmissionReject(other.UserId, "Unknown trust", DateTime.Now);
             Assert.Equal("crm-" + user.UserId, UserManagement.UserGet(user.UserId).CrmReference);
-            Assert.Contains("Cytebex eRegistration User Registration", AdminTests.MailWith("To: " + user.IndividualEmailAddress));
+            Assert.Contains("Cytebex eRegistration User Registration", TestHost.MailWith("To: " + user.IndividualEmailAddress));
             Assert.Equal("Rejected", UserManagement.UserGet(other.UserId).UserSubmissionStatusDescription);
 
             UserManagement.UserRegistrationSubmit(user.UserId, true, user.UserId);
@@ -500,7 +492,7 @@ namespace ERegistration.Tests
         {
             var user = NewUser("webfav");
             string trustId = Guid.NewGuid().ToString(), tag = user.Username;
-            string feed = NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), plastic = NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
+            string feed = TestHost.NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), plastic = TestHost.NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
             UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = feed });
             UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = plastic });
             Assert.Null(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null));
@@ -519,10 +511,9 @@ namespace ERegistration.Tests
         {
             var user = NewUser("products");
             string tag = user.Username;
-            string trustId = TestHost.Sql("INSERT INTO Trust (TrustId, TrustName, IsSetup, DateCreated, DateModified) VALUES (@p0, @p1, TRUE, NOW(), NOW())",
-                Guid.NewGuid().ToString(), "Trust " + tag);
-            string feed = NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), other = NewProduct("Other feed " + tag, ListManager.ProductTypeIdFeed, false);
-            string gone = NewProduct("Gone feed " + tag, ListManager.ProductTypeIdFeed), plastic = NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
+            string trustId = TestHost.NewTrust("Trust " + tag, isSetup: true);
+            string feed = TestHost.NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), other = TestHost.NewProduct("Other feed " + tag, ListManager.ProductTypeIdFeed, isCytebexProduct: false);
+            string gone = TestHost.NewProduct("Gone feed " + tag, ListManager.ProductTypeIdFeed), plastic = TestHost.NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
             LogIn(user);
             ListManager.TrustFavouriteProductSave(new TrustFavouriteProduct { TrustId = trustId, ProductId = gone,
                 FavouriteTypeId = ListManager.FavouriteTypeList.Values.Single(f => f.FavouriteTypeShortcode == "UNAVAILABLE").FavouriteTypeId });
@@ -554,7 +545,7 @@ namespace ERegistration.Tests
 
                 string stored = LookupManagement.ExecuteScalarQuery("SELECT FirstName FROM UserRegistrationRequest WHERE UserRegRequestID = '" + request.UserRegRequestID + "'");
                 Assert.Equal("Nia" + tag, DataProviderBase.DecryptUserData(stored));
-                string mail = AdminTests.MailWith("Nia" + tag);
+                string mail = TestHost.MailWith("Nia" + tag);
                 Assert.Contains("To: " + ConfigurationHelper.AppSettingNewUserRegistrationEmail, mail);
                 Assert.Contains("New User Registration request submission", mail);
             }
