@@ -26,7 +26,9 @@ dotnet build ERegistration.sln -nologo -v q 2>&1 | grep -E "error|Warn.*error|Bu
 
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 bin=tests/ERegistration.Tests/bin/Debug/net48
-# A developer's own MariaDB, stand-ins and mail folder (ERDB_PORT, as scripts/stubs.sh) for this run only.
+# A developer's own MariaDB, stand-ins and mail folder (ERDB_PORT, as scripts/stubs.sh) for this run only,
+# on a fresh copy of App.config.
+cp tests/ERegistration.Tests/App.config "$bin/ERegistration.Tests.dll.config"
 [ -n "${ERDB_PORT:-}" ] && sed -i -e "s/Port=[0-9]*/Port=$ERDB_PORT/" -e "s#127.0.0.1:[0-9]*/CrmService/#127.0.0.1:$((ERDB_PORT + 1000))/CrmService/#" \
     -e "s#http://127.0.0.1:[0-9]*/sms/#http://127.0.0.1:$((ERDB_PORT + 1010))/sms/#" \
     -e "s#<network host=\"127.0.0.1\" port=\"[0-9]*#<network host=\"127.0.0.1\" port=\"$((ERDB_PORT + 1020))#" \
