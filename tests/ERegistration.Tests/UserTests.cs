@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Data;
 using System.Linq;
 using System.Web;
 using System.Web.Hosting;
@@ -290,6 +291,10 @@ namespace ERegistration.Tests
             user.FirstName = "Renamed";
             UserManagement.UserSave(user, user.UserId);
             Assert.Equal("Renamed", UserManagement.UserGet(user.UserId).FirstName);
+            // E4: the user's audit trail.
+            var audit = UserManagement.UserAuditSearch(user.UserId, -1, 0).Tables[0].AsEnumerable().Select(r => r["AuditDescription"].ToString());
+            Assert.Contains("User created", audit);
+            Assert.Contains("User details saved", audit);
             Assert.Equal(other.EmailAddress, UserManagement.UserGetEmailAddress(other.UserId));
 
             other.MobileNumber = "07700900000";
