@@ -700,6 +700,7 @@ BEGIN
     VALUES (HCPId, IFNULL(fn_IsTrue(HasViewAccess), FALSE), UserId, NOW())
     ON DUPLICATE KEY UPDATE HasViewAccess = VALUES(HasViewAccess), ModifiedBy = VALUES(ModifiedBy),
         DateModified = VALUES(DateModified);
+    UPDATE [User] u SET u.IsHCPHasViewTaskAccess = IFNULL(fn_IsTrue(HasViewAccess), FALSE) WHERE u.UserId = HCPId;
     SELECT 10000 AS ResponseCode;
 END$$
 
@@ -710,6 +711,7 @@ BEGIN
     VALUES (ANAId, MappingANAId, IFNULL(fn_IsTrue(IsReceiveAlerts), FALSE), UserId, NOW())
     ON DUPLICATE KEY UPDATE MappingANAId = VALUES(MappingANAId), IsReceiveAlerts = VALUES(IsReceiveAlerts),
         ModifiedBy = VALUES(ModifiedBy), DateModified = VALUES(DateModified);
+    UPDATE [User] u SET u.IsReceiveAlerts = IFNULL(fn_IsTrue(IsReceiveAlerts), FALSE) WHERE u.UserId = ANAId;
     SELECT 10000 AS ResponseCode;
 END$$
 

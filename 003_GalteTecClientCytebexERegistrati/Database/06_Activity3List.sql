@@ -179,10 +179,10 @@ BEGIN
     WHERE r.RoleShortcode = 'ANA' AND u.IsDeleted = FALSE;
 END$$
 
--- An ANA's name as stored: encrypted first name, a space, encrypted last name.
+-- An ANA's first and last name, as stored (encrypted).
 CREATE OR REPLACE PROCEDURE p_GetANAByUserId(IN UserId CHAR(36))
 BEGIN
-    SELECT u.FirstName || ' ' || u.LastName AS ANAName
+    SELECT u.FirstName, u.LastName
     FROM [User] u JOIN Role r ON r.RoleId = u.RoleId
     WHERE u.UserId = UserId AND r.RoleShortcode = 'ANA';
 END$$

@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 
@@ -41,9 +42,22 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             return Decrypt(text, "PatientAddressDataEncryptionKey", "PatientAddressDataEncryptionSalt");
         }
 
+        /// <summary>
+        /// Tube type and diagnosis category names are saved as typed, so a value that is not cipher
+        /// text of this key (it fails to decrypt, or does not encrypt back to itself) comes back as stored.
+        /// </summary>
         public static string DecryptPatientClinicalMasterData(string text)
         {
-            return Decrypt(text, "PatientClinicalMasterDataEncryptionKey", "PatientClinicalMasterDataEncryptionSalt");
+            try
+            {
+                string plain = Decrypt(text, "PatientClinicalMasterDataEncryptionKey", "PatientClinicalMasterDataEncryptionSalt");
+                if (Encrypt(plain, "PatientClinicalMasterDataEncryptionKey", "PatientClinicalMasterDataEncryptionSalt") == text)
+                    return plain;
+            }
+            catch (Exception)
+            {
+            }
+            return text;
         }
 
         public static string EncryptAutoCacheData(string text)

@@ -421,7 +421,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 // an empty string.
                 while (dataReader.Read())
                 {
-                    _ANAName = dataReader["ANAName"].ToString();
+                    _ANAName = DataProviderBase.DecryptUserData(dataReader["FirstName"].ToString()) + " " + DataProviderBase.DecryptUserData(dataReader["LastName"].ToString());
                 }
             }
 

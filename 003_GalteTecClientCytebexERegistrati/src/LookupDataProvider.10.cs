@@ -566,7 +566,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         emailAudit.MailSubject = dr["MailSubject"].ToString();
                         emailAudit.MailTo = dr["MailTo"].ToString();
                         emailAudit.MailToUserId = dr["MailToUserId"].ToString();
-                        emailAudit.MailToUserName = dr["MailToUserName"].ToString();
+                        emailAudit.MailToUserName = DecryptUserData(dr["MailToUserName"].ToString());
                     }
                 }
             }

@@ -562,7 +562,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     CommandTimeoutSetting = UtilityHelper.SetCommandTimeout;
                     if (CommandTimeoutSetting != 0)
                         dbCommand.CommandTimeout = CommandTimeoutSetting;
-                    database.AddInParameter(dbCommand, "@PatientHospitalNumber", DbType.String, reference);
+                    database.AddInParameter(dbCommand, "@PatientHospitalNumber", DbType.String, EncryptPatientData(reference?.ToUpper()));
                     break;
                 case "SYSTEMCONFIGURATIONAUDIT":
                     dbCommand = database.GetStoredProcCommand("SystemConfigurationAuditSearch");
@@ -583,7 +583,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     CommandTimeoutSetting = UtilityHelper.SetCommandTimeout;
                     if (CommandTimeoutSetting != 0)
                         dbCommand.CommandTimeout = CommandTimeoutSetting;
-                    database.AddInParameter(dbCommand, "@Username", DbType.String, reference);
+                    database.AddInParameter(dbCommand, "@Username", DbType.String, EncryptUserData(reference?.ToLower()));
                     break;
             }
             // An audit type that matches no case leaves dbCommand null, and the method then

@@ -207,8 +207,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         nurseForm = new NurseForm();
                         nurseForm.NurseFormId = dataReader["NurseFormId"].ToString();
                         nurseForm.AcknowledgedBy = dataReader["AcknowledgedBy"].ToString();
-                        nurseForm.AcknowledgedByFirstName = dataReader["AcknowledgedByFirstName"].ToString();
-                        nurseForm.AcknowledgedByLastName = dataReader["AcknowledgedByLastName"].ToString();
+                        nurseForm.AcknowledgedByFirstName = DecryptUserData(dataReader["AcknowledgedByFirstName"].ToString());
+                        nurseForm.AcknowledgedByLastName = DecryptUserData(dataReader["AcknowledgedByLastName"].ToString());
                         // Direct casts throw InvalidCastException on DBNull. IsActive, the flags,
                         // DateCreated and DateModified must therefore never be null.
                         nurseForm.IsActive = (Boolean)dataReader["IsActive"];
@@ -517,8 +517,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     NurseForm nurseForm = new NurseForm();
                     nurseForm.NurseFormId = dataReader["NurseFormId"].ToString();
                     nurseForm.AcknowledgedBy = dataReader["AcknowledgedBy"].ToString();
-                    nurseForm.AcknowledgedByFirstName = dataReader["AcknowledgedByFirstName"].ToString();
-                    nurseForm.AcknowledgedByLastName = dataReader["AcknowledgedByLastName"].ToString();
+                    nurseForm.AcknowledgedByFirstName = DecryptUserData(dataReader["AcknowledgedByFirstName"].ToString());
+                    nurseForm.AcknowledgedByLastName = DecryptUserData(dataReader["AcknowledgedByLastName"].ToString());
                     nurseForm.IsActive = (Boolean)dataReader["IsActive"];
                     nurseForm.PatientId = dataReader["PatientId"].ToString();
                     nurseForm.LocalANAId = dataReader["LocalANAId"].ToString();

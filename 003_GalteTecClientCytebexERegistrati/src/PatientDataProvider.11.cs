@@ -333,7 +333,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             }
             
             if (!string.IsNullOrEmpty(patientHospitalNumber))
-                db.AddInParameter(dbCommand, "@PatientHospitalNumber", System.Data.DbType.String, EncryptPatientData(patientHospitalNumber));
+                db.AddInParameter(dbCommand, "@PatientHospitalNumber", System.Data.DbType.String, EncryptPatientData(patientHospitalNumber.ToUpper()));
             // When both identifiers are supplied, both are sent and the procedure receives both
             // filters.
             if (!string.IsNullOrEmpty(patientId))

@@ -66,8 +66,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     // ToString on a DBNull column yields an empty string, so nullable text columns
                     // come through as "" rather than null.
                     obj.PatientId = dr["PatientId"].ToString();
-                    obj.CarerName = dr["CarerName"].ToString();
-                    obj.CarerTelephoneNumber = dr["CarerTelephoneNumber"].ToString();
+                    obj.CarerName = DecryptPatientData(dr["CarerName"].ToString());
+                    obj.CarerTelephoneNumber = DecryptPatientData(dr["CarerTelephoneNumber"].ToString());
                     obj.ContactMethodId = dr["ContactMethodId"].ToString();
                     obj.PrefferedLanguageId = dr["PrefferedLanguageId"].ToString();
                     obj.CarerTypeId = dr["CarerTypeId"].ToString();
@@ -80,8 +80,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     // below.
                     obj.DateOfBirth = (DateTime)dr["DateOfBirth"];
                     obj.Age = (int)dr["Age"];
-                    obj.EmailAddress = dr["EmailAddress"].ToString();
-                    obj.FirstName = dr["FirstName"].ToString();
+                    obj.EmailAddress = DecryptPatientData(dr["EmailAddress"].ToString());
+                    obj.FirstName = DecryptPatientData(dr["FirstName"].ToString());
                     obj.IsConsentObtained = (bool)dr["IsConsentObtained"];                    
                     obj.IsContactableByEmail = (bool)dr["IsContactableByEmail"];
                     obj.IsContactableBySms = (bool)dr["IsContactableBySms"];
@@ -97,11 +97,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     obj.GPAddressTown = dr["GPAddressTown"].ToString();
                     obj.GPTelephoneNumber = dr["GPTelephoneNumber"].ToString();
                     obj.HcpId = dr["HcpId"].ToString();
-                    obj.LastName = dr["LastName"].ToString();
-                    obj.ContactNumber = dr["ContactNumber"].ToString();
-                    obj.MobileNumber = dr["MobileNumber"].ToString();
+                    obj.LastName = DecryptPatientData(dr["LastName"].ToString());
+                    obj.ContactNumber = DecryptPatientData(dr["ContactNumber"].ToString());
+                    obj.MobileNumber = DecryptPatientData(dr["MobileNumber"].ToString());
                     obj.PatientAutoNumber = dr["PatientAutoNumber"].ToString();
-                    obj.PatientHospitalNumber = dr["PatientHospitalNumber"].ToString();
+                    obj.PatientHospitalNumber = DecryptPatientData(dr["PatientHospitalNumber"].ToString());
                     obj.PatientStatusId = dr["PatientStatusId"].ToString();
                     obj.PatientStatusDescription = dr["PatientStatusDescription"].ToString();
                     obj.PatientSubmissionStatusId = dr["PatientSubmissionStatusId"].ToString();
@@ -266,11 +266,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     // The indexer returns DBNull.Value rather than null for a null column, so the
                     // null test here never applies; a database null still becomes an empty string
                     // through ToString.
-                    obj.AddressLine1 = dr["AddressLine1"] == null ? string.Empty : dr["AddressLine1"].ToString();
-                    obj.AddressLine2 = dr["AddressLine2"] == null ? string.Empty : dr["AddressLine2"].ToString();
-                    obj.AddressLine3 = dr["AddressLine3"] == null ? string.Empty : dr["AddressLine3"].ToString();
-                    obj.ContactNumber = dr["ContactNumber"] == null ? string.Empty : dr["ContactNumber"].ToString();
-                    obj.MobileNumber = dr["MobileNumber"] == null ? string.Empty : dr["MobileNumber"].ToString();
+                    obj.AddressLine1 = dr["AddressLine1"] == null ? string.Empty : DecryptPatientData(dr["AddressLine1"].ToString());
+                    obj.AddressLine2 = dr["AddressLine2"] == null ? string.Empty : DecryptPatientData(dr["AddressLine2"].ToString());
+                    obj.AddressLine3 = dr["AddressLine3"] == null ? string.Empty : DecryptPatientData(dr["AddressLine3"].ToString());
+                    obj.ContactNumber = dr["ContactNumber"] == null ? string.Empty : DecryptPatientData(dr["ContactNumber"].ToString());
+                    obj.MobileNumber = dr["MobileNumber"] == null ? string.Empty : DecryptPatientData(dr["MobileNumber"].ToString());
                     // DateOfBirth may be null in this result set, and when it is the property
                     // keeps its default instead of the cast throwing.
                     if (dr["DateOfBirth"] != null && dr["DateOfBirth"] != DBNull.Value)
@@ -345,13 +345,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                     obj.PatientTypeDescription = dr["PatientTypeDescription"].ToString();
                     obj.PatientTypeShortcode = dr["PatientTypeShortcode"].ToString();
                     obj.IsHcpDeleted = (bool)(dr["IsHcpDeleted"]);
-                    obj.AddressLine1 = dr["AddressLine1"] == null ? string.Empty : dr["AddressLine1"].ToString();
-                    obj.AddressLine2 = dr["AddressLine2"] == null ? string.Empty : dr["AddressLine2"].ToString();
-                    obj.AddressLine3 = dr["AddressLine3"] == null ? string.Empty : dr["AddressLine3"].ToString();
-                    // MobileNumber is read as plain text here, while ContactNumber below is
-                    // decrypted, so the two phone columns are stored differently in this result
-                    // set.
-                    obj.MobileNumber = dr["MobileNumber"] == null ? string.Empty : dr["MobileNumber"].ToString();
+                    obj.AddressLine1 = dr["AddressLine1"] == null ? string.Empty : DecryptPatientData(dr["AddressLine1"].ToString());
+                    obj.AddressLine2 = dr["AddressLine2"] == null ? string.Empty : DecryptPatientData(dr["AddressLine2"].ToString());
+                    obj.AddressLine3 = dr["AddressLine3"] == null ? string.Empty : DecryptPatientData(dr["AddressLine3"].ToString());
+                    obj.MobileNumber = dr["MobileNumber"] == null ? string.Empty : DecryptPatientData(dr["MobileNumber"].ToString());
                     if (dr["DateOfBirth"] != null && dr["DateOfBirth"] != DBNull.Value)
                     {
                         obj.DateOfBirth = (DateTime)dr["DateOfBirth"];

@@ -77,7 +77,7 @@ namespace ERegistration.Tests
         }
 
         /// <summary>A user made through UserCreate (which also puts it in the user index).</summary>
-        private static User NewUser(string tag, Role role)
+        internal static User NewUser(string tag, Role role)
         {
             string name = tag + Guid.NewGuid().ToString("N").Substring(0, 10);
             var user = new User
@@ -354,9 +354,13 @@ namespace ERegistration.Tests
         public void HcpAndAnaPreferencesAreSaved()
         {
             string user = NewId();
-            WebManagement.SaveHCPPreference(new PreferenceData { HCPId = NewId(), IsHCPHasViewTaskAccess = true, UserId = user });
-            WebManagement.SaveANAPreference(new PreferenceData { ANAId = NewId(), MappingANAId = NewId(), IsReceiveAlerts = true, UserId = user });
-            WebManagement.SaveANAPreference(new PreferenceData { ANAId = NewId(), IsReceiveAlerts = false, UserId = user });
+            User hcp = NewUser("pref", Role.HCP), ana = NewUser("pref", Role.ANA);
+            WebManagement.SaveHCPPreference(new PreferenceData { HCPId = hcp.UserId, IsHCPHasViewTaskAccess = true, UserId = user });
+            WebManagement.SaveANAPreference(new PreferenceData { ANAId = ana.UserId, MappingANAId = NewId(), IsReceiveAlerts = true, UserId = user });
+            Assert.True(UserManagement.UserGet(hcp.UserId).IsHCPHasViewTaskAccess);
+            Assert.True(WebManagement.GetUserDataForSMS(ana.UserId).IsReceiveSMSAlerts);
+            WebManagement.SaveANAPreference(new PreferenceData { ANAId = ana.UserId, IsReceiveAlerts = false, UserId = user });
+            Assert.False(WebManagement.GetUserDataForSMS(ana.UserId).IsReceiveSMSAlerts);
         }
 
         [Fact]
@@ -423,7 +427,7 @@ namespace ERegistration.Tests
             User nm = NewUser("nm", Role.NM), ana = NewUser("ana", Role.ANA), hcp = NewUser("hcp", Role.HCP);
             Assert.Contains(APIManagement.GetANAAdminList().anaadminlist, a => a.id == nm.UserId && a.firstname == nm.FirstName && a.username == nm.Username);
             Assert.Contains(WebManagement.GetANAList().Rows.Cast<DataRow>(), r => r["UserId"].ToString() == ana.UserId);
-            Assert.Equal(new[] { ana.FirstName, ana.LastName }, WebManagement.GetANANameByUserId(ana.UserId).Split(' ').Select(DataProviderBase.DecryptUserData));
+            Assert.Equal(ana.FirstName + " " + ana.LastName, WebManagement.GetANANameByUserId(ana.UserId));
             Assert.Equal("", WebManagement.GetANANameByUserId(hcp.UserId));
 
             ListManager.RefreshHCPDataList();

@@ -8,6 +8,7 @@ using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web;
 using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
 using GalteTec.Client.Cytebex.ERegistration.Common.Entity;
+using GalteTec.Client.Cytebex.ERegistration.Common.Enumeration;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using GalteTec.Client.Cytebex.ERegistration.Common.Search;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
@@ -78,8 +79,9 @@ namespace ERegistration.Tests
         [Fact]
         public void SendEmailWritesTheMessageAndTheAuditRows()
         {
+            User recipient = ActivityTests.NewUser("mail", Role.HCP);
             var email = new EmailAudit { EmailTO = new[] { new MailAddress("to1" + tag + "@localhost"), new MailAddress("to2" + tag + "@localhost") },
-                MailSubject = "Admin test " + tag, MailContent = "Hello", MailToUserId = user.UserId };
+                MailSubject = "Admin test " + tag, MailContent = "Hello", MailToUserId = recipient.UserId };
 
             Assert.True(WebManager.SendEmail(email));
 
@@ -87,6 +89,7 @@ namespace ERegistration.Tests
             EmailAudit saved = LookupManagement.EmailAuditGet(email.EmailAuditId);
             Assert.Contains("to1" + tag + "@localhost", saved.MailTo);
             Assert.Contains("to2" + tag + "@localhost", saved.MailTo);
+            Assert.Equal(recipient.Username, saved.MailToUserName);
             Assert.Equal("1", LookupManagement.ExecuteScalarQuery("SELECT COUNT(*) FROM EmailAuditLog WHERE AuditType = 'User' AND EmailAuditId = '" + email.EmailAuditId + "'"));
         }
 

@@ -84,7 +84,8 @@ namespace ERegistration.Tests
         {
             NurseForm form = NewForm(NewPatient(), NewFormType(), false);
             Assert.Equal(ResponseCode.Success, NurseFormDataProvider.NurseFormSave(form, userId));
-            string hcp1 = Guid.NewGuid().ToString(), hcp2 = Guid.NewGuid().ToString();
+            User acknowledging = ActivityTests.NewUser("ack", Role.HCP);
+            string hcp1 = acknowledging.UserId, hcp2 = Guid.NewGuid().ToString();
             NurseFormDataProvider.NurseFormNotificationCreate(new NurseFormNotification { NurseFormId = form.NurseFormId, HCPId = hcp1, IsNotified = true }, userId);
             NurseFormDataProvider.NurseFormNotificationCreate(new NurseFormNotification { NurseFormId = form.NurseFormId, HCPId = hcp2, IsNotified = true }, userId);
             Assert.Equal(2, NurseFormDataProvider.NurseFormNotificationSearch(form.NurseFormId).Tables[0].Rows.Count);
@@ -95,8 +96,9 @@ namespace ERegistration.Tests
             Assert.False(NurseFormDataProvider.NurseFormNotificationIsHcpAcknowledged(form.NurseFormId, hcp2));
             NurseForm got = NurseFormDataProvider.NurseFormGet(form.NurseFormId);
             Assert.True(got.IsAcknowledged);
-            Assert.Equal(hcp1, got.AcknowledgedBy);
-            Assert.Equal(new[] { form.NurseFormId }, NurseFormDataProvider.NurseFormSearch(new NurseFormSearch { AcknowledgedHcpId = hcp1 }).Keys.ToArray());
+            Assert.Equal(new[] { hcp1, acknowledging.FirstName, acknowledging.LastName }, new[] { got.AcknowledgedBy, got.AcknowledgedByFirstName, got.AcknowledgedByLastName });
+            NurseForm found = NurseFormDataProvider.NurseFormSearch(new NurseFormSearch { AcknowledgedHcpId = hcp1 }).Values.Single();
+            Assert.Equal(new[] { form.NurseFormId, acknowledging.FirstName, acknowledging.LastName }, new[] { found.NurseFormId, found.AcknowledgedByFirstName, found.AcknowledgedByLastName });
             Assert.Single(NurseFormDataProvider.NurseFormSearchReport(new NurseFormSearch { AcknowledgedHcpId = hcp1 }));
         }
 

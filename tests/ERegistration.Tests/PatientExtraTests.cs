@@ -102,6 +102,11 @@ namespace ERegistration.Tests
             var notes = PatientDataProvider.PatientAuditSearch(patientId, null, null, null, null, null);
             Assert.Equal(new[] { "Address changed", "Product added" }, notes.Select(n => n.Notes).OrderBy(n => n));
             Assert.Null(PatientDataProvider.PatientAuditSearch(null, null, null, null, null, null));
+            // The number is saved upper-cased (as PatientSave does) and searched as typed; E4 finds it too.
+            string number = "hn" + patientId.Substring(0, 8);
+            TestHost.Sql("UPDATE Patient SET PatientHospitalNumber = @p1 WHERE PatientId = @p0", patientId, DataProviderBase.EncryptPatientData(number.ToUpper()));
+            Assert.Equal(2, PatientDataProvider.PatientAuditSearch(null, number, null, null, null, null).Count);
+            Assert.Equal(2, LookupManagement.AuditSearch("PatientAudit", number, -1, 0).Tables[0].Rows.Count);
 
             string emailId = LookupManagement.EmailAuditCreate(new EmailAudit { MailSubject = "Transfer", MailTo = "hcp@example.org", MailContent = "body" });
             Assert.Equal("Transfer", PatientDataProvider.PatientEmailAuditGet(emailId).MailSubject);

@@ -32,7 +32,12 @@ namespace ERegistration.Tests
             string north = NewTrust("North " + tag, isSetup: true), south = NewTrust("South " + tag, isSetup: true);
             string first = NurseFormOrderTests.NewPatient(north), second = NurseFormOrderTests.NewPatient(north), other = NurseFormOrderTests.NewPatient(south);
             Assert.Equal(new[] { first, second }.OrderBy(p => p), PatientDataProvider.PatientReportSearch(new PatientSearch { TrustId = north }).Keys.OrderBy(p => p));
-            Assert.Equal("North " + tag, PatientDataProvider.PatientReportSearch(new PatientSearch { PatientId = first }).Values.Single().TrustName);
+            Sql("UPDATE Patient SET CarerName = @p1, CarerTelephoneNumber = @p2, EmailAddress = @p3, ContactNumber = @p4, MobileNumber = @p5 WHERE PatientId = @p0",
+                first, DataProviderBase.EncryptPatientData("Carer"), DataProviderBase.EncryptPatientData("0113 496 0001"),
+                DataProviderBase.EncryptPatientData("ann@example.org"), DataProviderBase.EncryptPatientData("0113 496 0002"), DataProviderBase.EncryptPatientData("07700 900124"));
+            var reported = PatientDataProvider.PatientReportSearch(new PatientSearch { PatientId = first }).Values.Single();
+            Assert.Equal(new[] { "North " + tag, "Carer", "0113 496 0001", "ann@example.org", "Ann", "Lee " + first.Substring(0, 8), "0113 496 0002", "07700 900124", "H" + first.Substring(0, 8) },
+                new[] { reported.TrustName, reported.CarerName, reported.CarerTelephoneNumber, reported.EmailAddress, reported.FirstName, reported.LastName, reported.ContactNumber, reported.MobileNumber, reported.PatientHospitalNumber });
 
             string regimentId;
             foreach (var patientId in new[] { first, first, second })

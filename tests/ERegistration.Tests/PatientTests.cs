@@ -232,13 +232,21 @@ namespace ERegistration.Tests
         [Fact]
         public void P5_PatientsAreSearchedCheckedRemovedReinstatedAndDeleted()
         {
-            Patient jo = SavedPatient("Jo", "S1"), kim = SavedPatient("Kim", "S2");
+            Patient jo = SavedPatient("Jo", "S1"), kim = NewPatient("Kim", "S2");
+            kim.AddressLine2 = "Flat 2";
+            kim.ContactNumber = "0113 496 0000";
+            kim.MobileNumber = "07700 900123";
+            Assert.Equal(ResponseCode.Success, PatientManagement.PatientSave(kim, userId, false));
             PatientManagement.PatientProductSave(NewPatientProduct(kim, "FEED"), userId);
             PatientManagement.PatientProductSave(NewPatientProduct(kim, "PLASTIC"), userId);
             var found = PatientDataProvider.PatientSearch(new PatientSearch { TrustId = trustId });
             Assert.Equal(new[] { "Jo", "Kim" }, found.Values.Select(p => p.FirstName).OrderBy(n => n));
             Assert.Equal(new[] { 1, 1 }, new[] { found[kim.PatientId].ProductCountFeed, found[kim.PatientId].ProductCountPlastic });
-            Assert.Equal(2, PatientDataProvider.NewPatientRegistrationSearch(new PatientSearch(), userId, 0).Count);
+            Patient k = found[kim.PatientId];
+            Assert.Equal(new[] { "1 High Street", "Flat 2", "0113 496 0000", "07700 900123" }, new[] { k.AddressLine1, k.AddressLine2, k.ContactNumber, k.MobileNumber });
+            var registered = PatientDataProvider.NewPatientRegistrationSearch(new PatientSearch(), userId, 0);
+            Assert.Equal(2, registered.Count);
+            Assert.Equal(new[] { "1 High Street", "Flat 2", "07700 900123" }, new[] { registered[kim.PatientId].AddressLine1, registered[kim.PatientId].AddressLine2, registered[kim.PatientId].MobileNumber });
 
             Assert.Equal(ResponseCode.ExistingPatientFound, PatientDataProvider.PatientExistenceCheck("s1" + tag));
             Assert.Equal(ResponseCode.PatientNotFound, PatientDataProvider.PatientExistenceCheck("none" + tag));

@@ -136,6 +136,18 @@ namespace ERegistration.Tests
             string trustId = NewTrust("Boards " + tag, isSetup: true);
             ids.ForEach(id => LookupManagement.TrustReferringHealthBoardSave(id, trustId, false));
             Assert.Equal(new[] { "First " + tag, "Third " + tag }, LookupManagement.ReferringHealthBoardMasterListByTrust(trustId).referringhealthboard.Select(b => b.ReferringHealthBoardName));
+
+            var tube = new TubeType { TubeTypeName = "Tube " + tag };
+            var diagnosis = new DiagnosisCategory { DiagnosisCategoryName = "Diagnosis " + tag };
+            LookupManagement.TubeTypeSave(tube);
+            LookupManagement.DiagnosisCategorySave(diagnosis);
+            LookupManagement.TrustTubeTypeSave(tube.TubeTypeId, trustId, false);
+            LookupManagement.TrustDiagnosisCategorySave(diagnosis.DiagnosisCategoryId, trustId, false);
+            var byTrust = LookupManagement.ReferringHealthBoardMasterListByTrust(trustId);
+            Assert.Equal(new[] { "Tube " + tag, "Diagnosis " + tag }, new[] { byTrust.tubetype.Single().TubeTypeName, byTrust.diagnosiscategory.Single().DiagnosisCategoryName });
+            SetStatic(typeof(ListManager), "referringhealthboardList", null);
+            Assert.Contains("Tube " + tag, ListManager.ReferringHealthBoardMasterList.tubetype.Select(t => t.TubeTypeName));
+            Assert.Contains("Diagnosis " + tag, ListManager.ReferringHealthBoardMasterList.diagnosiscategory.Select(d => d.DiagnosisCategoryName));
         }
 
         [Fact]

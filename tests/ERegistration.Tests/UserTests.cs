@@ -295,6 +295,7 @@ namespace ERegistration.Tests
             var audit = UserManagement.UserAuditSearch(user.UserId, -1, 0).Tables[0].AsEnumerable().Select(r => r["AuditDescription"].ToString());
             Assert.Contains("User created", audit);
             Assert.Contains("User details saved", audit);
+            Assert.NotEmpty(LookupManagement.AuditSearch("UserAudit", user.Username, -1, 0).Tables[0].Rows);
             Assert.Equal(other.EmailAddress, UserManagement.UserGetEmailAddress(other.UserId));
 
             other.MobileNumber = "07700900000";
@@ -496,19 +497,30 @@ namespace ERegistration.Tests
         public void CurrentUserFavouritesAreHeldInTheSessionByProductType()
         {
             var user = NewUser("webfav");
-            string trustId = Guid.NewGuid().ToString(), tag = user.Username;
+            string tag = user.Username, trustId = TestHost.NewTrust("Trust " + tag, isSetup: true), otherTrustId = TestHost.NewTrust("Other " + tag, isSetup: true);
             string feed = TestHost.NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), plastic = TestHost.NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
+            // B9: the trust's own favourite joins the user's, for that trust only.
+            string trustFeed = TestHost.NewProduct("Trust feed " + tag, ListManager.ProductTypeIdFeed);
+            foreach (string id in new[] { trustId, otherTrustId })
+            {
+                UserManagement.UserTrustAccessSave(new UserTrustAccess { UserId = user.UserId, TrustId = id }, user.UserId);
+            }
+            ListManager.TrustFavouriteProductSave(new TrustFavouriteProduct { TrustId = trustId, ProductId = trustFeed,
+                FavouriteTypeId = ListManager.FavouriteTypeList.Values.Single(f => f.FavouriteTypeShortcode == "FAVOURITE").FavouriteTypeId });
+            ListManager.RefreshProductList();
+            ListManager.RefreshTrustsList();
             UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = feed });
             UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = plastic });
             Assert.Null(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null));
             LogIn(user);
 
-            Assert.Equal(new[] { feed }, WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null).Select(f => f.ProductId));
+            Assert.Equal(new[] { feed, trustFeed }, WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null).Select(f => f.ProductId));
+            Assert.Empty(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, otherTrustId, null));
             Assert.Equal(new[] { plastic }, WebManager.GetCurrentUserFavourites(ProductTypeEnum.PLASTIC, trustId, null).Select(f => f.ProductId));
             UserManagement.UserFavouriteProductSave(new UserFavouriteProduct { UserId = user.UserId, TrustId = trustId, ProductId = feed, IsDeleted = true });
-            Assert.Single(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null));
+            Assert.Equal(2, WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null).Count);
             WebManager.RefreshCurrentUserFavourites();
-            Assert.Empty(WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null));
+            Assert.Equal(new[] { trustFeed }, WebManager.GetCurrentUserFavourites(ProductTypeEnum.FEED, trustId, null).Select(f => f.ProductId));
         }
 
         [Fact]

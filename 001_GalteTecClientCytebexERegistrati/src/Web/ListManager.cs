@@ -1003,6 +1003,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                         trustList[trustFavouriteProduct.TrustId].ProductExcludedIds.Add(trustFavouriteProduct.ProductId);
                     }
                 }
+                trustFavouriteProductSearch.FavouriteTypeId = FavouriteTypeList.Where(p => p.Value.FavouriteTypeShortcode == "FAVOURITE").FirstOrDefault().Value.FavouriteTypeId;
+                foreach (TrustFavouriteProduct trustFavouriteProduct in LookupDataProvider.TrustFavouriteProductSearch(trustFavouriteProductSearch)) {
+                    if (trustList.ContainsKey(trustFavouriteProduct.TrustId)) {
+                        trustList[trustFavouriteProduct.TrustId].ProductFavouriteIds.Add(trustFavouriteProduct.ProductId);
+                    }
+                }
 
                 InvoiceAddressSearch invoiceAddressSearch = new InvoiceAddressSearch();
                 invoiceAddressSearch.IsActive = true;

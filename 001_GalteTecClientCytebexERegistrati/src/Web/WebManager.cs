@@ -325,6 +325,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web
                                     {
                                         UserFavouriteProduct product = new UserFavouriteProduct();
                                         product.ProductId = productTemp.ProductId;
+                                        product.TrustId = trustTemp.TrustId;
                                         product.ProductTypeId = productTemp.ProductTypeId;
                                         product.ProductTypeShortcode = productTemp.ProductTypeShortcode;
 
