@@ -174,10 +174,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 
                     if (reader["TubeTypeName"] != null && reader["TubeTypeName"] != DBNull.Value)
                     {
-                        // Tube type and diagnosis category names are stored encrypted with the
-                        // clinical master data routine. The other lookup names next to them are
-                        // read as plain text, so use the matching routine if a column moves
-                        // between the two groups.
+                        // Tube type and diagnosis category names go through the clinical master
+                        // data routine, which returns a name saved as typed unchanged. The other
+                        // lookup names next to them are read as plain text.
                         getpatienteregdata.TubeTypeName = DecryptPatientClinicalMasterData(reader["TubeTypeName"].ToString());
                     }
 
