@@ -69,6 +69,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
         /// </summary>
         public static string GetFieldAdultPaediatric(string propertyValue)
         {
+            if (string.IsNullOrEmpty(propertyValue))
+                return "";
             propertyValue = propertyValue.ToLower();
             if (propertyValue == "false")
                 return "A";
