@@ -83,9 +83,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
-                DietitianRegistrationResponse response = client.CreateDietitianRegistration(request);               
+                DietitianRegistrationResponse response;
+                try
+                {
+                    response = client.CreateDietitianRegistration(request);
+                }
+                finally
+                {
+                    try { client.Close(); }
+                    catch { client.Abort(); }
+                }
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;
@@ -248,9 +258,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
-                DietitianAmendmentResponse response = client.CreateDietitianAmendment(request);
+                DietitianAmendmentResponse response;
+                try
+                {
+                    response = client.CreateDietitianAmendment(request);
+                }
+                finally
+                {
+                    try { client.Close(); }
+                    catch { client.Abort(); }
+                }
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;
@@ -343,9 +363,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
-                CheckPatientExistsResponse response = client.CheckPatientExistence(request);
+                CheckPatientExistsResponse response;
+                try
+                {
+                    response = client.CheckPatientExistence(request);
+                }
+                finally
+                {
+                    try { client.Close(); }
+                    catch { client.Abort(); }
+                }
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;
@@ -432,9 +462,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
-                ContactMigratedResponse response = client.UpdateContactAsMigrated(request);
+                ContactMigratedResponse response;
+                try
+                {
+                    response = client.UpdateContactAsMigrated(request);
+                }
+                finally
+                {
+                    try { client.Close(); }
+                    catch { client.Abort(); }
+                }
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;
