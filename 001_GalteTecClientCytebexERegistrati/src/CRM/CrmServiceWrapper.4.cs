@@ -50,6 +50,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             }      
 
             var datapatientSyncLogUpdate = new SystemApiCallLog();
+            CrmWcfIntegrationServiceProxy.EregIntServiceClient idGenericIntSrv = null;
             try
             {
                 datapatientSyncLogUpdate.SystemApiCallTypeId = Web.ListManager.SystemApiCallTypeIdList[Common.Enumeration.EnumSystemApiCallType.CRM_PATIENTGET.ToString()];
@@ -58,10 +59,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 datapatientSyncLogUpdate.EntityId = patientId;
                 datapatientSyncLogUpdate.DateProcessLastAttempted = DateTime.Today;
 
-                var idGenericIntSrv = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
+                idGenericIntSrv = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 idGenericIntSrv.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 idGenericIntSrv.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
                 var patientData = idGenericIntSrv.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
@@ -534,9 +536,26 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             {
                 // Make sure that we'll save the log
                 DataAccess.LookupDataProvider.SystemApiCallLogSave(datapatientSyncLogUpdate);
+                ClosePatientGetClient(idGenericIntSrv);
             }
 
             return patients;
+        }
+
+        private static void ClosePatientGetClient(ICommunicationObject client)
+        {
+            if (client == null) return;
+            try
+            {
+                if (client.State == CommunicationState.Faulted)
+                    client.Abort();
+                else
+                    client.Close();
+            }
+            catch (Exception)
+            {
+                client.Abort();
+            }
         }
         #endregion
     }
