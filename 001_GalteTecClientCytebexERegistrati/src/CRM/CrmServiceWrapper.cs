@@ -234,7 +234,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 parameters.PostcodeInner = patient.AddressPostcodeInner;
                 parameters.Country = patient.AddressCountryCrmReference;
                 parameters.CommunityDieticianId = patient.DischargeReceivingHcpCrmReference;
-                parameters.ConfirmationBudgetHolderAsAgreedToPay = patient.DischargeIsBudgetHolderAgreedToPay.Value ? "1" : "0";
+                parameters.ConfirmationBudgetHolderAsAgreedToPay = (patient.DischargeIsBudgetHolderAgreedToPay == true) ? "1" : "0";
                 parameters.ConsentObtained = (patient.IsConsentObtained) ? "1" : "0";
                 parameters.ConsentType = patient.ConsentObtainedCrmReference;
                 parameters.ContactCarer = patient.CarerName;
@@ -303,7 +303,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                     {
                         foreach (string strVal in feedingMethodArray)
                         {
-                            switch (ListManager.FeedingMethodList.Values.Where(x => x.FeedingMethodId == strVal).FirstOrDefault().FeedingMethodShortCode)
+                            switch (ListManager.FeedingMethodList.Values.Where(x => x.FeedingMethodId == strVal).Select(x => x.FeedingMethodShortCode).FirstOrDefault())
                             {
                                 case "SIP":
                                     sipValue = "true";
@@ -388,7 +388,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                         patientProduct.PumpIsDeliveryRequired = patientProduct.PumpIsDeliveryRequired;
                         patientProduct.PumpSerialNumber = patientProduct.PumpSerialNumber;
 
-                        if (patientProduct.PumpIsDeliveryRequired.Value)
+                        if (patientProduct.PumpIsDeliveryRequired == true)
                         {
                             // A delivered pump is always sent with quantity "1" and never marked
                             // on hold.
@@ -451,7 +451,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 // Pumps that need no delivery are sent only as scans, by serial number. Pumps that
                 // need delivery are sent only as products. A pump product therefore never appears
                 // in both lists.
-                var patientProducts = patient.Products.Values.Where(p => (p.ProductTypeId == ListManager.ProductTypeIdPump && !p.PumpIsDeliveryRequired.Value));
+                var patientProducts = patient.Products.Values.Where(p => (p.ProductTypeId == ListManager.ProductTypeIdPump && p.PumpIsDeliveryRequired != true));
                 foreach (var patientProduct in patientProducts)
                 {
                     var scanParameter = new PumpScanRequest();
@@ -471,6 +471,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 // ServicePointManager is process-wide, so this callback applies to every HTTPS
                 // connection in the application, not only this client. It accepts only
                 // certificates with no SSL policy errors.
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
                 PatientRegistrationResponse response = svc.CreatePatientRegistration(parameters);
