@@ -8,6 +8,7 @@ using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.IO;
 using GalteTec.Client.Cytebex.ERegistration.Common;
+using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
 using Lucene.Net.Index;
 using Lucene.Net.Analysis;
 using Lucene.Net.Documents;
@@ -383,6 +384,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 string prefix = "\\APIMessages_";
                 // Files are bucketed by the "yyyyMMddhh" stamp. hh is the 12-hour clock, so 09:xx
                 // and 21:xx on the same day share the name ending "09".
+                lock (ExceptionHandler.LogFileLock)
                 using (FileStream fileStream = new FileStream(strLoggingFilePath + prefix + DateTime.Now.ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     StreamWriter log = new StreamWriter(fileStream);
@@ -405,6 +407,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             string strLoggingFilePath = GetConfigurationValue("WebAPILoggingFilePath");
             string prefix = "\\APIError_";
             // Uses the same hourly naming as message logging, with its own "APIError_" prefix.
+            lock (ExceptionHandler.LogFileLock)
             using (FileStream fileStream = new FileStream(strLoggingFilePath + prefix + DateTime.Now.ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
             {
                 StreamWriter log = new StreamWriter(fileStream);

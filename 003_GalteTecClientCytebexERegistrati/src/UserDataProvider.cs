@@ -7,6 +7,7 @@ using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Security.Cryptography;
+using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
 
 namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
 {
@@ -2989,6 +2990,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 string logFile = "\\APIMessages_";
                 // "hh" is the 12-hour clock, so 01:00 and 13:00 on the same day both write to the
                 // file ending "...01.txt".
+                lock (ExceptionHandler.LogFileLock)
                 using (FileStream fs = new FileStream(sPathName + logFile + DateTime.Now.ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     StreamWriter m_streamWriter = new StreamWriter(fs);
@@ -3016,6 +3018,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             string logFile = "\\APIError_";
             // The file name uses the same hourly 12-hour stamp as the message log, with the prefix
             // "APIError_".
+            lock (ExceptionHandler.LogFileLock)
             using (FileStream fs = new FileStream(sPathName + logFile + DateTime.Now.ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
             {
                 StreamWriter m_streamWriter = new StreamWriter(fs);

@@ -4,6 +4,7 @@ using System.Linq;
 using GalteTec.Client.Cytebex.ERegistration.Common.Domain;
 using GalteTec.Client.Cytebex.ERegistration.DataAccess;
 using GalteTec.Client.Cytebex.ERegistration.Common.Helper;
+using GalteTec.Client.Cytebex.ERegistration.Common.CustomException;
 using System.Security.Cryptography;
 using System.Configuration;
 using GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search;
@@ -353,6 +354,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
                 // overwriting it. The file name carries an hourly stamp ("yyyyMMddhh"), so each
                 // hour gets its own file. The folder is joined with a leading backslash, so the
                 // configured folder should not end with a separator.
+                lock (ExceptionHandler.LogFileLock)
                 using (FileStream fs = new FileStream(FilePath + Log_Prefix + System.DateTime.Now.ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     // Closing the writer flushes the buffered text before the using block disposes
@@ -377,6 +379,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
 
             // Errors get their own hourly file with the "APIError_" prefix, kept apart from
             // message logs.
+            lock (ExceptionHandler.LogFileLock)
             using (FileStream fs = new FileStream(FilePath + Log_Prefix + System.DateTime.Now.ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
             {
                 StreamWriter m_streamWriter = new StreamWriter(fs);

@@ -514,6 +514,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web
             {
                 string pathToLogFile = GetConfigurationValue("WebAPILoggingFilePath");
                 string fileName = @"\APIMessages_";
+                lock (ExceptionHandler.LogFileLock)
                 using (FileStream fs = new FileStream(pathToLogFile + fileName + DateTime.Now.ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     StreamWriter m_streamWriter = new StreamWriter(fs);

@@ -12,6 +12,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.CustomException
         private static String ErrorLogFileName;
 
         /// <summary>
+        /// Held while an hourly API message or error file is written, so that two requests never
+        /// open the same file at once.
+        /// </summary>
+        public static readonly object LogFileLock = new object();
+
+        /// <summary>
         /// Reads both settings once per AppDomain. Each block swallows its own errors so a bad
         /// config cannot make the type initializer fail and disable every later logging call.
         /// </summary>
