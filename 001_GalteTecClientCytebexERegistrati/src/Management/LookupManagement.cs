@@ -2492,8 +2492,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
                             patient.DischargeDispensingOptionId = CrmDataExchangeHelper.GetFieldDispensingOptionId(patientRow["asp_dispensingoption"].ToString());
                             patient.DischargeIsBudgetHolderAgreedToPay = CrmDataExchangeHelper.GetBooleanValue(patientRow["asp_confbudgetholder"].ToString(), false);
                             patient.DischargeIsRequestedPrescriptionFromGP = CrmDataExchangeHelper.GetBooleanValue(patientRow["asp_gpcontactedcheckbox"].ToString(), false);
-                            patient.DischargeReceivingHcpId = hcps.Where(p => p.CrmReference == patientRow["asp_communitydietitianid"].ToString()).FirstOrDefault().UserId;
-                            patient.DischargeReferringHcpId = hcps.Where(p => p.CrmReference == patientRow["asp_referringdietitianid"].ToString()).FirstOrDefault().UserId;
+                            patient.DischargeReceivingHcpId = hcps.Where(p => p.CrmReference == patientRow["asp_communitydietitianid"].ToString()).Select(p => p.UserId).FirstOrDefault();
+                            patient.DischargeReferringHcpId = hcps.Where(p => p.CrmReference == patientRow["asp_referringdietitianid"].ToString()).Select(p => p.UserId).FirstOrDefault();
                             // A migrated patient's own HCP is the receiving (community) dietitian.
                             patient.HcpId = patient.DischargeReceivingHcpId;
                             // Receiving and referring trust are both set to the task's trust,
