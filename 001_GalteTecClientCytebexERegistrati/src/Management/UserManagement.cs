@@ -211,7 +211,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Management
         public static IEnumerable<User> UserSearchDeletedHCPs(UserSearch userSearch)
         {
             var result =
-                UserDataProvider.UserSearchDeletedHCPs(userSearch).Values.Where(p => (string.IsNullOrEmpty(userSearch.FirstName) || p.FirstName.ToLower().Contains(userSearch.FirstName)) && (string.IsNullOrEmpty(userSearch.LastName) || p.LastName.ToLower().Contains(userSearch.LastName)));
+                UserDataProvider.UserSearchDeletedHCPs(userSearch).Values.Where(p => (string.IsNullOrEmpty(userSearch.FirstName) || p.FirstName.ToLower().Contains(userSearch.FirstName.ToLower())) && (string.IsNullOrEmpty(userSearch.LastName) || p.LastName.ToLower().Contains(userSearch.LastName.ToLower())));
             
             return result;
         }
