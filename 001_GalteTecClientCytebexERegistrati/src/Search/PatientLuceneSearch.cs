@@ -29,18 +29,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
         {
             get
             {
+                bool isFirstOpen = _directoryTemp == null;
                 if (_directoryTemp == null)
                 {
                     _directoryTemp = FSDirectory.Open(new DirectoryInfo(_luceneDir));
                 }
-                if (IndexWriter.IsLocked(_directoryTemp)) 
+                if (isFirstOpen && IndexWriter.IsLocked(_directoryTemp)) 
                 {
                     IndexWriter.Unlock(_directoryTemp);
                 }
                 var lockFilePath = Path.Combine(_luceneDir, "write.lock");
                 try
                 {
-                    if (File.Exists(lockFilePath))
+                    if (isFirstOpen && File.Exists(lockFilePath))
                     {
                         File.Delete(lockFilePath);
                     }
@@ -522,7 +523,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                         if (!String.IsNullOrEmpty(patientSearch.PatientTypeId) && !String.IsNullOrEmpty(patientSearch.SearchTerm))
                         {
                             LogAPIMessagesToFile("inside getall records");
-                            List<Patient> results_return = PatientLuceneSearch.GetAllIndexRecords();
+                            var typeFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
+                            typeFieldsQueryParser.AllowLeadingWildcard = true;
+                            BooleanQuery typeQuery = new BooleanQuery();
+                            typeQuery.Add(parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), typeFieldsQueryParser), Occur.MUST);
+                            typeQuery.Add(new WildcardQuery(new Term("PatientTypeId", "*" + patientSearch.PatientTypeId.ToLower() + "*")), Occur.MUST);
+                            List<Patient> results_return = _mapLuceneToDataList(luceneSearch.Search(typeQuery, hits_limit).ScoreDocs, luceneSearch);
                             LogAPIMessagesToFile("results count:" + results_return.Count);
                             return results_return;
                         }
@@ -599,7 +605,12 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                     if (!String.IsNullOrEmpty(patientSearch.PatientTypeId) && !String.IsNullOrEmpty(patientSearch.SearchTerm))
                     {
                         LogAPIMessagesToFile("inside getall records");
-                        List<Patient> results_return = PatientLuceneSearch.GetAllIndexRecords();
+                        var typeFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
+                        typeFieldsQueryParser.AllowLeadingWildcard = true;
+                        BooleanQuery typeQuery = new BooleanQuery();
+                        typeQuery.Add(parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), typeFieldsQueryParser), Occur.MUST);
+                        typeQuery.Add(new WildcardQuery(new Term("PatientTypeId", "*" + patientSearch.PatientTypeId.ToLower() + "*")), Occur.MUST);
+                        List<Patient> results_return = _mapLuceneToDataList(luceneSearch.Search(typeQuery, hits_limit).ScoreDocs, luceneSearch);
                         LogAPIMessagesToFile("resultss count:" + results_return.Count);
                         return results_return;
                     }
@@ -883,6 +894,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             {
                 string WebAPILoggingFilePath = GetConfigurationValue("WebAPILoggingFilePath");
                 string APIMessagesFileName = "\\APIMessages_";
+                lock (ExceptionHandler.LogFileLock)
+                lock (ExceptionHandler.LogFileLock)
                 using (FileStream fs = new FileStream(WebAPILoggingFilePath + APIMessagesFileName + (DateTime.Now).ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
                 {
                     StreamWriter sw = new StreamWriter(fs);
@@ -905,6 +918,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
         {
             string WebAPILoggingFilePath = GetConfigurationValue("WebAPILoggingFilePath");
             string APIMessagesFileName = "\\APIError_";
+            lock (ExceptionHandler.LogFileLock)
             using (FileStream fs = new FileStream(WebAPILoggingFilePath + APIMessagesFileName + (DateTime.Now).ToString("yyyyMMddhh") + ".txt", FileMode.OpenOrCreate, FileAccess.Write))
             {
                 StreamWriter sw = new StreamWriter(fs);
