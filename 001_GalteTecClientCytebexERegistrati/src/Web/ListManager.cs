@@ -165,9 +165,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                 userSubmissionStatusList = LookupDataProvider.UserSubmissionStatusSearch();
                 productCategoryList = LookupDataProvider.ProductCategorySearch();
                 productFrequencyTypeList = LookupDataProvider.ProductFrequencyTypeSearch();
-                // Unlike the ProductList getter and RefreshProductList, which load active products
-                // only, this loads products with no active filter.
-                productList = LookupDataProvider.ProductSearch(new ProductSearch());
+                // Like the ProductList getter and RefreshProductList, this loads active products
+                // only.
+                productList = LookupDataProvider.ProductSearch(new ProductSearch() { IsActive = true });
                 productSubCategoryList = LookupDataProvider.ProductSubCategorySearch();
                 productTypeList = LookupDataProvider.ProductTypeSearch();
                 roleList = LookupDataProvider.RoleSearch();
@@ -209,10 +209,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                 // two types share a shortcode, the later one wins. It is not rebuilt when the
                 // underlying list changes.
                 if (systemApiCallEntityTypeIdList == null) {
-                    systemApiCallEntityTypeIdList = new Dictionary<string, string>();
+                    Dictionary<string, string> entityTypeIdTempList = new Dictionary<string, string>();
                     foreach (SystemApiCallEntityType systemApiCallEntityType in SystemApiCallEntityTypeList.Values) {
-                        systemApiCallEntityTypeIdList[systemApiCallEntityType.SystemApiCallEntityTypeShortcode] = systemApiCallEntityType.SystemApiCallEntityTypeId;
+                        entityTypeIdTempList[systemApiCallEntityType.SystemApiCallEntityTypeShortcode] = systemApiCallEntityType.SystemApiCallEntityTypeId;
                     }
+                    systemApiCallEntityTypeIdList = entityTypeIdTempList;
                 }
                 return systemApiCallEntityTypeIdList;
             }
@@ -224,10 +225,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web {
                 // Built once from SystemApiCallTypeList and mapped from shortcode to id. A
                 // duplicate shortcode keeps the last id, and the map is never rebuilt.
                 if (systemApiCallTypeIdList == null) {
-                    systemApiCallTypeIdList = new Dictionary<string, string>();
+                    Dictionary<string, string> callTypeIdTempList = new Dictionary<string, string>();
                     foreach (SystemApiCallType systemApiCallType in SystemApiCallTypeList.Values) {
-                        systemApiCallTypeIdList[systemApiCallType.SystemApiCallTypeShortcode] = systemApiCallType.SystemApiCallTypeId;
+                        callTypeIdTempList[systemApiCallType.SystemApiCallTypeShortcode] = systemApiCallType.SystemApiCallTypeId;
                     }
+                    systemApiCallTypeIdList = callTypeIdTempList;
                 }
                 return systemApiCallTypeIdList;
             }
