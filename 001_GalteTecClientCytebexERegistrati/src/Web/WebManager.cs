@@ -480,7 +480,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Web
                             {
                                 useridTemp = emailAudit.RecordId;
                             }
-                            DataAccess.LookupDataProvider.EmailAuditLogCreate(useridTemp, emailAudit.MailSubject, CurrentLoggedUserId, String.IsNullOrEmpty(emailAudit.AuditType) ? "User":"Patient" , emailAudit.EmailAuditId);
+                            DataAccess.LookupDataProvider.EmailAuditLogCreate(useridTemp, emailAudit.MailSubject, CurrentLoggedUserId, (String.IsNullOrEmpty(emailAudit.AuditType) || emailAudit.AuditType == "User") ? "User":"Patient" , emailAudit.EmailAuditId);
                         }
                         
                     }
