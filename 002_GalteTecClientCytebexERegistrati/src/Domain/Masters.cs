@@ -31,8 +31,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Domain
         public List<FollowupOutcome> followupoutcome { get; set; }
         public List<NatureofProblem> natureofproblem { get; set; }
         /// <summary>
-        /// reasonforproblem is the one list this constructor leaves null. Check it before
-        /// enumerating.
+        /// reasonforproblem starts empty like the other lists.
         /// </summary>
         public List<ReasonForProblem> reasonforproblem { get; set; }
         public List<PhoneCallOutCome> phonecalloutcome { get; set; }
@@ -44,7 +43,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Domain
         public List<JobTitles> jobtitle { get; set; }
 
         /// <summary>
-        /// Starts the other lists empty so a response with no data serialises as empty arrays, not
+        /// Starts every list empty so a response with no data serialises as empty arrays, not
         /// nulls.
         /// </summary>
         public MasterOutput()
@@ -60,6 +59,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Domain
             cancellationby = new List<ActivityCancellationBy>();
             followupoutcome = new List<FollowupOutcome>();
             natureofproblem = new List<NatureofProblem>();
+            reasonforproblem = new List<ReasonForProblem>();
             phonecalloutcome = new List<PhoneCallOutCome>();
             formpriority = new List<FormPriority>();
             patienttype = new List<PatienTypes>();
