@@ -345,7 +345,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                              {
                                  patientid = row["patientid"].ToString(),
                                  name = DataProviderBase.DecryptPatientData(row["FirstName"].ToString()) + " " + DataProviderBase.DecryptPatientData(row["LastName"].ToString()),
-                                 dob = row["DateOfBirth"] != null ? Convert.ToDateTime(row["DateOfBirth"]).ToString("dd/MM/yyyy") : string.Empty,
+                                 dob = row["DateOfBirth"] != null && row["DateOfBirth"] != DBNull.Value ? Convert.ToDateTime(row["DateOfBirth"]).ToString("dd/MM/yyyy") : string.Empty,
                                  gender = row["Gender"].ToString(),
                                  postcode = row["AddressPostcode"] != null ? DataProviderBase.DecryptPatientData(row["AddressPostcode"].ToString()) : string.Empty,
                                  phone = row["ContactNumber"] != null ? DataProviderBase.DecryptPatientData(row["ContactNumber"].ToString()) : string.Empty,
