@@ -233,13 +233,14 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 // The command is run as a DataSet because the response code and the change-log id
                 // come back in separate result tables.
                 DataSet result = database.ExecuteDataSet(dbCommand);
+                bool isDataConflict = result != null && result.Tables.Count == 1 && (ResponseCode)Enum.Parse(typeof(ResponseCode), result.Tables[0].Rows[0]["ResponseCode"].ToString()) == ResponseCode.DataConflictOccuredPleaseTryAgain;
 
                 //add activity tasklist to DB
                 List<ActivityTaslkList> at = input.manageactivity.activitytasklist.Where(m => m.timings != null).Select(m => m).ToList();
 
                 UtilityHelper.LoggerForTracking("EREGDataProvider Line number : 1368");
 
-                if (at != null && at.Count > 0)
+                if (!isDataConflict && at != null && at.Count > 0)
                 {
                     var atdb = DatabaseFactory.CreateDatabase();
                     // The existing task rows are always deleted before any are written, so the
@@ -268,7 +269,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         activityTask.ExecuteNonQuery(dbCommand1);
                     }
                 }
-                else if ((at == null || at.Count == 0))
+                else if (!isDataConflict && (at == null || at.Count == 0))
                 {
                     var atdb = DatabaseFactory.CreateDatabase();
                     DbCommand deletecommand = database.GetStoredProcCommand("p_DeleteActivityTasklist");
