@@ -38,7 +38,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 // Dashes become slashes so the exact pattern "dd/MM/yyyy HH:mm" below also accepts
                 // dash-separated input, e.g. "05-03-2024 14:30" becomes "05/03/2024 14:30". This
                 // rewrites the caller's object in place.
-                inputobj.daterequested = inputobj.daterequested.Replace('-', '/');
+                inputobj.daterequested = inputobj.daterequested != null ? inputobj.daterequested.Replace('-', '/') : null;
                 DbCommand dbCommand = db.GetStoredProcCommand("p_SaveOutofHoursActivity");
 
                 // A configured timeout of zero leaves the command's default timeout in place. Any
