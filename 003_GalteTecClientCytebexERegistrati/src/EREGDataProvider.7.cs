@@ -322,8 +322,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                                 addressline2 = row["AddressLine2"].ToString(),
                                 addressline3 = row["AddressLine3"].ToString(),
                                 dob = row["DateOfBirth"].ToString(),
-                                mobilenumber = row["ContactNumber"].ToString(),
-                                contactnumber = row["MobileNumber"].ToString(),
+                                mobilenumber = row["MobileNumber"].ToString(),
+                                contactnumber = row["ContactNumber"].ToString(),
                                 trustid = row["Trustid"].ToString(),
                                 isnewnhsnumbersupported = row["IsNewNhsNumberSupported"].ToString()
                             }).Take(numberofrecords)
