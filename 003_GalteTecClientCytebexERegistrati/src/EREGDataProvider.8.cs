@@ -283,17 +283,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         var fullname = tempPatient.firstname + " " + tempPatient.lastname;
                         if (!string.IsNullOrEmpty(name))
                         {
-                            // Each match replaces the list with a new one. So the result holds at
-                            // most one patient: the last in order whose full name equals the input
-                            // ignoring case, or whose dob text equals dob exactly.
+                            // Each match is added to the list, which is created on the first
+                            // match. So the result holds every patient whose full name equals the
+                            // input ignoring case, or whose dob text equals dob exactly.
                             if (fullname.ToLower() == name.ToLower())
                             {
-                                matchedPatients.patients = new List<PatientResults>();
+                                if (matchedPatients.patients == null)
+                                    matchedPatients.patients = new List<PatientResults>();
                                 matchedPatients.patients.Add((tempPatient));
                             }
                             else if (tempPatient.dob == dob)
                             {
-                                matchedPatients.patients = new List<PatientResults>();
+                                if (matchedPatients.patients == null)
+                                    matchedPatients.patients = new List<PatientResults>();
                                 matchedPatients.patients.Add((tempPatient));
                             }
                         }
