@@ -146,9 +146,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
         {
             Database cytebexERegistration = DatabaseFactory.CreateDatabase();
             DbCommand cmd = cytebexERegistration.GetSqlStringCommand(query);
-            // A query returning no rows gives a null scalar and ToString then throws
-            // NullReferenceException; a DBNull result becomes an empty string.
-            return (cytebexERegistration.ExecuteScalar(cmd)).ToString();
+            // A query returning no rows gives a null scalar, which is returned as null;
+            // a DBNull result becomes an empty string.
+            object scalarResult = cytebexERegistration.ExecuteScalar(cmd);
+            return scalarResult == null ? null : scalarResult.ToString();
         }
 
         #region "Referring Health Board Master"
