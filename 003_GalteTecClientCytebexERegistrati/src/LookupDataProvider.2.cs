@@ -414,12 +414,14 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                         dispensingOption.DispensingOptionId = reader["DispensingOptionId"].ToString();
                         dispensingOption.DispensingOptionShortcode = reader["DispensingOptionShortcode"].ToString();
                         dispensingOption.CreatedBy = reader["CreatedBy"].ToString();
-                        // ModifiedBy and DateModified are read without a DBNull check, unlike
-                        // DeliveryOptionGet: a DBNull DateModified makes the DateTime cast throw
-                        // InvalidCastException, while a DBNull ModifiedBy becomes an empty string.
+                        // As in DeliveryOptionGet, a DBNull DateModified is left unset, while a
+                        // DBNull ModifiedBy becomes an empty string.
                         dispensingOption.ModifiedBy = reader["ModifiedBy"].ToString();
                         dispensingOption.DateCreated = (DateTime)reader["DateCreated"];
-                        dispensingOption.DateModified = (DateTime)reader["DateModified"];
+                        if (reader["DateModified"] != null && reader["DateModified"] != DBNull.Value)
+                        {
+                            dispensingOption.DateModified = (DateTime)reader["DateModified"];
+                        }
                         // The creator and modifier names are stored encrypted and are decrypted
                         // here through the base class, so these four columns must hold values that
                         // DecryptUserData accepts.
