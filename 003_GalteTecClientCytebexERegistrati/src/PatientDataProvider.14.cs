@@ -153,7 +153,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
             // IsActive is always sent because a bool has no empty state.
             database.AddInParameter(dbCommand, "@IsActive", DbType.Boolean, patient.IsActive);
 
-            database.ExecuteReader(dbCommand);
+            database.ExecuteNonQuery(dbCommand);
 
         }
 
