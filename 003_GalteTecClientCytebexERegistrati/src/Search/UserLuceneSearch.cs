@@ -33,8 +33,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
     {
       get
       {
+        if (_directoryTemp != null) return _directoryTemp;
         if (_directoryTemp == null) _directoryTemp = FSDirectory.Open(new DirectoryInfo(_luceneDir));
-        // Each read of this property removes any write lock on the folder, first through Lucene
+        // The first read of this property removes any write lock left on the folder, first through Lucene
         // and then by deleting write.lock itself. An IndexWriter opened afterwards therefore never
         // waits on or fails over a leftover lock.
         if (IndexWriter.IsLocked(_directoryTemp)) IndexWriter.Unlock(_directoryTemp);
@@ -65,7 +66,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
       doc.Add(new Field("UserId", user.UserId, Field.Store.YES, Field.Index.NOT_ANALYZED));
       doc.Add(new Field("FirstName", user.FirstName, Field.Store.YES, Field.Index.ANALYZED));
       doc.Add(new Field("LastName", user.LastName, Field.Store.YES, Field.Index.ANALYZED));
-      doc.Add(new Field("MiddleName", user.MiddleName, Field.Store.YES, Field.Index.ANALYZED));
+      doc.Add(new Field("MiddleName", string.IsNullOrEmpty(user.MiddleName) ? "" : user.MiddleName,
+        Field.Store.YES, Field.Index.ANALYZED));
       // Lucene's Field does not accept a null value, so missing optional text is stored as an
       // empty string.
       doc.Add(new Field("EmailAddress", string.IsNullOrEmpty(user.EmailAddress) ? "" : user.EmailAddress,
@@ -94,6 +96,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
       doc.Add(new Field("UserTrustsAsString", user.UserTrustsAsString, Field.Store.YES,
         Field.Index.NOT_ANALYZED));
       doc.Add(new Field("TrustId", user.TrustId, Field.Store.YES, Field.Index.NOT_ANALYZED));
+      doc.Add(new Field("TrustName", string.IsNullOrEmpty(user.TrustName) ? "" : user.TrustName,
+        Field.Store.YES, Field.Index.NOT_ANALYZED));
       doc.Add(new Field("JobTitleShortCode", user.JobTitleShortCode, Field.Store.YES, Field.Index.NOT_ANALYZED));
       doc.Add(new Field("JobTitleDescription", user.JobTitleDescription, Field.Store.YES,
         Field.Index.NOT_ANALYZED));
