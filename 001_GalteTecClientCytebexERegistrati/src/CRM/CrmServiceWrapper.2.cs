@@ -472,6 +472,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM {
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
+                System.Net.ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
                 System.Net.ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
 
                 PatientAmendmentResponse response = client.CreatePatientAmendment(request);

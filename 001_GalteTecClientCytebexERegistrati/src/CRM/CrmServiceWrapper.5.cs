@@ -59,9 +59,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
 
                 BusinessLogic.CrmWcfIntegrationServiceProxy.PatientData patientData = crmClient.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
+                crmClient.Close();
 
 
                 List<FurtherInformationData> historicalNotesData = new List<FurtherInformationData>();
@@ -163,6 +165,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
 
                 var dobString = string.Empty;
@@ -185,6 +188,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 sysApiCallLog.EntityName = tempEntityName.Substring(0, tempEntityNameLength);
 
                 var newPatientCheckResult = crmClient.NewPatientCheck(patientSearch.PatientHospitalNumber, patientSearch.FirstName, patientSearch.LastName, dobString);
+                crmClient.Close();
 
                 List<NewPatientData> patientSearchResult = new List<NewPatientData>();
                 patientSearchResult.AddRange(newPatientCheckResult);
@@ -277,9 +281,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
 
                 var getPatientCreateOrder = crmClient.OrderRequest(contactId);
+                crmClient.Close();
 
                 if (getPatientCreateOrder == null) return patientCreateOrder;
 
@@ -395,9 +401,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
 
                 var getPatientUpliftPump = crmClient.PumpUplift(contactId);
+                crmClient.Close();
 
                 if (getPatientUpliftPump == null) return patientUpliftPump;
 

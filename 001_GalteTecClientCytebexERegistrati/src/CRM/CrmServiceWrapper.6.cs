@@ -70,9 +70,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
                 var patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
+                CRMService.Close();
 
                 if (patientCrmData == null)
                 {
@@ -260,9 +262,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
                 var patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
+                CRMService.Close();
 
                 if (patientCrmData == null)
                 {
@@ -375,9 +379,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
                 CRMService.CancelAmendment(contactId, cancelComments, hcpCrmReference);
+                CRMService.Close();
 
                 _SystemApiCallLog.IsProcessed = true;
                 _SystemApiCallLog.DateProcessed = DateTime.Today;
@@ -450,9 +456,11 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
 
                 var patientRejectedAmendmentDetails = CRMService.RejectedAmendmentDetails(contactId);
+                CRMService.Close();
 
                 if (patientRejectedAmendmentDetails == null)
                 {

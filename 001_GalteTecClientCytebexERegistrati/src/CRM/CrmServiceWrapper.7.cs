@@ -63,8 +63,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 //Credentials added so server can identify user accessing this service.
                 proxyClient.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
                 var result = proxyClient.IsPumpValid(pumpSerialNumber);
+                proxyClient.Close();
                 systemApiCallLogEntity.IsProcessed = true;
                 systemApiCallLogEntity.DateProcessed = DateTime.Today;
                 systemApiCallLogEntity.Details += "Pump Existence Check - Successful";
@@ -136,8 +138,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 //Credentials added so server can identify user accessing this service.
                 proxyClient.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
                 var result = proxyClient.UpdatePatientHCP(contactId, hcpId);
+                proxyClient.Close();
                 systemApiCallLogEntity.IsProcessed = true;
                 systemApiCallLogEntity.DateProcessed = DateTime.Today;
                 if (result)
@@ -207,8 +211,10 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 //Credentials added so server can identify user accessing this service.
                 proxyClient.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
                 var result = proxyClient.GetInProgressOrders(contactId);
+                proxyClient.Close();
 
                 var localResult = new List<CrmIntProxyEntity.InProgressOrders>();
 
