@@ -395,13 +395,14 @@ namespace ERegistration.Tests
             string type = NewId(), otherType = NewId(), surname = "Zed" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var first = new Patient { PatientId = NewId(), FirstName = "Holly", LastName = surname, PatientTypeId = type, TrustId = NewId(), PatientHospitalNumber = "9434765919", AdultPaediatric = "A", DateOfBirth = new DateTime(1970, 5, 1) };
             var second = new Patient { PatientId = NewId(), FirstName = "Ivan", LastName = surname, PatientTypeId = otherType, TrustId = NewId(), PatientHospitalNumber = "9434765920", AdultPaediatric = "P", DateOfBirth = new DateTime(2015, 1, 9) };
-            foreach (var p in new[] { first, second })
+            var sameType = new Patient { PatientId = NewId(), FirstName = "Jon", LastName = "Yew" + surname.Substring(3), PatientTypeId = type, TrustId = NewId(), PatientHospitalNumber = "9434765921", AdultPaediatric = "A", DateOfBirth = new DateTime(1971, 2, 3) };
+            foreach (var p in new[] { first, second, sameType })
             {
                 p.AddressPostcode = "LS1 4AB"; p.PatientStatusId = NewId(); p.PatientStatusDescription = "Active";
                 p.PatientSubmissionStatusId = NewId(); p.PatientSubmissionStatusDescription = "Submitted";
                 p.PatientTypeDescription = "Home Enteral Feeding"; p.DischargeReceivingHcpId = NewId();
             }
-            PatientLuceneSearch.AddUpdateLuceneIndex(new[] { first, second });
+            PatientLuceneSearch.AddUpdateLuceneIndex(new[] { first, second, sameType });
             first.FirstName = "Hollie";
             PatientLuceneSearch.AddUpdateLuceneIndex(first);
 
@@ -492,6 +493,8 @@ namespace ERegistration.Tests
             string source = Id(Master.activitysoruce, "Telephone");
             Assert.Equal(patient.PatientId, APIManagement.CheckUsers(source, "-", "cora bell" + tag).patients.Single().id);
             Assert.Null(APIManagement.CheckUsers(source, "-", "Nobody Bell" + tag + "x").patients);
+            Patient namesake = NewPatient("Cora", "Bell" + tag);
+            Assert.Equal(new[] { patient.PatientId, namesake.PatientId }.OrderBy(x => x), APIManagement.CheckUsers(source, "-", "cora bell" + tag).patients.Select(p => p.id).OrderBy(x => x));
 
             string feedType = ListManager.ProductTypeList.Values.First(t => t.ProductTypeShortcode == "FEED").ProductTypeId;
             string product = NewProduct("Feed " + tag, feedType);

@@ -189,7 +189,8 @@ namespace ERegistration.Tests
         public void AuditSearchFindsTheEmailsToAnAddressAndTheSystemConfiguration()
         {
             WebManager.SendEmail(new EmailAudit { EmailTO = new[] { new MailAddress("audit" + tag + "@localhost") }, MailSubject = "Audit 1 " + tag, MailToUserId = user.UserId });
-            WebManager.SendEmail(new EmailAudit { EmailCC = new[] { new MailAddress("audit" + tag + "@localhost") }, MailSubject = "Audit 2 " + tag, MailToUserId = user.UserId });
+            WebManager.SendEmail(new EmailAudit { EmailCC = new[] { new MailAddress("audit" + tag + "@localhost") }, MailSubject = "Audit 2 " + tag, MailToUserId = user.UserId, AuditType = WebManager.AuditType.User.ToString() });
+            Assert.Equal("User", LookupManagement.ExecuteScalarQuery("SELECT AuditType FROM EmailAuditLog WHERE AuditNotes = 'Audit 2 " + tag + "'"));
 
             Assert.Equal(2, LookupManagement.AuditSearch("EmailAudit", "audit" + tag + "@localhost", -1, 0).Tables[0].Rows.Count);
             Assert.NotEmpty(LookupManagement.AuditSearch("SystemConfigurationAudit", "", -1, 0).Tables[0].Rows);

@@ -339,7 +339,7 @@ namespace ERegistration.Tests
         [Fact]
         public void CrmErrorsAreLoggedAndReported()
         {
-            var nameless = new Patient { PatientId = Guid.NewGuid().ToString(), FirstName = "No", LastName = "Number" + tag, DischargeIsBudgetHolderAgreedToPay = true };
+            var nameless = new Patient { PatientId = Guid.NewGuid().ToString(), FirstName = "No", LastName = "Number" + tag };
             CrmServiceWrapper.PatientCreate(nameless);
             CrmServiceWrapper.PatientMigratedNotify(nameless);
             User user = AcceptedDietitian();

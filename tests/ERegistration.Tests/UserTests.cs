@@ -309,6 +309,7 @@ namespace ERegistration.Tests
 
             UserManagement.UserDelete(other.UserId);
             Assert.Contains(UserManagement.UserSearchDeletedHCPs(new UserSearch { IsDeleted = true }), u => u.UserId == other.UserId);
+            Assert.Contains(UserManagement.UserSearchDeletedHCPs(new UserSearch { IsDeleted = true, LastName = other.LastName }), u => u.UserId == other.UserId);
             UserManagement.UserHCPReinstate(other.UserId);
             Assert.DoesNotContain(UserManagement.UserSearchDeletedHCPs(new UserSearch { IsDeleted = true }), u => u.UserId == other.UserId);
         }
