@@ -22,7 +22,7 @@ using PatientProduct = GalteTec.Client.Cytebex.ERegistration.Common.Entity.Patie
 namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM {
     public static partial class CrmServiceWrapper {
 
-        private static void PatientAmend1(Patient patient) {
+        private static void AmendPatientInCrm(Patient patient) {
             // stop integration from application server
             if (!AppSettingIsDynamicsIntegrationEnabled) return;
 
@@ -472,8 +472,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM {
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
-                System.Net.ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
-                System.Net.ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
+                System.Net.ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
+                System.Net.ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
 
                 PatientAmendmentResponse response = client.CreatePatientAmendment(request);
                 int total = CalcTime(startTime);

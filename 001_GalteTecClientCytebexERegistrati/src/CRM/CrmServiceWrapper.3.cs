@@ -83,8 +83,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 DietitianRegistrationResponse response;
                 try
@@ -258,8 +258,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 DietitianAmendmentResponse response;
                 try
@@ -363,8 +363,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 CheckPatientExistsResponse response;
                 try
@@ -462,8 +462,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 client.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 client.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 ContactMigratedResponse response;
                 try

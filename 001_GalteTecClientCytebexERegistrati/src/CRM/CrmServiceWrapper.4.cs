@@ -63,8 +63,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 idGenericIntSrv.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 idGenericIntSrv.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 var patientData = idGenericIntSrv.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
 

@@ -59,8 +59,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
-                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
-                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
                 BusinessLogic.CrmWcfIntegrationServiceProxy.PatientData patientData = crmClient.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
                 crmClient.Close();
@@ -165,8 +165,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
-                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
-                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
                 var dobString = string.Empty;
 
@@ -281,8 +281,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
-                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
-                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
                 var getPatientCreateOrder = crmClient.OrderRequest(contactId);
                 crmClient.Close();
@@ -401,8 +401,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 crmClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
 
                 // ref https://msdn.microsoft.com/en-US/library/system.net.servicepointmanager.servercertificatevalidationcallback(v=vs.110).aspx
-                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomXertificateValidation);
-                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomXertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
                 var getPatientUpliftPump = crmClient.PumpUplift(contactId);
                 crmClient.Close();

@@ -70,8 +70,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 var patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
                 CRMService.Close();
@@ -262,8 +262,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 var patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
                 CRMService.Close();
@@ -379,8 +379,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 CRMService.CancelAmendment(contactId, cancelComments, hcpCrmReference);
                 CRMService.Close();
@@ -456,8 +456,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 var CRMService = new CrmWcfIntegrationServiceProxy.EregIntServiceClient();
                 CRMService.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 CRMService.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 var patientRejectedAmendmentDetails = CRMService.RejectedAmendmentDetails(contactId);
                 CRMService.Close();

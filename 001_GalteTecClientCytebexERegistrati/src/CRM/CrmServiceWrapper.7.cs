@@ -63,8 +63,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 //Credentials added so server can identify user accessing this service.
                 proxyClient.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
-                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
-                ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 var result = proxyClient.IsPumpValid(pumpSerialNumber);
                 proxyClient.Close();
                 systemApiCallLogEntity.IsProcessed = true;
@@ -138,8 +138,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 //Credentials added so server can identify user accessing this service.
                 proxyClient.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
-                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
-                ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 var result = proxyClient.UpdatePatientHCP(contactId, hcpId);
                 proxyClient.Close();
                 systemApiCallLogEntity.IsProcessed = true;
@@ -211,8 +211,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 //Credentials added so server can identify user accessing this service.
                 proxyClient.ClientCredentials.UserName.UserName = AppSettingDynamicsCRMUserName;
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
-                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
-                ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomXertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
+                ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 var result = proxyClient.GetInProgressOrders(contactId);
                 proxyClient.Close();
 

@@ -153,7 +153,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             }
         }
 
-        private static bool CustomXertificateValidation(object sender, X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain, SslPolicyErrors error)
+        private static bool CustomCertificateValidation(object sender, X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain, SslPolicyErrors error)
         {
             // Returns true only when the certificate chain and name checks raised no policy
             // errors.
@@ -167,15 +167,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
         public static void PatientCreate(Patient patient)
         {
-            var patientCreateCaller = new DoPatient(PatientCreate1);
-            // BeginInvoke runs PatientCreate1 on a thread-pool thread and returns at once, with no
+            var patientCreateCaller = new DoPatient(CreatePatientInCrm);
+            // BeginInvoke runs CreatePatientInCrm on a thread-pool thread and returns at once, with no
             // callback and no EndInvoke. Nothing thrown inside ever reaches the caller, so
-            // PatientCreate1 catches everything itself and reports through the call log and
+            // CreatePatientInCrm catches everything itself and reports through the call log and
             // NotifyAdmin.
             patientCreateCaller.BeginInvoke(patient, null, null);
         }
 
-        private static void PatientCreate1(Patient patient)
+        private static void CreatePatientInCrm(Patient patient)
         {
             // When integration is off, nothing is logged or sent, and no call log record is
             // written.
@@ -471,8 +471,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 // ServicePointManager is process-wide, so this callback applies to every HTTPS
                 // connection in the application, not only this client. It accepts only
                 // certificates with no SSL policy errors.
-                ServicePointManager.ServerCertificateValidationCallback -= CustomXertificateValidation;
-                ServicePointManager.ServerCertificateValidationCallback += CustomXertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
+                ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
                 PatientRegistrationResponse response = svc.CreatePatientRegistration(parameters);
 
@@ -566,7 +566,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
         public static void PatientAmend(Patient patient)
         {
-            var patientAmendCaller = new DoPatient(PatientAmend1);
+            var patientAmendCaller = new DoPatient(AmendPatientInCrm);
             // Same fire-and-forget pattern as PatientCreate: the caller gets no result or
             // exception.
             patientAmendCaller.BeginInvoke(patient, null, null);

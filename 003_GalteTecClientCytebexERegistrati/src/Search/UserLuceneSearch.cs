@@ -422,9 +422,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         if (!string.IsNullOrEmpty(userSearch.ContractId))
         {
-          var xsfContractIdTerm =
+          var contractIdTerm =
             new WildcardQuery(new Term("ContractId", "*" + userSearch.ContractId.ToLower() + "*"));
-          searchQuery.Add(xsfContractIdTerm, Occur.MUST);
+          searchQuery.Add(contractIdTerm, Occur.MUST);
           noFilterSpecified = true;
         }
 
@@ -445,8 +445,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
 
         if (!string.IsNullOrEmpty(userSearch.RoleId))
         {
-          var xsfRoleIdTerm = new WildcardQuery(new Term("RoleId", "*" + userSearch.RoleId.ToLower() + "*"));
-          searchQuery.Add(xsfRoleIdTerm, Occur.MUST);
+          var roleIdTerm = new WildcardQuery(new Term("RoleId", "*" + userSearch.RoleId.ToLower() + "*"));
+          searchQuery.Add(roleIdTerm, Occur.MUST);
           noFilterSpecified = true;
         }
       }
