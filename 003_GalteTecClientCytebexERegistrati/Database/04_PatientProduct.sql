@@ -1,4 +1,4 @@
--- Patient delivery addresses, products and pump uplifts (jobs P2, P3, P4).
+-- Patient delivery addresses, products and pump uplifts.
 
 -- A patient's current (not deleted) products with their product, category, frequency and type look-ups.
 -- The delivery address's type description is joined by the procedures (AddressType loads after this file).
@@ -26,7 +26,7 @@ WHERE pp.IsDeleted = FALSE;
 
 DELIMITER $$
 
--- ---------------------------------------------------------------- addresses (P2)
+-- ---------------------------------------------------------------- addresses
 
 -- One address by id, or a patient's live active addresses.
 CREATE OR REPLACE PROCEDURE PatientAddressSearch(IN patientAddressId CHAR(36), IN patientId CHAR(36))
@@ -114,7 +114,7 @@ BEGIN
     END IF;
 END$$
 
--- ---------------------------------------------------------------- products (P3)
+-- ---------------------------------------------------------------- products
 
 -- Inserts or updates a current product. Without an id the row is found by the patient and CRM reference
 -- when byCrmReference is set (CRM and PUMP saves). The same product (same address, same pump serial
@@ -362,7 +362,7 @@ BEGIN
     SELECT 41005 AS ResponseCode;
 END$$
 
--- ---------------------------------------------------------------- pump uplift (P4)
+-- ---------------------------------------------------------------- pump uplift
 
 -- A patient's pump collection requests, newest first.
 CREATE OR REPLACE PROCEDURE PatientUpliftPumpGet(IN patientId CHAR(36))

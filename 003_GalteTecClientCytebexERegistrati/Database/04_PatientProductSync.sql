@@ -1,4 +1,4 @@
--- Products and patient products against the CRM (LookupDataProvider, jobs P3/P5): the product for a CRM
+-- Products and patient products against the CRM (LookupDataProvider): the product for a CRM
 -- reference, the current patient products the CRM has not yet synced (no CRM reference) and the
 -- confirmed removal of a product or of such a patient product.
 

@@ -1,4 +1,4 @@
--- Patient record (jobs P1, P5): save, full detail, look-ups, registration submit, discharge and regiment
+-- Patient record: save, full detail, look-ups, registration submit, discharge and regiment
 -- accept/reject, regiment get/search, eReg-specific data, searches, existence checks, delete/reinstate.
 
 -- The patient with every look-up the detail readers take (PatientGetFullDetail, PatientRegimentGet,

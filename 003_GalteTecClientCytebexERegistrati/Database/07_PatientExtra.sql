@@ -1,5 +1,5 @@
 -- Patient transfer and sharing, audit notes, accesses, referrals, the patient's activities and the
--- reports over them (PatientDataProvider, jobs P6-P10). Patient names, numbers, e-mail, telephone and
+-- reports over them (PatientDataProvider). Patient names, numbers, e-mail, telephone and
 -- address are stored encrypted with the patient key, user names/e-mail/telephone with the user key;
 -- both are returned as stored. Trust names are plain.
 
@@ -103,7 +103,7 @@ CREATE TABLE PatientReferral (
 
 DELIMITER $$
 
--- ---- P6 transfer ----
+-- ---- transfer ----
 
 -- The transfer rows as the transfer pages read them (one query for the three readers below).
 CREATE OR REPLACE PROCEDURE PatientTransferList(IN transferId CHAR(36), IN hcpId CHAR(36), IN onlyPending BOOLEAN,
@@ -194,7 +194,7 @@ BEGIN
     LIMIT n;
 END$$
 
--- ---- P6 sharing ----
+-- ---- sharing ----
 
 -- Shares the patient with an HCP (an open share with that HCP is brought up to date).
 CREATE OR REPLACE PROCEDURE PatientShareSave(IN PatientID CHAR(36), IN LoggedUserId CHAR(36), IN HCPId CHAR(36),
@@ -263,7 +263,7 @@ BEGIN
     ORDER BY s.ShareStartDate DESC;
 END$$
 
--- ---- P7 reports ----
+-- ---- reports ----
 
 -- The trusts whose patients are shared with the HCP now.
 CREATE OR REPLACE PROCEDURE ReportUserShareAccessDetails(IN HCPID CHAR(36))
@@ -374,7 +374,7 @@ BEGIN
     CALL ReportPatientNumberPatientsExport(status, trustId, year, month, year, month);
 END$$
 
--- ---- P8 audit ----
+-- ---- audit ----
 
 CREATE OR REPLACE PROCEDURE PatientAuditSave(IN patientId CHAR(36), IN auditNotes VARCHAR(1000), IN loggedUserId CHAR(36))
 BEGIN
@@ -382,7 +382,7 @@ BEGIN
     VALUES (UUID(), patientId, auditNotes, loggedUserId, NOW());
 END$$
 
--- ---- P9 referrals, the patient's activities, trust timings ----
+-- ---- referrals, the patient's activities, trust timings ----
 
 -- A new activity (status Requested) for a referral; ActivitySource/RecipientType/Type are ids.
 CREATE OR REPLACE PROCEDURE PatientReferralActivityCreate(IN Requestor VARCHAR(500), IN RequestorPosition VARCHAR(500),
@@ -483,7 +483,7 @@ BEGIN
     WHERE a.ActivityId = activityid;
 END$$
 
--- ---- P10 message board ----
+-- ---- message board ----
 
 -- The message board items the patient has acknowledged.
 CREATE OR REPLACE PROCEDURE PatientMessageBoardGet(IN PatientId CHAR(36))

@@ -1,4 +1,4 @@
--- Patient reports and data exports (PatientDataProvider, job P7): the report search and its export, the
+-- Patient reports and data exports (PatientDataProvider): the report search and its export, the
 -- amendment report, the community review (ONS) progress and the patient/product data exports. Patient and
 -- user personal fields come back encrypted as stored; the C# decrypts what it reads.
 

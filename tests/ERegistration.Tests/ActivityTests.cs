@@ -20,7 +20,7 @@ using static ERegistration.Tests.TestHost;
 namespace ERegistration.Tests
 {
     /// <summary>
-    /// ANA activity workflow and the iPad API (jobs F1-F19) through APIManagement, WebManagement,
+    /// ANA activity workflow and the iPad API through APIManagement, WebManagement,
     /// ListManager and PatientLuceneSearch. Ids of people are fresh Guids: the activity procedures
     /// keep them as given.
     /// </summary>

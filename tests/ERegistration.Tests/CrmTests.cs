@@ -44,7 +44,7 @@ namespace ERegistration.Tests
         }
 
         /// <summary>A patient saved with a feed and a plastic product, submitted and accepted here, then sent
-        /// to the CRM (H1) with the plastic on hold and a pump scan; CrmReference is the contact the CRM made.</summary>
+        /// to the CRM with the plastic on hold and a pump scan; CrmReference is the contact the CRM made.</summary>
         private Patient RegisteredPatient()
         {
             var patient = new Patient
@@ -74,7 +74,7 @@ namespace ERegistration.Tests
             return registered;
         }
 
-        /// <summary>Sends an amendment (H2) of the registered patient with a new ancillary product and waits for its log row.</summary>
+        /// <summary>Sends an amendment of the registered patient with a new ancillary product and waits for its log row.</summary>
         private Patient Amended(Patient patient)
         {
             SavedProduct(patient, "ANCILLARY");

@@ -16,7 +16,7 @@ using static ERegistration.Tests.TestHost;
 namespace ERegistration.Tests
 {
     /// <summary>
-    /// Reference data maintenance (jobs D1-D16) through LookupManagement and ListManager, with the
+    /// Reference data maintenance through LookupManagement and ListManager, with the
     /// session user as the audit user.
     /// </summary>
     public class LookupTests

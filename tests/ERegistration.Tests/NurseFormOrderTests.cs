@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ERegistration.Tests
 {
-    /// <summary>Nurse forms (N1) through NurseFormDataProvider; orders (G1–G3) through OrderManagement.</summary>
+    /// <summary>Nurse forms through NurseFormDataProvider; orders through OrderManagement.</summary>
     public class NurseFormOrderTests
     {
         private readonly string userId = Guid.NewGuid().ToString();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ERegistration.Tests
 {
-    /// <summary>Transfer, sharing, reports, audit, referrals and messages of a patient (P6–P10) through PatientDataProvider.</summary>
+    /// <summary>Transfer, sharing, reports, audit, referrals and messages of a patient through PatientDataProvider.</summary>
     public class PatientExtraTests
     {
         private readonly string userId = Guid.NewGuid().ToString();
@@ -102,7 +102,7 @@ namespace ERegistration.Tests
             var notes = PatientDataProvider.PatientAuditSearch(patientId, null, null, null, null, null);
             Assert.Equal(new[] { "Address changed", "Product added" }, notes.Select(n => n.Notes).OrderBy(n => n));
             Assert.Null(PatientDataProvider.PatientAuditSearch(null, null, null, null, null, null));
-            // The number is saved upper-cased (as PatientSave does) and searched as typed; E4 finds it too.
+            // The number is saved upper-cased (as PatientSave does) and searched as typed; the audit search finds it too.
             string number = "hn" + patientId.Substring(0, 8);
             TestHost.Sql("UPDATE Patient SET PatientHospitalNumber = @p1 WHERE PatientId = @p0", patientId, DataProviderBase.EncryptPatientData(number.ToUpper()));
             Assert.Equal(2, PatientDataProvider.PatientAuditSearch(null, number, null, null, null, null).Count);

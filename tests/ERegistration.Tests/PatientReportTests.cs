@@ -9,7 +9,7 @@ using static ERegistration.Tests.TestHost;
 
 namespace ERegistration.Tests
 {
-    /// <summary>Patient reports and data exports (P7) through PatientDataProvider.</summary>
+    /// <summary>Patient reports and data exports through PatientDataProvider.</summary>
     public class PatientReportTests
     {
         private readonly string userId = Guid.NewGuid().ToString(), tag = Guid.NewGuid().ToString("N");

@@ -13,7 +13,7 @@ using static ERegistration.Tests.TestHost;
 namespace ERegistration.Tests
 {
     /// <summary>
-    /// Patients (jobs P1-P5) through PatientManagement where the business layer calls them, else the
+    /// Patients through PatientManagement where the business layer calls them, else the
     /// PatientDataProvider. Trusts, contracts, products and holidays come from the CRM, so their rows go in
     /// with plain SQL.
     /// </summary>

@@ -13,7 +13,7 @@ namespace ERegistration.Tests
 {
     /// <summary>
     /// The LookupDataProvider product and CRM-sync calls that no entry point reaches, counted with the patient
-    /// jobs (P1-P10). Trusts and products come from the CRM, so their rows go in with plain SQL; patients and
+    /// calls. Trusts and products come from the CRM, so their rows go in with plain SQL; patients and
     /// their products through PatientManagement.
     /// </summary>
     public class ProductSyncTests

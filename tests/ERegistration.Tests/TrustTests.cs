@@ -17,8 +17,8 @@ using static ERegistration.Tests.TestHost;
 namespace ERegistration.Tests
 {
     /// <summary>
-    /// Trusts, their option lists, favourite products, the cached reference lists and directories
-    /// (jobs D17-D30, E8, E9). Trusts, ANAs, products, surgeries, pharmacies and hospitals come
+    /// Trusts, their option lists, favourite products, the cached reference lists and directories.
+    /// Trusts, ANAs, products, surgeries, pharmacies and hospitals come
     /// from the CRM, so the tests put their rows in with plain SQL.
     /// </summary>
     public class TrustTests

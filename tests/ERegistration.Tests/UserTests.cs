@@ -18,7 +18,7 @@ using Role = GalteTec.Client.Cytebex.ERegistration.Common.Enumeration.Role;
 
 namespace ERegistration.Tests
 {
-    /// <summary>Users and access (jobs A1–A8, B1–B13) through UserManagement and WebManager.</summary>
+    /// <summary>Users and access through UserManagement and WebManager.</summary>
     public class UserTests
     {
         private const string Password = "Secret#1";
@@ -291,7 +291,7 @@ namespace ERegistration.Tests
             user.FirstName = "Renamed";
             UserManagement.UserSave(user, user.UserId);
             Assert.Equal("Renamed", UserManagement.UserGet(user.UserId).FirstName);
-            // E4: the user's audit trail.
+            // The user's audit trail.
             var audit = UserManagement.UserAuditSearch(user.UserId, -1, 0).Tables[0].AsEnumerable().Select(r => r["AuditDescription"].ToString());
             Assert.Contains("User created", audit);
             Assert.Contains("User details saved", audit);
@@ -500,7 +500,7 @@ namespace ERegistration.Tests
             var user = NewUser("webfav");
             string tag = user.Username, trustId = TestHost.NewTrust("Trust " + tag, isSetup: true), otherTrustId = TestHost.NewTrust("Other " + tag, isSetup: true);
             string feed = TestHost.NewProduct("Feed " + tag, ListManager.ProductTypeIdFeed), plastic = TestHost.NewProduct("Tube " + tag, ListManager.ProductTypeIdPlastic);
-            // B9: the trust's own favourite joins the user's, for that trust only.
+            // The trust's own favourite joins the user's, for that trust only.
             string trustFeed = TestHost.NewProduct("Trust feed " + tag, ListManager.ProductTypeIdFeed);
             foreach (string id in new[] { trustId, otherTrustId })
             {
