@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the project's private MariaDB on 127.0.0.1 (port from tests/ERegistration.Tests/App.config)
-# and loads 003_…/Database/*.sql into a fresh ERegistration database (and, where present, the CRM
+# and loads GalteTec.Client.Cytebex.ERegistration.DataAccess/Database/*.sql into a fresh ERegistration database (and, where present, the CRM
 # stand-in's database from stubs/CrmService/*.sql into ERegistrationCrm).
 #   bash scripts/db.sh start | stop
 set -euo pipefail
@@ -41,7 +41,7 @@ load() {
     done
 }
 "${client[@]}" -e "CREATE USER IF NOT EXISTS 'ereg'@'127.0.0.1' IDENTIFIED BY 'ereg'; GRANT ALL ON *.* TO 'ereg'@'127.0.0.1';"
-load ERegistration "$root"/003_GalteTecClientCytebexERegistrati/Database/*.sql
+load ERegistration "$root"/GalteTec.Client.Cytebex.ERegistration.DataAccess/Database/*.sql
 crm=("$root"/stubs/CrmService/*.sql)
 [ ${#crm[@]} -gt 0 ] && load ERegistrationCrm "${crm[@]}"
 echo "MariaDB on 127.0.0.1:$port, databases loaded"
