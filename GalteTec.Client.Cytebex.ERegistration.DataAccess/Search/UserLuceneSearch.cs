@@ -34,7 +34,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess.Search
       get
       {
         if (_directoryTemp != null) return _directoryTemp;
-        if (_directoryTemp == null) _directoryTemp = FSDirectory.Open(new DirectoryInfo(_luceneDir));
+        _directoryTemp = FSDirectory.Open(new DirectoryInfo(_luceneDir));
         // The first read of this property removes any write lock left on the folder, first through Lucene
         // and then by deleting write.lock itself. An IndexWriter opened afterwards therefore never
         // waits on or fails over a leftover lock.
