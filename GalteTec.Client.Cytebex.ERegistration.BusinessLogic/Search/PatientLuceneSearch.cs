@@ -394,6 +394,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
             return query;
         }
 
+        /// <summary>
+        /// The search term over the name, number and address fields, together with the patient type.
+        /// </summary>
+        private static Query termAndTypeQuery(PatientSearch patientSearch, StandardAnalyzer analyzer)
+        {
+            var typeFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
+            typeFieldsQueryParser.AllowLeadingWildcard = true;
+            BooleanQuery typeQuery = new BooleanQuery();
+            typeQuery.Add(parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), typeFieldsQueryParser), Occur.MUST);
+            typeQuery.Add(new WildcardQuery(new Term("PatientTypeId", "*" + patientSearch.PatientTypeId.ToLower() + "*")), Occur.MUST);
+            return typeQuery;
+        }
+
         #endregion
 
         #region Search Main
@@ -523,12 +536,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                         if (!String.IsNullOrEmpty(patientSearch.PatientTypeId) && !String.IsNullOrEmpty(patientSearch.SearchTerm))
                         {
                             LogAPIMessagesToFile("inside getall records");
-                            var typeFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
-                            typeFieldsQueryParser.AllowLeadingWildcard = true;
-                            BooleanQuery typeQuery = new BooleanQuery();
-                            typeQuery.Add(parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), typeFieldsQueryParser), Occur.MUST);
-                            typeQuery.Add(new WildcardQuery(new Term("PatientTypeId", "*" + patientSearch.PatientTypeId.ToLower() + "*")), Occur.MUST);
-                            List<Patient> results_return = _mapLuceneToDataList(luceneSearch.Search(typeQuery, hits_limit).ScoreDocs, luceneSearch);
+                            List<Patient> results_return = _mapLuceneToDataList(luceneSearch.Search(termAndTypeQuery(patientSearch, analyzer), hits_limit).ScoreDocs, luceneSearch);
                             LogAPIMessagesToFile("results count:" + results_return.Count);
                             return results_return;
                         }
@@ -605,12 +613,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.Search
                     if (!String.IsNullOrEmpty(patientSearch.PatientTypeId) && !String.IsNullOrEmpty(patientSearch.SearchTerm))
                     {
                         LogAPIMessagesToFile("inside getall records");
-                        var typeFieldsQueryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_48, new[] { "FirstName", "LastName", "PatientHospitalNumber", "PatientHospitalNumberFormatted", "AddressPostcode", "AddressLine1", "AddressLine2", "AddressLine3" }, analyzer);
-                        typeFieldsQueryParser.AllowLeadingWildcard = true;
-                        BooleanQuery typeQuery = new BooleanQuery();
-                        typeQuery.Add(parseQuery(String.Concat("*", patientSearch.SearchTerm.Trim(), "*"), typeFieldsQueryParser), Occur.MUST);
-                        typeQuery.Add(new WildcardQuery(new Term("PatientTypeId", "*" + patientSearch.PatientTypeId.ToLower() + "*")), Occur.MUST);
-                        List<Patient> results_return = _mapLuceneToDataList(luceneSearch.Search(typeQuery, hits_limit).ScoreDocs, luceneSearch);
+                        List<Patient> results_return = _mapLuceneToDataList(luceneSearch.Search(termAndTypeQuery(patientSearch, analyzer), hits_limit).ScoreDocs, luceneSearch);
                         LogAPIMessagesToFile("resultss count:" + results_return.Count);
                         return results_return;
                     }
