@@ -93,8 +93,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 }
                 finally
                 {
-                    try { client.Close(); }
-                    catch { client.Abort(); }
+                    CloseServiceClient(client);
                 }
 
                 log.IsProcessed = true;
@@ -268,8 +267,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 }
                 finally
                 {
-                    try { client.Close(); }
-                    catch { client.Abort(); }
+                    CloseServiceClient(client);
                 }
 
                 log.IsProcessed = true;
@@ -373,8 +371,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 }
                 finally
                 {
-                    try { client.Close(); }
-                    catch { client.Abort(); }
+                    CloseServiceClient(client);
                 }
 
                 log.IsProcessed = true;
@@ -472,8 +469,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 }
                 finally
                 {
-                    try { client.Close(); }
-                    catch { client.Abort(); }
+                    CloseServiceClient(client);
                 }
 
                 log.IsProcessed = true;

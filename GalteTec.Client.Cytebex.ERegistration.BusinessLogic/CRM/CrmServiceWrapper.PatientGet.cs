@@ -536,13 +536,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             {
                 // Make sure that we'll save the log
                 DataAccess.LookupDataProvider.SystemApiCallLogSave(datapatientSyncLogUpdate);
-                ClosePatientGetClient(idGenericIntSrv);
+                CloseServiceClient(idGenericIntSrv);
             }
 
             return patients;
         }
 
-        private static void ClosePatientGetClient(ICommunicationObject client)
+        private static void CloseServiceClient(ICommunicationObject client)
         {
             if (client == null) return;
             try
