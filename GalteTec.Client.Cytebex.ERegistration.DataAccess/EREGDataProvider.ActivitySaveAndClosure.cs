@@ -299,7 +299,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 else if (result != null && result.Tables.Count == 1)
                 {
                     UtilityHelper.LoggerForTracking("EREGDataProvider Line number : 1415");
-                    if ((ResponseCode)Enum.Parse(typeof(ResponseCode), result.Tables[0].Rows[0]["ResponseCode"].ToString()) == ResponseCode.DataConflictOccuredPleaseTryAgain)
+                    if (isDataConflict)
                     {
                         activityOutput.status = "1";
                         activityOutput.message = "Error while updating the data";
