@@ -24,6 +24,16 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             return name;
         }
 
+        /// <summary>Reads until the buffer is full or the stream ends, as one Read may return fewer bytes.</summary>
+        private static void ReadFully(Stream stream, byte[] buffer)
+        {
+            int offset = 0, read;
+            while (offset < buffer.Length && (read = stream.Read(buffer, offset, buffer.Length - offset)) > 0)
+            {
+                offset += read;
+            }
+        }
+
         public static void SaveLetter(string letterTemplateAutoNumber, Stream stream)
         {
             using (
@@ -34,8 +44,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             {
                 // Initialize the bytes array with the stream length and then fill it with data
                 byte[] bytesInStream = new byte[stream.Length];
-                // A single Read is relied on to fill the buffer from the current stream position.
-                stream.Read(bytesInStream, 0, bytesInStream.Length);
+                ReadFully(stream, bytesInStream);
                 // Use write method to write to the file specified above
                 fs.Write(bytesInStream, 0, bytesInStream.Length);
             }
@@ -57,7 +66,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             {
                 // Initialize the bytes array with the stream length and then fill it with data
                 byte[] bytesInStream = new byte[stream.Length];
-                stream.Read(bytesInStream, 0, bytesInStream.Length);
+                ReadFully(stream, bytesInStream);
                 // Use write method to write to the file specified above
                 fs.Write(bytesInStream, 0, bytesInStream.Length);
             }
@@ -88,7 +97,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             {
                 // Initialize the bytes array with the stream length and then fill it with data
                 byte[] bytesInStream = new byte[stream.Length];
-                stream.Read(bytesInStream, 0, bytesInStream.Length);
+                ReadFully(stream, bytesInStream);
                 // Use write method to write to the file specified above
                 fs.Write(bytesInStream, 0, bytesInStream.Length);
             }
@@ -104,7 +113,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Helper
             {
                 // Initialize the bytes array with the stream length and then fill it with data
                 byte[] bytesInStream = new byte[stream.Length];
-                stream.Read(bytesInStream, 0, bytesInStream.Length);
+                ReadFully(stream, bytesInStream);
                 // Use write method to write to the file specified above
                 fs.Write(bytesInStream, 0, bytesInStream.Length);
             }

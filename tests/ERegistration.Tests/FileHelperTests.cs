@@ -193,12 +193,19 @@ namespace ERegistration.Tests
             Assert.Throws<ApplicationException>(() => ExcelHelper.LoadGPsOledb(".data/run/temp/none.csv"));
         }
 
+        /// <summary>An upload that hands over at most two bytes a read, as a network stream may.</summary>
+        private class TrickleStream : MemoryStream
+        {
+            public TrickleStream(byte[] data) : base(data) { }
+            public override int Read(byte[] buffer, int offset, int count) { return base.Read(buffer, offset, Math.Min(count, 2)); }
+        }
+
         [Fact]
         public void LetterGuideAndNurseFormFilesAreStoredAndRead()
         {
             byte[] letter1 = Encoding.ASCII.GetBytes(@"{\rtf1\ansi Dear [PATIENTNAME]\par}");
             byte[] letter2 = Encoding.ASCII.GetBytes(@"{\rtf1\ansi Second\par}");
-            FileHelper.SaveLetter("1" + suffix, new MemoryStream(letter1));
+            FileHelper.SaveLetter("1" + suffix, new TrickleStream(letter1));
             FileHelper.SaveLetter("2" + suffix, new MemoryStream(letter2));
             Assert.Equal(letter1, FileHelper.GetLetter("1" + suffix));
             Assert.Equal(@"{\rtf1\ansi Second\par}", FileHelper.GetLetterAsText("2" + suffix));
@@ -206,16 +213,21 @@ namespace ERegistration.Tests
             Assert.Null(FileHelper.GetLetter("3" + suffix));
             Assert.Null(FileHelper.GetLetterAsText("3" + suffix));
 
-            FileHelper.SaveUserGuide("1" + suffix, "pdf", new MemoryStream(new byte[] { 1, 2, 3 }));
+            FileHelper.SaveUserGuide("1" + suffix, "pdf", new TrickleStream(new byte[] { 1, 2, 3 }));
             Assert.Equal(new byte[] { 1, 2, 3 }, FileHelper.GetUserGuide("1" + suffix, "pdf"));
             Assert.Null(FileHelper.GetUserGuide("1" + suffix, "docx"));
 
             string patient = "P" + suffix;
             FileHelper.SaveNurseForm(patient, "1", new MemoryStream(new byte[] { 7 }), "pdf");
-            FileHelper.SaveNurseForm(patient, "2", new MemoryStream(new byte[] { 8, 9 }), "jpg");
+            FileHelper.SaveNurseForm(patient, "2", new TrickleStream(new byte[] { 8, 9, 10 }), "jpg");
             string folder = Path.Combine(ConfigurationHelper.AppSettingNurseFormRepositoryFolderPath, patient);
             Assert.Equal(new[] { "1.pdf", "2.jpg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
-            Assert.Equal(new byte[] { 8, 9 }, File.ReadAllBytes(Path.Combine(folder, "2.jpg")));
+            Assert.Equal(new byte[] { 8, 9, 10 }, File.ReadAllBytes(Path.Combine(folder, "2.jpg")));
+
+            string upload = ConfigurationHelper.AppSettingTemporaryFolderLocation + "u" + suffix + ".csv";
+            FileHelper.SaveTempFile(new TrickleStream(new byte[] { 4, 5, 6 }), "u" + suffix + ".csv");
+            Assert.Equal(new byte[] { 4, 5, 6 }, File.ReadAllBytes(upload));
+            File.Delete(upload);
         }
 
         [Fact]
