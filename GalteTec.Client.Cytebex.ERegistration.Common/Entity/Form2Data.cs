@@ -544,14 +544,9 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Entity
         public string CareTubeNA { get; set; }
         [FormPDFControls(new string[] { "chkPositionNA" })]
         public string PositionNA { get; set; }
-        /// <summary>
-        /// The property and field names in this pair differ: RotationNA fills chkReplacementNA and
-        /// ReplacementNA fills chkRotationNA. Which form box each value reaches follows the
-        /// attribute, not the property name.
-        /// </summary>
-        [FormPDFControls(new string[] { "chkReplacementNA" })]
-        public string RotationNA { get; set; }
         [FormPDFControls(new string[] { "chkRotationNA" })]
+        public string RotationNA { get; set; }
+        [FormPDFControls(new string[] { "chkReplacementNA" })]
         public string ReplacementNA { get; set; }
         [FormPDFControls(new string[] { "chkAssessTubeNA" })]
         public string AssessTubeNA { get; set; }

@@ -122,6 +122,11 @@ namespace ERegistration.Tests
             Assert.Empty(fields);
             Assert.Contains("John Roe", text);
             Assert.Contains("9434765919", text);
+
+            template = MakeTemplate(new[] { "chkRotationNA" });
+            filled = template + ".filled.pdf";
+            PDFHelper.FillPDFFormsTest(new Form2Data { RotationNA = "Yes" }, template, filled);
+            Assert.Contains("Yes", ReadFilled(filled, out fields, out images));
         }
 
         private class TwiceNamedData
