@@ -135,14 +135,13 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.Entity
         public bool IsTransferCycleCompleted { get; set; }
 
         /// <summary>
-        /// The text shown depends only on IsTransferCycleCompleted, and false gives "Completed".
-        /// Check any display that relies on this before changing the mapping.
+        /// The text shown depends only on IsTransferCycleCompleted: true gives "Completed".
         /// </summary>
         public string TransferCycleStatusAsString
         {
             get
             {
-                if (!IsTransferCycleCompleted)
+                if (IsTransferCycleCompleted)
                 {
                     return "Completed";
                 }

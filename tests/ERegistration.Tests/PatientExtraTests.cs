@@ -35,10 +35,11 @@ namespace ERegistration.Tests
 
             first.IsActive = true;
             PatientDataProvider.PatientTransferSave(first, userId);
-            Assert.Single(PatientDataProvider.PatientViewTransferGet(hcp));
+            string stillWaiting = PatientDataProvider.PatientViewTransferGet(hcp).Single().PatientTransferId;
             Assert.Equal(ResponseCode.Success, PatientDataProvider.PatientTransferDetail(first.PatientId, hcp));
             var recent = PatientDataProvider.PatientTransferredPatientSearch(-1, 0, null).Where(t => waiting.Any(w => w.PatientTransferId == t.PatientTransferId)).ToList();
             Assert.Equal(new[] { false, true }, recent.Select(t => t.IsTransferCycleCompleted).OrderBy(c => c).ToArray());
+            Assert.Equal(new[] { "Completed", "Pending" }, recent.OrderBy(t => t.PatientTransferId == stillWaiting).Select(t => t.TransferCycleStatusAsString));
         }
 
         [Fact]
