@@ -203,8 +203,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.DataAccess
                 {
                     dbEreg.AddInParameter(cmd, "@ActivityTaskId", DbType.String, maintainTask.TaskId);
                 }
-                // The ActivityType property feeds the @ActivityTypeId parameter.
-                dbEreg.AddInParameter(cmd, "@ActivityTypeId", DbType.String, maintainTask.ActivityType);
+                dbEreg.AddInParameter(cmd, "@ActivityTypeId", DbType.String, maintainTask.ActivityTypeId);
                 dbEreg.AddInParameter(cmd, "@ActivityTaskName", DbType.String, maintainTask.ActivityTask);
                 // The boolean is sent typed as String, so the provider converts it to its text
                 // form.

@@ -337,12 +337,15 @@ namespace ERegistration.Tests
             LogIn(user, Role.NM);
             string type = Id(Master.activitytype, "Administration");
             string name = "Task " + Guid.NewGuid().ToString("N");
-            WebManagement.MaintainTaskSave(new MaintainTask { ActivityType = type, ActivityTask = name, IsFavourite = true, UserId = user });
-            WebManagement.MaintainTaskSave(new MaintainTask { ActivityType = type, ActivityTask = name + "b", IsFavourite = false, UserId = user });
-            Assert.Throws<UserException>(() => WebManagement.MaintainTaskSave(new MaintainTask { ActivityType = type, ActivityTask = name, UserId = user }));
+            WebManagement.MaintainTaskSave(new MaintainTask { ActivityTypeId = type, ActivityTask = name, IsFavourite = true, UserId = user });
+            WebManagement.MaintainTaskSave(new MaintainTask { ActivityTypeId = type, ActivityTask = name + "b", IsFavourite = false, UserId = user });
+            Assert.Throws<UserException>(() => WebManagement.MaintainTaskSave(new MaintainTask { ActivityTypeId = type, ActivityTask = name, UserId = user }));
 
             var task = ListManager.MaintTaskList.Values.Single(t => t.ActivityTask == name);
             Assert.True(task.IsFavourite);
+            var edited = WebManagement.GetActivityTaskById(task.TaskId);
+            edited.UserId = user;
+            WebManagement.MaintainTaskSave(edited); // an edit saves back the type it read
             Assert.Equal(type, WebManagement.GetActivityTaskById(task.TaskId).ActivityTypeId);
             Assert.Equal(2, WebManagement.GetActivityTaskListByActivitytype(type).Count(t => t.activitytaskname.StartsWith(name)));
             WebManagement.MaintTaskDelete(task.TaskId);
