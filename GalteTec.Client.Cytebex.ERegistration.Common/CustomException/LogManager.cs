@@ -127,8 +127,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.CustomException
         }
 
         /// <summary>
-        /// The caller's dictionary becomes the entry's ExtendedProperties, and Write adds the "User
-        /// ID" key to that same dictionary.
+        /// The entry's ExtendedProperties are a copy of the caller's dictionary, to which Write
+        /// adds the "User ID" key.
         /// </summary>
         public static void Log(object message, string userid, IDictionary<string, object> properties)
         {
@@ -319,8 +319,8 @@ namespace GalteTec.Client.Cytebex.ERegistration.Common.CustomException
         /// </summary>
         private static void Write(LogEntry log, string userid)
         {
-            // Add throws if the dictionary already holds a "User ID" key.
-            log.ExtendedProperties.Add("User ID", userid);
+            // A copy, so the caller's dictionary is left as given and a "User ID" it holds is replaced.
+            log.ExtendedProperties = new Dictionary<string, object>(log.ExtendedProperties) { ["User ID"] = userid };
             Logger.Write(log);
         }
     }

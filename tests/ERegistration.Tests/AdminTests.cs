@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.IO;
@@ -240,6 +241,13 @@ namespace ERegistration.Tests
             Assert.Contains("Exception " + tag, File.ReadAllText(ConfigurationHelper.AppSettingConfigurationFolderPath + "Log/"
                 + APIManagement.GetConfigurationValue("ErrorLogFileName") + DateTime.Today.ToString("yyyyMMdd") + ".txt"));
             Assert.Equal("", APIManagement.GetConfigurationValue("NoSuchKey" + tag));
+
+            // One properties dictionary logged twice: both entries are written, the caller's dictionary stays as given.
+            var properties = new Dictionary<string, object> { { "Page", "Admin" } };
+            LogManager.Log("Logged " + tag, "u1", properties);
+            LogManager.Log("Logged again " + tag, "u2", properties);
+            Assert.Contains("User ID=u2", File.ReadAllLines(ConfigurationManager.AppSettings["EnterpriseLibraryLogFile"]).Single(l => l.EndsWith("Logged again " + tag)));
+            Assert.Equal(new[] { "Page" }, properties.Keys);
         }
     }
 }
