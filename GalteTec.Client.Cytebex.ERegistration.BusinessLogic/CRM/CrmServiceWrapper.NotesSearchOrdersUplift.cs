@@ -62,8 +62,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
-                BusinessLogic.CrmWcfIntegrationServiceProxy.PatientData patientData = crmClient.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
-                crmClient.Close();
+                BusinessLogic.CrmWcfIntegrationServiceProxy.PatientData patientData;
+                try
+                {
+                    patientData = crmClient.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
+                }
+                finally
+                {
+                    CloseServiceClient(crmClient);
+                }
 
 
                 List<FurtherInformationData> historicalNotesData = new List<FurtherInformationData>();
@@ -187,8 +194,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
                 sysApiCallLog.EntityName = tempEntityName.Substring(0, tempEntityNameLength);
 
-                var newPatientCheckResult = crmClient.NewPatientCheck(patientSearch.PatientHospitalNumber, patientSearch.FirstName, patientSearch.LastName, dobString);
-                crmClient.Close();
+                NewPatientData[] newPatientCheckResult;
+                try
+                {
+                    newPatientCheckResult = crmClient.NewPatientCheck(patientSearch.PatientHospitalNumber, patientSearch.FirstName, patientSearch.LastName, dobString);
+                }
+                finally
+                {
+                    CloseServiceClient(crmClient);
+                }
 
                 List<NewPatientData> patientSearchResult = new List<NewPatientData>();
                 patientSearchResult.AddRange(newPatientCheckResult);
@@ -284,8 +298,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
-                var getPatientCreateOrder = crmClient.OrderRequest(contactId);
-                crmClient.Close();
+                NewOrderRequest getPatientCreateOrder;
+                try
+                {
+                    getPatientCreateOrder = crmClient.OrderRequest(contactId);
+                }
+                finally
+                {
+                    CloseServiceClient(crmClient);
+                }
 
                 if (getPatientCreateOrder == null) return patientCreateOrder;
 
@@ -404,8 +425,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
-                var getPatientUpliftPump = crmClient.PumpUplift(contactId);
-                crmClient.Close();
+                NewPumpUpliftRequest getPatientUpliftPump;
+                try
+                {
+                    getPatientUpliftPump = crmClient.PumpUplift(contactId);
+                }
+                finally
+                {
+                    CloseServiceClient(crmClient);
+                }
 
                 if (getPatientUpliftPump == null) return patientUpliftPump;
 

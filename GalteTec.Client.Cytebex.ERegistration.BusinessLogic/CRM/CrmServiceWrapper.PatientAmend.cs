@@ -475,9 +475,17 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM {
                 System.Net.ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 System.Net.ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
 
-                PatientAmendmentResponse response = client.CreatePatientAmendment(request);
-                int total = CalcTime(startTime);
-                client.Close();
+                PatientAmendmentResponse response;
+                int total;
+                try
+                {
+                    response = client.CreatePatientAmendment(request);
+                    total = CalcTime(startTime);
+                }
+                finally
+                {
+                    CloseServiceClient(client);
+                }
 
                 StringBuilder sb1 = new StringBuilder();
                 sb1.AppendLine(" ");

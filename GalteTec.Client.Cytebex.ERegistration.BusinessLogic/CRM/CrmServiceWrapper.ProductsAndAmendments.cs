@@ -73,8 +73,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                var patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
-                CRMService.Close();
+                CrmWcfIntegrationServiceProxy.PatientData patientCrmData;
+                try
+                {
+                    patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
+                }
+                finally
+                {
+                    CloseServiceClient(CRMService);
+                }
 
                 if (patientCrmData == null)
                 {
@@ -265,8 +272,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                var patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
-                CRMService.Close();
+                CrmWcfIntegrationServiceProxy.PatientData patientCrmData;
+                try
+                {
+                    patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
+                }
+                finally
+                {
+                    CloseServiceClient(CRMService);
+                }
 
                 if (patientCrmData == null)
                 {
@@ -382,8 +396,14 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                CRMService.CancelAmendment(contactId, cancelComments, hcpCrmReference);
-                CRMService.Close();
+                try
+                {
+                    CRMService.CancelAmendment(contactId, cancelComments, hcpCrmReference);
+                }
+                finally
+                {
+                    CloseServiceClient(CRMService);
+                }
 
                 _SystemApiCallLog.IsProcessed = true;
                 _SystemApiCallLog.DateProcessed = DateTime.Today;
@@ -459,8 +479,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                var patientRejectedAmendmentDetails = CRMService.RejectedAmendmentDetails(contactId);
-                CRMService.Close();
+                RejectedAmendmentData patientRejectedAmendmentDetails;
+                try
+                {
+                    patientRejectedAmendmentDetails = CRMService.RejectedAmendmentDetails(contactId);
+                }
+                finally
+                {
+                    CloseServiceClient(CRMService);
+                }
 
                 if (patientRejectedAmendmentDetails == null)
                 {

@@ -65,8 +65,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
                 ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
-                var result = proxyClient.IsPumpValid(pumpSerialNumber);
-                proxyClient.Close();
+                bool result;
+                try
+                {
+                    result = proxyClient.IsPumpValid(pumpSerialNumber);
+                }
+                finally
+                {
+                    CloseServiceClient(proxyClient);
+                }
                 systemApiCallLogEntity.IsProcessed = true;
                 systemApiCallLogEntity.DateProcessed = DateTime.Today;
                 systemApiCallLogEntity.Details += "Pump Existence Check - Successful";
@@ -140,8 +147,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
                 ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
-                var result = proxyClient.UpdatePatientHCP(contactId, hcpId);
-                proxyClient.Close();
+                bool result;
+                try
+                {
+                    result = proxyClient.UpdatePatientHCP(contactId, hcpId);
+                }
+                finally
+                {
+                    CloseServiceClient(proxyClient);
+                }
                 systemApiCallLogEntity.IsProcessed = true;
                 systemApiCallLogEntity.DateProcessed = DateTime.Today;
                 if (result)
@@ -213,8 +227,15 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
                 ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
-                var result = proxyClient.GetInProgressOrders(contactId);
-                proxyClient.Close();
+                CrmIntProxyEntity.InProgressOrders[] result;
+                try
+                {
+                    result = proxyClient.GetInProgressOrders(contactId);
+                }
+                finally
+                {
+                    CloseServiceClient(proxyClient);
+                }
 
                 var localResult = new List<CrmIntProxyEntity.InProgressOrders>();
 

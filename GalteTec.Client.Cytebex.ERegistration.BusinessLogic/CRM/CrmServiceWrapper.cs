@@ -474,12 +474,20 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                PatientRegistrationResponse response = svc.CreatePatientRegistration(parameters);
+                PatientRegistrationResponse response;
+                int timeTaken;
+                try
+                {
+                    response = svc.CreatePatientRegistration(parameters);
 
-                // Elapsed milliseconds since stopWatch, taken before Close so it covers the
-                // request only. It is written only when file logging is enabled.
-                int timeTaken = CalcTime(stopWatch);
-                svc.Close();
+                    // Elapsed milliseconds since stopWatch, taken before Close so it covers the
+                    // request only. It is written only when file logging is enabled.
+                    timeTaken = CalcTime(stopWatch);
+                }
+                finally
+                {
+                    CloseServiceClient(svc);
+                }
                 var strOnCallTime = new StringBuilder();
                 strOnCallTime.AppendLine(" ");
                 strOnCallTime.AppendLine(" ");
