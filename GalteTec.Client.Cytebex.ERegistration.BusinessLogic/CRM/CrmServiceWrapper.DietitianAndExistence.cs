@@ -86,15 +86,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                DietitianRegistrationResponse response;
-                try
-                {
-                    response = client.CreateDietitianRegistration(request);
-                }
-                finally
-                {
-                    CloseServiceClient(client);
-                }
+                DietitianRegistrationResponse response = CallAndClose(client, () => client.CreateDietitianRegistration(request));
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;
@@ -260,15 +252,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                DietitianAmendmentResponse response;
-                try
-                {
-                    response = client.CreateDietitianAmendment(request);
-                }
-                finally
-                {
-                    CloseServiceClient(client);
-                }
+                DietitianAmendmentResponse response = CallAndClose(client, () => client.CreateDietitianAmendment(request));
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;
@@ -364,15 +348,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                CheckPatientExistsResponse response;
-                try
-                {
-                    response = client.CheckPatientExistence(request);
-                }
-                finally
-                {
-                    CloseServiceClient(client);
-                }
+                CheckPatientExistsResponse response = CallAndClose(client, () => client.CheckPatientExistence(request));
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;
@@ -462,15 +438,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                ContactMigratedResponse response;
-                try
-                {
-                    response = client.UpdateContactAsMigrated(request);
-                }
-                finally
-                {
-                    CloseServiceClient(client);
-                }
+                ContactMigratedResponse response = CallAndClose(client, () => client.UpdateContactAsMigrated(request));
 
                 log.IsProcessed = true;
                 log.DateProcessed = DateTime.Today;

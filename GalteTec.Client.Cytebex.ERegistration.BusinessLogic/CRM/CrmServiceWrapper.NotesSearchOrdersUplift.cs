@@ -62,15 +62,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
-                BusinessLogic.CrmWcfIntegrationServiceProxy.PatientData patientData;
-                try
-                {
-                    patientData = crmClient.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
-                }
-                finally
-                {
-                    CloseServiceClient(crmClient);
-                }
+                BusinessLogic.CrmWcfIntegrationServiceProxy.PatientData patientData = CallAndClose(crmClient, () => crmClient.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId));
 
 
                 List<FurtherInformationData> historicalNotesData = new List<FurtherInformationData>();
@@ -194,15 +186,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
 
                 sysApiCallLog.EntityName = tempEntityName.Substring(0, tempEntityNameLength);
 
-                NewPatientData[] newPatientCheckResult;
-                try
-                {
-                    newPatientCheckResult = crmClient.NewPatientCheck(patientSearch.PatientHospitalNumber, patientSearch.FirstName, patientSearch.LastName, dobString);
-                }
-                finally
-                {
-                    CloseServiceClient(crmClient);
-                }
+                NewPatientData[] newPatientCheckResult = CallAndClose(crmClient, () => crmClient.NewPatientCheck(patientSearch.PatientHospitalNumber, patientSearch.FirstName, patientSearch.LastName, dobString));
 
                 List<NewPatientData> patientSearchResult = new List<NewPatientData>();
                 patientSearchResult.AddRange(newPatientCheckResult);
@@ -298,15 +282,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
-                NewOrderRequest getPatientCreateOrder;
-                try
-                {
-                    getPatientCreateOrder = crmClient.OrderRequest(contactId);
-                }
-                finally
-                {
-                    CloseServiceClient(crmClient);
-                }
+                NewOrderRequest getPatientCreateOrder = CallAndClose(crmClient, () => crmClient.OrderRequest(contactId));
 
                 if (getPatientCreateOrder == null) return patientCreateOrder;
 
@@ -425,15 +401,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(CustomCertificateValidation);
 
-                NewPumpUpliftRequest getPatientUpliftPump;
-                try
-                {
-                    getPatientUpliftPump = crmClient.PumpUplift(contactId);
-                }
-                finally
-                {
-                    CloseServiceClient(crmClient);
-                }
+                NewPumpUpliftRequest getPatientUpliftPump = CallAndClose(crmClient, () => crmClient.PumpUplift(contactId));
 
                 if (getPatientUpliftPump == null) return patientUpliftPump;
 

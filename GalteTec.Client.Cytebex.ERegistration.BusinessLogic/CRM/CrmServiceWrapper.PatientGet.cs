@@ -542,6 +542,19 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
             return patients;
         }
 
+        /// <summary>Makes one call on a CRM client, then closes it (or aborts it) whether the call succeeds or fails.</summary>
+        private static TResult CallAndClose<TResult>(ICommunicationObject client, Func<TResult> call)
+        {
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                CloseServiceClient(client);
+            }
+        }
+
         private static void CloseServiceClient(ICommunicationObject client)
         {
             if (client == null) return;

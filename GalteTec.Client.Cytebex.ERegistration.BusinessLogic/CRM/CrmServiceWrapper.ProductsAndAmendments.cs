@@ -73,15 +73,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                CrmWcfIntegrationServiceProxy.PatientData patientCrmData;
-                try
-                {
-                    patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
-                }
-                finally
-                {
-                    CloseServiceClient(CRMService);
-                }
+                CrmWcfIntegrationServiceProxy.PatientData patientCrmData = CallAndClose(CRMService, () => CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId));
 
                 if (patientCrmData == null)
                 {
@@ -272,15 +264,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                CrmWcfIntegrationServiceProxy.PatientData patientCrmData;
-                try
-                {
-                    patientCrmData = CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId);
-                }
-                finally
-                {
-                    CloseServiceClient(CRMService);
-                }
+                CrmWcfIntegrationServiceProxy.PatientData patientCrmData = CallAndClose(CRMService, () => CRMService.GetPatientData(patientCRMReferenceId, referringTrustId, receivingTrustId));
 
                 if (patientCrmData == null)
                 {
@@ -396,14 +380,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                try
-                {
-                    CRMService.CancelAmendment(contactId, cancelComments, hcpCrmReference);
-                }
-                finally
-                {
-                    CloseServiceClient(CRMService);
-                }
+                CallAndClose(CRMService, () => CRMService.CancelAmendment(contactId, cancelComments, hcpCrmReference));
 
                 _SystemApiCallLog.IsProcessed = true;
                 _SystemApiCallLog.DateProcessed = DateTime.Today;
@@ -479,15 +456,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 ServicePointManager.ServerCertificateValidationCallback -= CustomCertificateValidation;
                 ServicePointManager.ServerCertificateValidationCallback += CustomCertificateValidation;
 
-                RejectedAmendmentData patientRejectedAmendmentDetails;
-                try
-                {
-                    patientRejectedAmendmentDetails = CRMService.RejectedAmendmentDetails(contactId);
-                }
-                finally
-                {
-                    CloseServiceClient(CRMService);
-                }
+                RejectedAmendmentData patientRejectedAmendmentDetails = CallAndClose(CRMService, () => CRMService.RejectedAmendmentDetails(contactId));
 
                 if (patientRejectedAmendmentDetails == null)
                 {

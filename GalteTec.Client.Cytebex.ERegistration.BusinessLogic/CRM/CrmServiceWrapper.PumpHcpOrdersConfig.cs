@@ -65,15 +65,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
                 ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
-                bool result;
-                try
-                {
-                    result = proxyClient.IsPumpValid(pumpSerialNumber);
-                }
-                finally
-                {
-                    CloseServiceClient(proxyClient);
-                }
+                bool result = CallAndClose(proxyClient, () => proxyClient.IsPumpValid(pumpSerialNumber));
                 systemApiCallLogEntity.IsProcessed = true;
                 systemApiCallLogEntity.DateProcessed = DateTime.Today;
                 systemApiCallLogEntity.Details += "Pump Existence Check - Successful";
@@ -147,15 +139,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
                 ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
-                bool result;
-                try
-                {
-                    result = proxyClient.UpdatePatientHCP(contactId, hcpId);
-                }
-                finally
-                {
-                    CloseServiceClient(proxyClient);
-                }
+                bool result = CallAndClose(proxyClient, () => proxyClient.UpdatePatientHCP(contactId, hcpId));
                 systemApiCallLogEntity.IsProcessed = true;
                 systemApiCallLogEntity.DateProcessed = DateTime.Today;
                 if (result)
@@ -227,15 +211,7 @@ namespace GalteTec.Client.Cytebex.ERegistration.BusinessLogic.CRM
                 proxyClient.ClientCredentials.UserName.Password = AppSettingDynamicsCRMPassword;
                 ServicePointManager.ServerCertificateValidationCallback -= new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CustomCertificateValidation);
-                CrmIntProxyEntity.InProgressOrders[] result;
-                try
-                {
-                    result = proxyClient.GetInProgressOrders(contactId);
-                }
-                finally
-                {
-                    CloseServiceClient(proxyClient);
-                }
+                CrmIntProxyEntity.InProgressOrders[] result = CallAndClose(proxyClient, () => proxyClient.GetInProgressOrders(contactId));
 
                 var localResult = new List<CrmIntProxyEntity.InProgressOrders>();
 
